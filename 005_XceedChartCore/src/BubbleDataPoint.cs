@@ -100,7 +100,7 @@ namespace Xceed.Chart.Core
 
     public override void DetermineFillAppearance()
     {
-      if( m_BubbleSeries.m_Appearance.m_FillMode == AppearanceMode.Simple )
+      if( m_BubbleSeries.m_Appearance.m_FillMode == AppearanceFillMode.Series )
       {
         m_FillEffect = m_BubbleSeries.m_BubbleFillEffect;
       }
@@ -112,7 +112,7 @@ namespace Xceed.Chart.Core
 
     public override void DetermineLineAppearance()
     {
-      if( m_BubbleSeries.m_Appearance.m_LineMode == AppearanceMode.Simple )
+      if( m_BubbleSeries.m_Appearance.m_LineMode == AppearanceLineMode.Series )
       {
         m_LineProps = m_BubbleSeries.m_BubbleBorder;
       }

@@ -8,6 +8,7 @@ using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.GraphicsGL;
 using Xceed.Chart.Standard;
 using Xceed.Chart.Utilities;
+using View = Xceed.Chart.Standard.View;
 
 namespace Xceed.Chart.Core
 {
@@ -436,7 +437,7 @@ namespace Xceed.Chart.Core
 
 			// The plane passes through the point on the depth axis that matches fDepthValue, with
 			// the horizontal and vertical axes as its in-plane directions.
-			int nDepthValuePos = depthAxis.GetValueCoordinate(fDepthValue);
+			int nDepthValuePos = (int)depthAxis.GetValueCoordinate(fDepthValue);
 			vecDepthAxisDirectionVector.Multiply(ref 
 				vecDepthAxisDirectionVector, nDepthValuePos);
 

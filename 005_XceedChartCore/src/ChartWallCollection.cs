@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using Xceed.Chart.Drawing;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Standard;
 using Xceed.Chart.Utilities;

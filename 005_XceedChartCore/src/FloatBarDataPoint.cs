@@ -48,7 +48,7 @@ namespace Xceed.Chart.Core
 
 		public override void CalculateZDimCoordinates()
 		{
-			m_FloatBarSeries.m_DepthAxis.GetSeriesBeginEnd( m_Series.GetSeriesIndex(), out m_fZBegin, out m_fZEnd );
+			m_FloatBarSeries.m_DepthAxis.GetSeriesBeginEnd( m_Series.GetSeriesIndex(), ref m_fZBegin, ref m_fZEnd );
 			// At 100 percent there is no margin, and the bar keeps the depth range from the axis.
 			float DepthMarginSize = GetAbsZSize() * ( 100 - m_FloatBarSeries.m_nDepthPercent ) / 100.0f;
 
@@ -77,7 +77,7 @@ namespace Xceed.Chart.Core
 
 		public override void DetermineFillAppearance()
 		{
-			if( m_Series.m_Appearance.m_FillMode == FillMode.SeriesAppearance )
+			if( m_Series.m_Appearance.m_FillMode == AppearanceFillMode.Series )
 				m_FillEffect = m_FloatBarSeries.m_FloatBarFillEffect;
 			else
 				base.DetermineFillAppearance();
@@ -85,7 +85,7 @@ namespace Xceed.Chart.Core
 
 		public override void DetermineLineAppearance()
 		{
-			if( m_Series.m_Appearance.m_LineMode == LineMode.SeriesAppearance )
+			if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
 				m_LineProps = m_FloatBarSeries.m_FloatBarBorder;
 			else
 				base.DetermineLineAppearance();

@@ -89,7 +89,7 @@ namespace Xceed.Chart.Core
 		{
 			if(axis is DepthAxis)
 			{
-				if(axis.ScaleMode != AxisMode.Standard )
+				if(axis.ScaleMode != AxisScaleMode.Dimension )
 				{
 					// The percent is halved per side: 50 gives 0.25 scale units on each end.
 					ApplyEqualScaleInflate(nDepthPercent/200.0f);
@@ -112,7 +112,7 @@ namespace Xceed.Chart.Core
 		{
 			if(axis is HorizontalAxis)
 			{
-				if(axis.ScaleMode != AxisMode.Standard)
+				if(axis.ScaleMode != AxisScaleMode.Dimension)
 				{
 					ApplyEqualScaleInflate(nWidthPercent/200.0f);
 				}
@@ -134,7 +134,7 @@ namespace Xceed.Chart.Core
 		{
 			if(axis is DepthAxis)
 			{
-				if(axis.ScaleMode != AxisMode.Standard)
+				if(axis.ScaleMode != AxisScaleMode.Dimension)
 				{
 					ApplyEqualSizeInflate(fSize/2.0f);
 				}
@@ -165,7 +165,7 @@ namespace Xceed.Chart.Core
 		{
 			if(axis is VerticalAxis)
 			{
-				if(axis.ScaleMode != AxisMode.Standard)
+				if(axis.ScaleMode != AxisScaleMode.Dimension)
 				{
 					ApplyEqualSizeInflate(fSize/2.0f);
 				}
@@ -194,7 +194,7 @@ namespace Xceed.Chart.Core
 		{
 			if(axis is HorizontalAxis)
 			{
-				if(axis.ScaleMode != AxisMode.Standard)
+				if(axis.ScaleMode != AxisScaleMode.Dimension)
 				{
 					ApplyEqualSizeInflate(fSize/2.0f);
 				}

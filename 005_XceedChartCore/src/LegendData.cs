@@ -680,11 +680,11 @@ namespace Xceed.Chart.Core
 						// A mark or a line adds a text offset on both sides of the symbol. A point
 						// mark adds its own size. A line sample adds twice the mark size, so a
 						// cell with both takes 3 × the mark size + 2 × the offset.
-						if( li.MarkShape != MarkShape.None || li.LineProps.CanRender() )
+						if( li.MarkShape != LegendMarkShape.None || li.LineProps.CanRender() )
 						{
               nNewWidth += 2 * m_nScaledTextOffset;
 
-              if( li.MarkShape != MarkShape.None )
+              if( li.MarkShape != LegendMarkShape.None )
 							{
 								nNewWidth += m_nScaledMarkSize;
 								bHaveMark = true;

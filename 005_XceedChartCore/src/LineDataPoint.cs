@@ -172,7 +172,7 @@ public override void CalculateZDimCoordinates()
 public override void DetermineFillAppearance ()
 {
     // In single-item mode every point shares the series' line fill instead of a per-point fill.
-    if( m_Series.m_Appearance.m_FillMode == SeriesAppearanceFillMode.SingleItemAppearance )
+    if( m_Series.m_Appearance.m_FillMode == AppearanceFillMode.Series )
     {
         m_FillEffect = ((LineSeries) m_Series).m_LineFillEffect;
     }
@@ -184,7 +184,7 @@ public override void DetermineFillAppearance ()
 
 public override void DetermineLineAppearance()
 {
-    if( m_Series.m_Appearance.m_LineMode == SeriesAppearanceLineMode.SingleItemAppearance )
+    if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
     {
         m_LineProps = ((LineSeries)m_Series).m_LineBorder;
     }

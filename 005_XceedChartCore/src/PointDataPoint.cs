@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 using Xceed.Chart.Utilities;
-using Xceed.Chart.Resources;
 using Xceed.Chart.Standard;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Graphics2D;

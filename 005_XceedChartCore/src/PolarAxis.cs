@@ -262,7 +262,7 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine c = (AxisConstLine) m_AxisConstlines[ iIndex];
 
-        if( c.Style != AxisConstLineStyle.Line )
+        if( c.Style != ConstLineStyle.Line )
           continue;
 
         if( !IsValueInScale( c.m_dValue ))
@@ -300,7 +300,7 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine c = (AxisConstLine) m_AxisConstlines[ iIndex];
 
-        if( c.Style != AxisConstLineStyle.Line )
+        if( c.Style != ConstLineStyle.Line )
           continue;
 
         if( !IsValueInScale( c.m_dValue ))

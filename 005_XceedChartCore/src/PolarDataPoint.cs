@@ -87,7 +87,7 @@ namespace Xceed.Chart.Core
 
     public override void DetermineLineAppearance()
     {
-      if( m_Series.m_Appearance.m_LineMode == AppearanceFillMode.Series )
+      if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
       {
         m_LineProps = m_PolarSeries.m_PolarBorder;
         return;

@@ -52,22 +52,22 @@ namespace Xceed.Chart.Core
 
       if( m_PrevDataPoint == null )
       {
-        m_PrevDataPoint = (SeriesBase.DataPoint) new RadarDataPoint();
+        m_PrevDataPoint = (DataPoint) new RadarDataPoint();
       }
 
       if( m_CurDataPoint == null )
       {
-        m_CurDataPoint = (SeriesBase.DataPoint) new RadarDataPoint();
+        m_CurDataPoint = (DataPoint) new RadarDataPoint();
       }
 
       if( m_NextDataPoint == null )
       {
-        m_NextDataPoint = (SeriesBase.DataPoint) new RadarDataPoint();
+        m_NextDataPoint = (DataPoint) new RadarDataPoint();
       }
 
       if( m_Segment == null )
       {
-        m_Segment = (SeriesBase.DataSegment) new SeriesBase.Segment();
+        m_Segment = new Segment();
       }
     }
 

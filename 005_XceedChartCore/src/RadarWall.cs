@@ -67,5 +67,13 @@ namespace Xceed.Chart.Core
         break;
       }
     }
+
+    /// <summary>
+    /// The GDI+ path of the radar wall.
+    /// </summary>
+    internal void Render2D( SceneGDI scene, RenderPass rp )
+    {
+      throw new NotImplementedException();
+    }
   }
 }

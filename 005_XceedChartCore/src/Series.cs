@@ -1010,7 +1010,7 @@ namespace Xceed.Chart.Core
 
       // Categories are sorted using this series as the comparer, and points are drawn in that
       // order; the index still identifies the data point.
-      Array.Sort( piCategories, this );
+      Array.Sort( piCategories, (System.Collections.IComparer)this );
 
       for(int i = 0; i < m_nCategoriesCount; i++)
       { 

@@ -371,19 +371,19 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 		// the planes that are about to be removed.
 		scene.FlushArrays();
 		if (this.m_VerticalAxis.m_AxisRuler.m_PagingMode
-			!= PagingMode.None) 
+			!= RulerPagingMode.None) 
 		{
 			scene.DisableClipPlaneNF(clipIndex++);
 			scene.DisableClipPlaneNF(clipIndex++);
 		}
 		if (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode
-			!= PagingMode.None)
+			!= RulerPagingMode.None)
 		{
 			scene.DisableClipPlaneNF(clipIndex++);
 			scene.DisableClipPlaneNF(clipIndex++);
 		}
 		if (this.m_DepthAxis.m_AxisRuler.m_PagingMode
-			!= PagingMode.None) 
+			!= RulerPagingMode.None) 
 		{
 			scene.DisableClipPlaneNF(clipIndex++);
 			scene.DisableClipPlaneNF(clipIndex++);
@@ -401,8 +401,8 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 	{
 		// The clip rect is reset only under the same condition EnableClipRegion2D uses to set it,
 		// so the two calls stay paired.
-		if ((this.m_VerticalAxis.m_AxisRuler.m_PagingMode != PagingMode.None)
-			|| (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode != PagingMode.None)) 
+		if ((this.m_VerticalAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None)
+			|| (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None)) 
 		{
 			scene.ResetClipRect();
 		}
@@ -477,7 +477,7 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 		// Each paged axis bounds the visible range by two opposite planes: one at the ruler begin
 		// facing +axis and one at the ruler end facing -axis. Depth uses the opposite signs.
 		if (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode
-			!= PagingMode.None) 
+			!= RulerPagingMode.None) 
 		{
 			vClipNormal.x = 1;
 			vClipNormal.y = 0;
@@ -492,7 +492,7 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 
 		}
 
-		if (this.m_VerticalAxis.m_AxisRuler.m_PagingMode != PagingMode.None) 
+		if (this.m_VerticalAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None) 
 		{
 			vClipNormal.x = 0;
 			vClipNormal.y = 1;
@@ -506,7 +506,7 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 			vClipPoint.y = this.m_VerticalAxis.m_AxisRuler.m_fEnd;
 		}
 
-		if (this.m_DepthAxis.m_AxisRuler.m_PagingMode != PagingMode.None) 
+		if (this.m_DepthAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None) 
 		{
 			vClipNormal.x = 0;
 			vClipNormal.y = 0;
@@ -528,15 +528,15 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 	
 	internal void EnableClipRegion2D(SceneGDI scene) 
 	{
-		if ((this.m_VerticalAxis.m_AxisRuler.m_PagingMode != PagingMode.None)
-			|| (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode != PagingMode.None)) 
+		if ((this.m_VerticalAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None)
+			|| (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None)) 
 		{
 			// The rectangle starts very large, so an axis that is not paged leaves that dimension
 			// effectively unclipped.
 			RectangleF clippingRectangle = new RectangleF(-20000,-20000,40000,40000);
 
 			if (this.m_HorizontalAxis.m_AxisRuler.m_PagingMode 
-				!= PagingMode.None) 
+				!= RulerPagingMode.None) 
 			{
 				float fBegin = scene.ModelScaleX(this.m_HorizontalAxis.m_AxisRuler.m_fBegin);
 				float fEnd = scene.ModelScaleX(this.m_HorizontalAxis.m_AxisRuler.m_fEnd);
@@ -546,7 +546,7 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 			}
 			
 			if (this.m_VerticalAxis.m_AxisRuler.m_PagingMode 
-				!= PagingMode.None) 
+				!= RulerPagingMode.None) 
 			{
 				float fBegin = scene.ModelScaleY(this.m_VerticalAxis.m_AxisRuler.m_fBegin);
 				float fEnd = scene.ModelScaleY(this.m_VerticalAxis.m_AxisRuler.m_fEnd);

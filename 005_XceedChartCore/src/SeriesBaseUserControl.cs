@@ -79,13 +79,13 @@ namespace Xceed.Chart.Core
 				{
 					// If names are duplicated, the whole edit is discarded and the series is left
 					// unchanged. Cancel also changes nothing.
-					if( dialog.m_CollectionOut.HasDublicateSeriesNames() )
+					if( ((DataSeriesCollection)dialog.m_CollectionOut).HasDublicateSeriesNames() )
 					{
 						MessageBox.Show( "The collection of data series contains dublicate names - changes you have made will be discarded" );
 						return;
 					}
 
-					m_Series.SetDataSeries( dialog.m_CollectionOut );
+					m_Series.SetDataSeries( (DataSeriesCollection)dialog.m_CollectionOut );
 					UpdateDataSeriesGrid();
 				}
 			}

@@ -146,7 +146,7 @@ namespace Xceed.Chart.Core
     {
       // With default appearance the shape series' own fill is used instead of the generic
       // per-point fill.
-      if( m_Series.m_Appearance.m_FillMode == AppearanceMode.Default )
+      if( m_Series.m_Appearance.m_FillMode == AppearanceFillMode.Series )
       {
         m_FillEffect = m_ShapeSeries.m_ShapeFillEffect;
       }
@@ -162,7 +162,7 @@ namespace Xceed.Chart.Core
     public override void DetermineLineAppearance( )
     {
       // With default appearance the shape series' border is used as the line properties.
-      if( m_Series.m_Appearance.m_LineMode == AppearanceMode.Default )
+      if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
       {
         m_LineProps = m_ShapeSeries.m_ShapeBorder;
       }

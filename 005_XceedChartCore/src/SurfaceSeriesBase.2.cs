@@ -444,8 +444,8 @@ namespace Xceed.Chart.Core
 		/// </summary>
 		private void DisableBackRightLines( Chart chart )
 		{
-			Wall wall1 = chart.Wall( ChartWallType.Back );
-			Wall wall2 =chart.Wall( ChartWallType.Right );
+			ChartWall wall1 = chart.Wall( ChartWallType.Back );
+			ChartWall wall2 =chart.Wall( ChartWallType.Right );
 
 			float widthBack = wall1.GetVisibleWidth();
 			float widthRight = wall2.GetVisibleWidth();
@@ -520,8 +520,8 @@ namespace Xceed.Chart.Core
 		/// </summary>
 		private void DisableBottomRightLines( Chart chart )
 		{
-			Wall wall1 = chart.Wall( ChartWallType.Floor );
-			Wall wall2 = chart.Wall( ChartWallType.Right );
+			ChartWall wall1 = chart.Wall( ChartWallType.Floor );
+			ChartWall wall2 = chart.Wall( ChartWallType.Right );
 
 			float widthFloor = wall1.GetVisibleWidth();
 			float widthRight = wall2.GetVisibleWidth();

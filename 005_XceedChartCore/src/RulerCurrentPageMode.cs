@@ -1,0 +1,11 @@
+namespace Xceed.Chart.Core
+{
+  /// <summary>
+  /// How the current page of a paged ruler is given.
+  /// </summary>
+  public enum RulerCurrentPageMode
+  {
+    /// <summary>By the value at the beginning of the page.</summary>
+    BeginValue
+  }
+}

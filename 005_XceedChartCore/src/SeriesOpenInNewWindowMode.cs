@@ -1,0 +1,13 @@
+namespace Xceed.Chart.Core
+{
+  /// <summary>
+  /// Where the open-in-new-window flag of a series' data points comes from.
+  /// </summary>
+  public enum SeriesOpenInNewWindowMode
+  {
+    /// <summary>The series' default flag.</summary>
+    DefaultOpenInNewWindow,
+    /// <summary>Same as DefaultOpenInNewWindow.</summary>
+    Default = DefaultOpenInNewWindow
+  }
+}

@@ -1,0 +1,13 @@
+namespace Xceed.Chart.Core
+{
+  /// <summary>
+  /// Where the tooltips of a series' data points come from.
+  /// </summary>
+  public enum SeriesTooltipMode
+  {
+    /// <summary>Formatted from the series' tooltip format.</summary>
+    DefaultTooltipFormat,
+    /// <summary>Same as DefaultTooltipFormat.</summary>
+    Formatted = DefaultTooltipFormat
+  }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Xceed.Chart.Core
+{
+  /// <summary>
+  /// Vertical direction of a data point or label.
+  /// </summary>
+  public enum VerticalOrientation
+  {
+    Up,
+    Down,
+    Above,
+    Below
+  }
+}

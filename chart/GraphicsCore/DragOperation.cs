@@ -1,0 +1,84 @@
+using System;
+using System.Windows.Forms;
+using Xceed.Chart.Standard;
+
+namespace Xceed.Chart.GraphicsCore
+{
+  /// <summary>
+  /// Base of the interactivity operations that follow a mouse drag: a button press begins the drag,
+  /// moves continue it and the release ends it.
+  /// </summary>
+  [Serializable]
+  public abstract class DragOperation : InteractivityOperation
+  {
+    #region Fields
+
+    /// <summary>True while a drag is in progress.</summary>
+    [NonSerialized]
+    protected bool m_bProcessing;
+
+    /// <summary>The mouse button that starts the drag.</summary>
+    protected MouseButtons m_nMouseDragButton = MouseButtons.Left;
+
+    /// <summary>The device of the current drag.</summary>
+    [NonSerialized]
+    private GraphicsDeviceBase m_DragDevice;
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Returns the device of the current drag, or null when none is in progress.
+    /// </summary>
+    protected GraphicsDeviceBase GetDevice()
+    {
+      return m_DragDevice;
+    }
+
+    /// <summary>
+    /// Cancels the drag in progress.
+    /// </summary>
+    public virtual void CancelOperation()
+    {
+      m_bProcessing = false;
+      m_DragDevice = null;
+    }
+
+    /// <summary>
+    /// Called when the drag begins.
+    /// </summary>
+    public virtual void OnBeginDrag( ref EventDescription eventDescription )
+    {
+      m_bProcessing = true;
+      m_DragDevice = eventDescription.m_Device;
+    }
+
+    /// <summary>
+    /// Called for each mouse move during the drag.
+    /// </summary>
+    public virtual void OnDoDrag( ref EventDescription eventDescription )
+    {
+    }
+
+    /// <summary>
+    /// Called when the drag ends.
+    /// </summary>
+    public virtual void OnEndDrag( ref EventDescription eventDescription )
+    {
+      m_bProcessing = false;
+      m_DragDevice = null;
+    }
+
+    /// <summary>
+    /// Dispatches a mouse action to the drag handlers. bRelayToParent tells whether the
+    /// action should go on to the next operation.
+    /// </summary>
+    public virtual void OnMouseAction( ref EventDescription eventDescription, ref bool bRelayToParent )
+    {
+      throw new NotImplementedException();
+    }
+
+    #endregion
+  }
+}

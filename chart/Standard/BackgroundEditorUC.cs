@@ -1,0 +1,32 @@
+using System;
+
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Utilities;
+
+namespace Xceed.Chart.Standard
+{
+  /// <summary>
+  /// Editor page of the control background, with a preview.
+  /// </summary>
+  public class BackgroundEditorUC : UserControlBase
+  {
+    #region Fields
+
+    internal EditorPreview m_Preview = new EditorPreview();
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Makes the preview draw through the given device.
+    /// </summary>
+    public void UpdatePreviewDevice( GraphicsDeviceBase device )
+    {
+      m_Preview.m_Device = device;
+      m_Preview.Invalidate();
+    }
+
+    #endregion
+  }
+}

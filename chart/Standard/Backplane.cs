@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+
+using Xceed.Chart.Graphics2D;
+using Xceed.Chart.GraphicsGL;
+
+namespace Xceed.Chart.Standard
+{
+  /// <summary>
+  /// Shape drawn behind a text or a legend: style, fill, border, shadow and the margin it
+  /// adds around its content.
+  /// </summary>
+  [Serializable]
+  public class Backplane : ICloneable
+  {
+    #region Fields
+
+    internal bool m_bVisible = true;
+    internal BackplaneStyle m_Style = BackplaneStyle.Rectangle;
+    internal FillEffect m_FillEffect = new FillEffect();
+    internal LineProperties m_Border = new LineProperties();
+    internal Shadow m_Shadow = new Shadow();
+    internal Size m_Inflate = new Size( 3, 3 );
+
+    #endregion
+
+    #region Properties
+
+    /// <summary>
+    /// Whether the backplane is drawn.
+    /// </summary>
+    public bool Visible
+    {
+      get { return m_bVisible; }
+      set { m_bVisible = value; }
+    }
+
+    /// <summary>
+    /// Shape of the backplane.
+    /// </summary>
+    public BackplaneStyle Style
+    {
+      get { return m_Style; }
+      set { m_Style = value; }
+    }
+
+    /// <summary>
+    /// Fill of the backplane.
+    /// </summary>
+    public FillEffect FillEffect
+    {
+      get { return m_FillEffect; }
+    }
+
+    /// <summary>
+    /// Shadow of the backplane.
+    /// </summary>
+    public Shadow Shadow
+    {
+      get { return m_Shadow; }
+    }
+
+    /// <summary>
+    /// Margin added around the content, in pixels.
+    /// </summary>
+    public Size Inflate
+    {
+      get { return m_Inflate; }
+      set { m_Inflate = value; }
+    }
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Draws the backplane through the 3D device.
+    /// </summary>
+    public void Render( GLDevice device, Rectangle rect, int nDepth )
+    {
+      throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Draws the backplane through the GDI+ device.
+    /// </summary>
+    public void Render2D( GraphicsDeviceGDI device, Rectangle rect )
+    {
+      throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Returns a deep copy of the backplane.
+    /// </summary>
+    public object Clone()
+    {
+      Backplane clone = (Backplane)MemberwiseClone();
+
+      clone.m_FillEffect = (FillEffect)m_FillEffect.Clone();
+      clone.m_Border = (LineProperties)m_Border.Clone();
+      clone.m_Shadow = (Shadow)m_Shadow.Clone();
+
+      return clone;
+    }
+
+    #endregion
+  }
+}

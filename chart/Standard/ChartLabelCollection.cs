@@ -1,0 +1,103 @@
+using System;
+
+using Xceed.Chart.Core;
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Utilities;
+
+namespace Xceed.Chart.Standard
+{
+  /// <summary>
+  /// The labels (headers and footers) of a chart control.
+  /// </summary>
+  [Serializable]
+  public class ChartLabelCollection : TypedArrayList
+  {
+    #region Fields
+
+    [NonSerialized]
+    internal ChartControlBase m_ChartControl;
+
+    #endregion
+
+    #region Constructors
+
+    /// <summary>
+    /// Creates an empty collection.
+    /// </summary>
+    public ChartLabelCollection() : base( typeof( ChartLabel ) )
+    {
+    }
+
+    #endregion
+
+    #region Methods
+
+    /// <summary>
+    /// Adds a label centred at the top of the control.
+    /// </summary>
+    public ChartLabel AddHeader( string sText )
+    {
+      return AddLabel( sText, 4, VertAlign.Top );
+    }
+
+    /// <summary>
+    /// Adds a label centred at the bottom of the control.
+    /// </summary>
+    public ChartLabel AddFooter( string sText )
+    {
+      return AddLabel( sText, 96, VertAlign.Bottom );
+    }
+
+    private ChartLabel AddLabel( string sText, int nVerticalMargin, VertAlign vertAlign )
+    {
+      ChartLabel label = new ChartLabel();
+
+      label.m_sText = sText;
+      label.m_nVerticalMargin = nVerticalMargin;
+      label.m_TextProps.m_VertAlign = vertAlign;
+
+      Add( label );
+
+      return label;
+    }
+
+    /// <summary>
+    /// Recreates the objects that are not saved with the labels.
+    /// </summary>
+    public void CreateNonSerializedObjects()
+    {
+      foreach( ChartLabel label in this )
+      {
+        label.m_TextProps.m_StringFormat = null;
+      }
+    }
+
+    /// <summary>
+    /// Stores the control that owns the labels.
+    /// </summary>
+    public void UpdateBackpointers( ChartControlBase chartControl )
+    {
+      m_ChartControl = chartControl;
+    }
+
+    /// <summary>
+    /// Draws the labels through the 3D device.
+    /// </summary>
+    public void Render( SceneGL scene )
+    {
+      if( Count > 0 )
+        throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Draws the labels through the GDI+ device.
+    /// </summary>
+    public void Render2D( SceneGDI scene )
+    {
+      if( Count > 0 )
+        throw new NotImplementedException();
+    }
+
+    #endregion
+  }
+}

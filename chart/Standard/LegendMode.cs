@@ -1,0 +1,16 @@
+using System;
+
+namespace Xceed.Chart.Standard
+{
+  /// <summary>
+  /// How a legend obtains its content.
+  /// </summary>
+  public enum LegendMode
+  {
+    Automatic,
+    Normal,
+    Manual,
+    None,
+    Disabled
+  }
+}

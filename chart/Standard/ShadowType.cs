@@ -1,0 +1,13 @@
+using System;
+
+namespace Xceed.Chart.Standard
+{
+  /// <summary>
+  /// Kind of shadow cast by an element.
+  /// </summary>
+  public enum ShadowType
+  {
+    None,
+    Solid
+  }
+}
