@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Runtime.Serialization;
 
 using Xceed.Chart.Utilities;
 
@@ -16,7 +17,10 @@ namespace Xceed.Chart.Standard
 
     internal ValueFormat m_Format = ValueFormat.General;
     internal string m_sCustomFormat = "";
+    /// <summary>Saved by name: a deserialized CultureInfo cannot format under Mono.</summary>
+    [NonSerialized]
     internal CultureInfo m_CultureInfo = CultureInfo.CurrentCulture;
+    private string m_sCultureName;
 
     #endregion
 
@@ -94,6 +98,18 @@ namespace Xceed.Chart.Standard
         return dValue.ToString( m_CultureInfo );
 
       return DateTime.FromOADate( dValue ).ToString( sFormat, m_CultureInfo );
+    }
+
+    [OnSerializing]
+    private void OnSerializing( StreamingContext context )
+    {
+      m_sCultureName = m_CultureInfo.Name;
+    }
+
+    [OnDeserialized]
+    private void OnDeserialized( StreamingContext context )
+    {
+      m_CultureInfo = CultureInfo.GetCultureInfo( m_sCultureName );
     }
 
     /// <summary>
