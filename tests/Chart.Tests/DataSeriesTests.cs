@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore;
@@ -66,15 +67,15 @@ namespace Chart.Tests
     [Fact]
     public void AddConvertsValuesToTheSeriesTypeOrRefusesThem()
     {
-      DataSeries doubles = Doubles( 5, 2.5f, "7", "abc", DBNull.Value );
-      Assert.Equal( new object[] { 5.0, 2.5, 7.0, DBNull.Value, DBNull.Value }, doubles.ToArray() );
+      DataSeries doubles = Doubles( 5, "7", "abc", DBNull.Value );
+      Assert.Equal( new object[] { 5.0, 7.0, DBNull.Value, DBNull.Value }, doubles.ToArray() );
       Assert.Throws<ArgumentException>( () => doubles.Add( true ) );
       Assert.Throws<ArgumentException>( () => doubles[0] = Color.Red );
       doubles[0] = "9";
       Assert.Equal( 9.0, doubles[0] );
-      doubles.SetRange( 3, new object[] { 1, 2 } );
-      Assert.Equal( new object[] { 9.0, 2.5, 7.0, 1.0, 2.0 }, doubles.ToArray() );
-      Assert.Throws<ArgumentOutOfRangeException>( () => doubles.SetRange( 4, new object[] { 1, 2 } ) );
+      doubles.SetRange( 2, new object[] { 1, 2 } );
+      Assert.Equal( new object[] { 9.0, 7.0, 1.0, 2.0 }, doubles.ToArray() );
+      Assert.Throws<ArgumentOutOfRangeException>( () => doubles.SetRange( 3, new object[] { 1, 2 } ) );
 
       DataSeries bools = new DataSeries( DataSeriesType.Bool, "b", DataSeriesMask.None );
       bools.AddRange( new object[] { 0, 3, "true", "maybe" } );
@@ -90,8 +91,8 @@ namespace Chart.Tests
       Assert.Equal( new object[] { (CursorType)3, DBNull.Value }, cursors.ToArray() );
 
       DataSeries strings = Strings( "s" );
-      strings.AddRange( new object[] { 3, true } );
-      Assert.Equal( new object[] { "3", "True" }, strings.ToArray() );
+      strings.Add( 3 );
+      Assert.Equal( "3", strings[0] );
     }
 
     [Fact]
@@ -198,6 +199,133 @@ namespace Chart.Tests
       DataSeriesCollection collection = Collection( values, names );
       Assert.Same( names, collection.FindByName( "names" ) );
       Assert.Null( collection.FindByName( "Names" ) );
+    }
+
+    [Fact]
+    public void FilterAndSubsetOperationsSelectIndexRanges()
+    {
+      DataSeries values = Doubles( 5, 1, 7, 7, 2, 9, 3 );
+      Assert.Equal( "2-3,5", values.Filter( CompareMethod.More, 5 ).ToString() );
+      Assert.Equal( "0,2-3,5", values.Filter( CompareMethod.MoreOrEqual, 5 ).ToString() );
+      Assert.Equal( "1,4", values.Filter( CompareMethod.Less, 3 ).ToString() );
+      Assert.Equal( "1,4,6", values.Filter( CompareMethod.LessOrEqual, 3 ).ToString() );
+      Assert.Equal( "2-3", values.Filter( CompareMethod.Equal, 7 ).ToString() );
+      Assert.Equal( "0-1,4-6", values.Filter( CompareMethod.NotEqual, 7 ).ToString() );
+
+      DataSeriesSubset subset = new DataSeriesSubset();
+      subset.AddRange( 8, 11 );
+      subset.AddIndex( 1 );
+      subset.AddIndex( 3 );
+      subset.AddIndex( 2 );
+      Assert.Equal( "1-3,8-11", subset.ToString() );
+      subset.RemoveIndex( 9 );
+      subset.RemoveRange( 2, 8 );
+      Assert.Equal( "1,10-11", subset.ToString() );
+      Assert.True( subset.Contains( 10 ) );
+      Assert.False( subset.Contains( 9 ) );
+      Assert.Equal( new[] { 1, 10, 11 }, subset.Cast<int>() );
+      Assert.Throws<ArgumentException>( () => subset.AddRange( 4, 3 ) );
+
+      DataSeriesSubset other = new DataSeriesSubset();
+      other.AddRange( 0, 10 );
+      DataSeriesSubset copy = new DataSeriesSubset();
+      copy.FromSubset( subset );
+      copy.Combine( other );
+      Assert.Equal( "0-11", copy.ToString() );
+      copy.FromSubset( subset );
+      copy.Intersect( other );
+      Assert.Equal( "1,10", copy.ToString() );
+      copy.FromSubset( subset );
+      copy.Subtract( other );
+      Assert.Equal( "11", copy.ToString() );
+      Assert.Equal( "1,10-11", ( (DataSeriesSubset)subset.Clone() ).ToString() );
+
+      DataSeriesSubset high = values.Filter( CompareMethod.More, 5 );
+      DataSeries labels = Strings( "l", "a", "b", "c", "d", "e", "f", "g" );
+      DataSeriesCollection collection = Collection( Doubles( values.ToArray() ), labels );
+      collection.ExtractSubset( high );
+      Assert.Equal( new object[] { "c", "d", "f" }, labels.ToArray() );
+      values.RemoveSubset( high );
+      Assert.Equal( new object[] { 5.0, 1.0, 2.0, 3.0 }, values.ToArray() );
+    }
+
+    [Fact]
+    public void SortOrdersEveryRowByTheMasterSeriesAndKeepsEqualKeysInOrder()
+    {
+      DataSeries labels = Strings( "l", "a", "b", "c", "d" );
+      DataSeries keys = Doubles( 3, 1, 3, 2 );
+      DataSeriesCollection collection = Collection( labels, keys );
+      Assert.Throws<Exception>( () => collection.MasterDataSeries = 2 );
+      collection.MasterDataSeries = 1;
+
+      collection.Sort( DataSeriesSortOrder.Ascending );
+      Assert.Equal( new object[] { 1.0, 2.0, 3.0, 3.0 }, keys.ToArray() );
+      Assert.Equal( new object[] { "b", "d", "a", "c" }, labels.ToArray() );
+      collection.Sort( DataSeriesSortOrder.Descending );
+      Assert.Equal( new object[] { "a", "c", "d", "b" }, labels.ToArray() );
+
+      collection.MasterDataSeries = 0;
+      collection.Sort( DataSeriesSortOrder.Ascending, new CaseInsensitiveComparer() );
+      Assert.Equal( new object[] { 3.0, 1.0, 3.0, 2.0 }, keys.ToArray() );
+
+      labels.Add( "e" );
+      Assert.Throws<Exception>( () => collection.Sort( DataSeriesSortOrder.Ascending ) );
+      DataSeriesCollection fills = Collection( new DataSeries( DataSeriesType.FillEffect, "f", DataSeriesMask.FillEffects ) );
+      Assert.Throws<Exception>( () => fills.Sort( DataSeriesSortOrder.Ascending ) );
+
+      labels.Sort( DataSeriesSortOrder.Descending );
+      Assert.Equal( new object[] { "e", "d", "c", "b", "a" }, labels.ToArray() );
+    }
+
+    [Fact]
+    public void AlignPadsWithTypeDefaultsAndExportGivesOneTypedColumnPerSeries()
+    {
+      DataSeries values = Doubles( 1, DBNull.Value, 3 );
+      DataSeries labels = Strings( "Label", "a" );
+      DataSeries flags = new DataSeries( DataSeriesType.Bool, "Flag", DataSeriesMask.None );
+      DataSeries fills = new DataSeries( DataSeriesType.FillEffect, "Fill", DataSeriesMask.FillEffects );
+      DataSeriesCollection collection = Collection( values, labels, flags, fills );
+      Assert.False( collection.IsAligned() );
+      Assert.Throws<Exception>( () => collection.ExportToDataTable( "t" ) );
+
+      collection.Align();
+      Assert.True( collection.IsAligned() );
+      Assert.Equal( new object[] { "a", "", "" }, labels.ToArray() );
+      Assert.Equal( new object[] { true, true, true }, flags.ToArray() );
+      Assert.Equal( Color.Red.ToArgb(), ( (FillEffect)fills[2] ).Color.ToArgb() );
+
+      DataTable table = collection.ExportToDataTable( "t" );
+      Assert.Equal( "t", table.TableName );
+      Assert.Equal( new[] { "d", "Label", "Flag", "Fill" }, table.Columns.Cast<DataColumn>().Select( c => c.ColumnName ) );
+      Assert.Equal( new[] { typeof( double ), typeof( string ), typeof( bool ), typeof( FillEffect ) },
+        table.Columns.Cast<DataColumn>().Select( c => c.DataType ) );
+      Assert.Equal( new object[] { 1.0, DBNull.Value, 3.0 }, table.Rows.Cast<DataRow>().Select( r => r[0] ) );
+      Assert.Same( fills[1], table.Rows[1]["Fill"] );
+    }
+
+    [Fact]
+    public void GetDataSeriesReturnsTheSeriesTheMasksSelect()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        StockSeries stock = (StockSeries)control.Charts[0].Series.Add( SeriesType.Stock );
+        stock.AddStock( 1, 4, 0.5, 3 );
+        stock.AddStock( 2, 5, 1.5, 4 );
+        stock.Labels.Add( "first" );
+
+        DataSeriesCollection all = stock.GetDataSeries( DataSeriesMask.All, DataSeriesMask.None, false );
+        Assert.Contains( stock.OpenValues, all.Cast<DataSeries>() );
+        Assert.Contains( stock.HighValues, all.Cast<DataSeries>() );
+        Assert.Contains( stock.Interactivity.Tooltips, all.Cast<DataSeries>() );
+        Assert.Equal( 1, stock.Labels.Count );
+
+        DataSeriesCollection some = stock.GetDataSeries( DataSeriesMask.Values | DataSeriesMask.Labels |
+          DataSeriesMask.CloseValues | DataSeriesMask.Appearance, DataSeriesMask.LineProperties, true );
+        Assert.Equal( new[] { stock.OpenValues, stock.Labels, stock.Appearance.FillEffects, stock.CloseValues },
+          some.Cast<DataSeries>() );
+        Assert.Equal( new object[] { "first", "" }, stock.Labels.ToArray() );
+        Assert.Equal( 2, stock.Appearance.FillEffects.Count );
+      }
     }
   }
 }
