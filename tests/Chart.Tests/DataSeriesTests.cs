@@ -325,6 +325,13 @@ namespace Chart.Tests
           some.Cast<DataSeries>() );
         Assert.Equal( new object[] { "first", "" }, stock.Labels.ToArray() );
         Assert.Equal( 2, stock.Appearance.FillEffects.Count );
+
+        // The grid and the editors write edited copies back.
+        DataSeries high = (DataSeries)stock.HighValues.Clone();
+        high[0] = 9;
+        stock.SetDataSeries( Collection( high ) );
+        Assert.Same( high, stock.HighValues );
+        Assert.Same( stock, high.GetParent() );
       }
     }
   }

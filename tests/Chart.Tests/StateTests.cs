@@ -51,7 +51,7 @@ namespace Chart.Tests
     [Fact]
     public void SaveToFileWritesTheSevenPartsInOrderAndLoadFromFileRestoresThem()
     {
-      string sPath = Path.Combine( Path.GetTempPath(), "state-tests.xcf" );
+      string sPath = Path.GetTempFileName();
       using( ChartControl control = NewFilledControl() )
         control.State.SaveToFile( sPath );
 
