@@ -1,0 +1,46 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Resources;
+using System.Windows.Forms;
+using Xceed.Chart;
+using Xceed.Chart.Core;
+using Xunit;
+
+// Windows Forms under Mono is not safe across threads: the test classes run one after another.
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+namespace Chart.Tests
+{
+  public class ResourceTests
+  {
+    [Fact]
+    public void EveryFormAndControlFindsItsResources()
+    {
+      // The toolbar shows a message box for a missing image, so its strip is checked before it is built.
+      ResourceManager toolbarImages = new ResourceManager( "Xceed.Chart.ImagesToolbar", typeof( ChartToolbarControl ).Assembly );
+      foreach( string name in Enum.GetNames( typeof( ChartToolbarButtons ) ) )
+        if( name != "Separator" )
+          Assert.Equal( 16, ( (Icon)toolbarImages.GetObject( "S" + name ) ).Width );
+
+      using( ChartControl chart = new ChartControl( false ) )
+      {
+        // A missing .resources throws here; a missing name leaves an empty image list or no icon.
+        Control[] controls = { new ChartToolbarControl(), new ChartGridControl(), new AddAxisForm(), new AddInteractivityOperationForm(),
+          new AddSeriesForm(), new ChartControlEditor(), new DataBindingWizardForm(), new DataSeriesSubsetUserControl(),
+          new ExcelDataWizard(), new ImageExportDialog( new ImageExport( chart.m_BaseControl ), chart.m_BaseControl ), new SelectDataAdapterForm(),
+          new SeriesBaseUserControl() };
+        foreach( Control control in controls )
+        {
+          foreach( FieldInfo field in control.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
+            if( field.FieldType == typeof( ImageList ) )
+              Assert.True( ( (ImageList)field.GetValue( control ) ).Images.Count > 0, control.GetType().Name + "." + field.Name );
+          if( control is Form )
+            using( Bitmap icon = ( (Form)control ).Icon.ToBitmap() )
+              Assert.Equal( 0, icon.GetPixel( 8, 8 ).A ); // the blank placeholder, not the default icon
+          control.Dispose();
+        }
+      }
+    }
+  }
+}
