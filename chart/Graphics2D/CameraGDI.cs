@@ -26,9 +26,9 @@ namespace Xceed.Chart.Graphics2D
     #region Methods
 
     /// <summary>
-    /// Switches the camera transform on or off. With a view, the scene is first fitted into the
-    /// view's margins and the view is given the model-to-client transform; without one, the last
-    /// fit is used again.
+    /// Switches the camera transform on or off. With a view, the scene is fitted into the view's
+    /// margins, the view is given the model-to-client transform and the origin moves to the
+    /// scene centre; without one, what follows is drawn in surface pixels (legends, labels).
     /// </summary>
     public void Activate( View view, bool bEnable )
     {
@@ -51,9 +51,8 @@ namespace Xceed.Chart.Graphics2D
             0, 0, 1, 0,
             0, 0, 0, 1
           } );
+        graphics.TranslateTransform( m_fCenterX, m_fCenterY );
       }
-
-      graphics.TranslateTransform( m_fCenterX, m_fCenterY );
     }
 
     /// <summary>

@@ -92,6 +92,77 @@ namespace Xceed.Chart.Graphics2D
 
     #endregion
 
+    #region Rendering
+
+    /// <summary>
+    /// Binds the scene to a control and draws the chart in the control's window each time it
+    /// paints.
+    /// </summary>
+    public override void Init( bool bExpose, System.Windows.Forms.Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground )
+    {
+      UnhookControl();
+      base.Init( bExpose, ctrl, clientSize, nBitsPerPixel, bTransparentBackground );
+      ctrl.Paint += new System.Windows.Forms.PaintEventHandler( OnControlPaint );
+      ctrl.Resize += new EventHandler( OnControlResize );
+    }
+
+    /// <summary>
+    /// Unbinds the scene from its control.
+    /// </summary>
+    public override void Dispose()
+    {
+      UnhookControl();
+      base.Dispose();
+    }
+
+    /// <summary>
+    /// Repaints the control now.
+    /// </summary>
+    public override void Refresh()
+    {
+      base.Refresh();
+
+      if( m_Control != null && m_Control.IsHandleCreated )
+      {
+        m_Control.Update();
+      }
+    }
+
+    private void UnhookControl()
+    {
+      if( m_Control != null )
+      {
+        m_Control.Paint -= new System.Windows.Forms.PaintEventHandler( OnControlPaint );
+        m_Control.Resize -= new EventHandler( OnControlResize );
+      }
+    }
+
+    private void OnControlPaint( object sender, System.Windows.Forms.PaintEventArgs e )
+    {
+      Size clientSize = m_Control.ClientSize;
+
+      if( clientSize.Width <= 0 || clientSize.Height <= 0 )
+      {
+        return;
+      }
+
+      RenderToGraphics( e.Graphics, clientSize );
+      m_RenderSurface = new RenderSurface( clientSize );
+
+      Graphics oldGraphics = m_Graphics;
+      m_Graphics = e.Graphics;
+      RenderOverlay();
+      m_Graphics = oldGraphics;
+    }
+
+    private void OnControlResize( object sender, EventArgs e )
+    {
+      m_RenderSurface = new RenderSurface( m_Control.ClientSize );
+      m_Control.Invalidate();
+    }
+
+    #endregion
+
     #region Model to device mapping
 
     /// <summary>

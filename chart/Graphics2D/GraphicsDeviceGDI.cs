@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Standard;
 using Xceed.Chart.Graphics2D.Shapes;
 
@@ -169,7 +171,7 @@ namespace Xceed.Chart.Graphics2D
     /// </summary>
     public void ActivateShadowPen( Shadow shadow )
     {
-      throw new NotImplementedException();
+      m_ActiveShadow = shadow;
     }
 
     /// <summary>
@@ -179,6 +181,113 @@ namespace Xceed.Chart.Graphics2D
     {
       m_EventSink = eventSink;
       m_nEventSinkIndex = nIndex;
+    }
+
+    #endregion
+
+    #region Rendering
+
+    /// <summary>
+    /// Renders the chart into the bitmap. Formats GDI+ cannot draw on (indexed, 16 bits) get
+    /// the chart drawn on a 32 bit copy first.
+    /// </summary>
+    public override void RenderToBitmap( Bitmap bitmap )
+    {
+      if( bitmap.PixelFormat == PixelFormat.Format32bppArgb || bitmap.PixelFormat == PixelFormat.Format32bppRgb ||
+        bitmap.PixelFormat == PixelFormat.Format24bppRgb )
+      {
+        using( Graphics graphics = Graphics.FromImage( bitmap ) )
+        {
+          RenderToGraphics( graphics, bitmap.Size );
+        }
+
+        return;
+      }
+
+      using( Bitmap copy = new Bitmap( bitmap.Width, bitmap.Height, PixelFormat.Format32bppArgb ) )
+      {
+        RenderToBitmap( copy );
+        CopyPixels( copy, bitmap );
+      }
+    }
+
+    /// <summary>
+    /// Renders the chart into the bitmap and keeps a surface of the bitmap's size.
+    /// </summary>
+    public override void RenderToBitmapAndLeaveSurface( Bitmap bitmap )
+    {
+      RenderToBitmap( bitmap );
+      m_RenderSurface = new RenderSurface( bitmap.Size );
+    }
+
+    /// <summary>
+    /// Renders the chart as an SVG document: what is drawn on a bitmap of the given size is
+    /// recorded as SVG paths and texts.
+    /// </summary>
+    public override string RenderSVGDocument( Size dimensions, SVGRenderSettings svgRenderSettings )
+    {
+      m_SVGWriter = new SVGWriter();
+
+      try
+      {
+        using( Bitmap bitmap = new Bitmap( dimensions.Width, dimensions.Height, PixelFormat.Format32bppArgb ) )
+        {
+          RenderToBitmap( bitmap );
+        }
+
+        return m_SVGWriter.GetDocument( dimensions );
+      }
+      finally
+      {
+        m_SVGWriter = null;
+      }
+    }
+
+    /// <summary>
+    /// Renders the chart on a Graphics whose surface has the given size.
+    /// </summary>
+    internal void RenderToGraphics( Graphics graphics, Size size )
+    {
+      RenderSurface oldSurface = m_RenderSurface;
+      Graphics oldGraphics = m_Graphics;
+
+      m_RenderSurface = new RenderSurface( size );
+      m_Graphics = graphics;
+      m_Graphics.SmoothingMode = m_SmoothingMode;
+
+      try
+      {
+        OnRender();
+      }
+      finally
+      {
+        m_RenderSurface = oldSurface;
+        m_Graphics = oldGraphics;
+      }
+    }
+
+    /// <summary>
+    /// Copies the pixels of a 32 bit bitmap into a bitmap of another format through the image
+    /// encoders' conversion (Bitmap.Clone to the target format), pixel rows included.
+    /// </summary>
+    private static void CopyPixels( Bitmap source, Bitmap target )
+    {
+      using( Bitmap converted = source.Clone( new System.Drawing.Rectangle( 0, 0, source.Width, source.Height ), target.PixelFormat ) )
+      {
+        System.Drawing.Rectangle rc = new System.Drawing.Rectangle( 0, 0, target.Width, target.Height );
+        BitmapData sourceData = converted.LockBits( rc, ImageLockMode.ReadOnly, target.PixelFormat );
+        BitmapData targetData = target.LockBits( rc, ImageLockMode.WriteOnly, target.PixelFormat );
+        byte[] arrRow = new byte[ Math.Min( sourceData.Stride, targetData.Stride ) ];
+
+        for( int y = 0; y < rc.Height; y++ )
+        {
+          System.Runtime.InteropServices.Marshal.Copy( new IntPtr( sourceData.Scan0.ToInt64() + y * sourceData.Stride ), arrRow, 0, arrRow.Length );
+          System.Runtime.InteropServices.Marshal.Copy( arrRow, 0, new IntPtr( targetData.Scan0.ToInt64() + y * targetData.Stride ), arrRow.Length );
+        }
+
+        converted.UnlockBits( sourceData );
+        target.UnlockBits( targetData );
+      }
     }
 
     #endregion
@@ -216,9 +325,64 @@ namespace Xceed.Chart.Graphics2D
           }
           break;
 
-        default:
-          throw new NotImplementedException();
+        case FillEffectType.AdvancedGradient:
+          if( bounds.Width > 0 && bounds.Height > 0 && fe.AdvancedGradient != null && fe.AdvancedGradient.Length > 1 )
+          {
+            using( LinearGradientBrush brush = new LinearGradientBrush( bounds, fe.BeginColor, fe.EndColor, fe.GradientStyle ) )
+            {
+              ColorBlend blend = new ColorBlend( fe.AdvancedGradient.Length );
+              blend.Colors = fe.AdvancedGradient;
+
+              for( int i = 0; i < blend.Positions.Length; i++ )
+              {
+                blend.Positions[ i ] = (float) i / ( blend.Positions.Length - 1 );
+              }
+
+              brush.InterpolationColors = blend;
+              m_Graphics.FillPath( brush, path );
+            }
+          }
+          break;
+
+        case FillEffectType.Hatch:
+          // The hatch lines take the begin colour, the space between them the end colour.
+          using( Brush brush = new HatchBrush( fe.HatchStyle, fe.BeginColor, fe.EndColor ) )
+          {
+            m_Graphics.FillPath( brush, path );
+          }
+          break;
+
+        case FillEffectType.Image:
+          if( fe.Bitmap != null && bounds.Width > 0 && bounds.Height > 0 )
+          {
+            using( TextureBrush brush = new TextureBrush( fe.Bitmap ) )
+            {
+              brush.TranslateTransform( bounds.X, bounds.Y );
+
+              // Tiled images keep their size; every other mapping stretches the image over the bounds.
+              if( fe.Mapping != System.Windows.Forms.ImageLayout.Tile )
+              {
+                brush.ScaleTransform( bounds.Width / fe.Bitmap.Width, bounds.Height / fe.Bitmap.Height );
+              }
+
+              m_Graphics.FillPath( brush, path );
+            }
+          }
+          break;
       }
+
+      if( m_SVGWriter != null )
+      {
+        m_SVGWriter.AddPath( path, m_Graphics.Transform, SVGColor( fe ), Color.Empty, 0 );
+      }
+    }
+
+    /// <summary>
+    /// The colour an SVG document fills with for a fill effect.
+    /// </summary>
+    private static Color SVGColor( FillEffect fe )
+    {
+      return ( fe.Type == FillEffectType.Solid ) ? fe.Color : fe.BeginColor;
     }
 
     /// <summary>
@@ -229,6 +393,11 @@ namespace Xceed.Chart.Graphics2D
       if( m_ActivePen.PrimaryPen != null )
       {
         m_Graphics.DrawPath( m_ActivePen.PrimaryPen, path );
+
+        if( m_SVGWriter != null )
+        {
+          m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+        }
       }
     }
 
@@ -240,6 +409,15 @@ namespace Xceed.Chart.Graphics2D
       if( m_ActivePen.PrimaryPen != null )
       {
         m_Graphics.DrawLine( m_ActivePen.PrimaryPen, v1, v2 );
+
+        if( m_SVGWriter != null )
+        {
+          using( GraphicsPath path = new GraphicsPath() )
+          {
+            path.AddLine( v1, v2 );
+            m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+          }
+        }
       }
     }
 
@@ -248,7 +426,20 @@ namespace Xceed.Chart.Graphics2D
     /// </summary>
     internal void RenderShadowPath( GraphicsPath path )
     {
-      throw new NotImplementedException();
+      if( !CastsShadow() )
+      {
+        return;
+      }
+
+      GraphicsState state = m_Graphics.Save();
+      m_Graphics.TranslateTransform( c_fShadowOffset, c_fShadowOffset );
+
+      using( Brush brush = new SolidBrush( c_ShadowColor ) )
+      {
+        m_Graphics.FillPath( brush, path );
+      }
+
+      m_Graphics.Restore( state );
     }
 
     /// <summary>
@@ -256,12 +447,45 @@ namespace Xceed.Chart.Graphics2D
     /// </summary>
     internal void RenderLineShadow( PointF v1, PointF v2, LineProperties lineProps )
     {
-      throw new NotImplementedException();
+      if( !CastsShadow() || lineProps == null || !lineProps.CanRender() )
+      {
+        return;
+      }
+
+      using( Pen pen = new Pen( c_ShadowColor, lineProps.Width ) )
+      {
+        m_Graphics.DrawLine( pen, v1.X + c_fShadowOffset, v1.Y + c_fShadowOffset, v2.X + c_fShadowOffset, v2.Y + c_fShadowOffset );
+      }
+    }
+
+    /// <summary>
+    /// True when the active shadow is drawn: a solid shadow, on a device that draws shadows.
+    /// </summary>
+    private bool CastsShadow()
+    {
+      Shadow shadow = m_ActiveShadow as Shadow;
+      ChartSceneBaseGDI scene = this as ChartSceneBaseGDI;
+
+      if( scene != null && scene.RenderMode != DeviceRenderMode.Normal )
+      {
+        return false;
+      }
+
+      return shadow != null && shadow.Type == ShadowType.Solid;
     }
 
     #endregion
 
     #region Fields
+
+    /// <summary>Offset of shadows from what casts them, in pixels.</summary>
+    private const float c_fShadowOffset = 4;
+
+    /// <summary>Colour of shadows (half transparent black).</summary>
+    private static readonly Color c_ShadowColor = Color.FromArgb( 128, 0, 0, 0 );
+
+    /// <summary>Records what is drawn as SVG while an SVG document is rendered; null otherwise.</summary>
+    internal SVGWriter m_SVGWriter;
 
     /// <summary>The Graphics being drawn on.</summary>
     internal Graphics m_Graphics;

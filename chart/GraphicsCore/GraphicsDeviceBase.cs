@@ -160,11 +160,10 @@ namespace Xceed.Chart.GraphicsCore
     #region Rendering
 
     /// <summary>
-    /// Draws the frame; the scenes override it.
+    /// Draws the frame; the scenes override it (the base draws nothing).
     /// </summary>
     public virtual void OnRender()
     {
-      throw new NotImplementedException();
     }
 
     /// <summary>
@@ -198,7 +197,17 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public virtual void RenderToBitmap( Bitmap bitmap )
     {
-      throw new NotImplementedException();
+      RenderSurface oldSurface = m_RenderSurface;
+      m_RenderSurface = new RenderSurface( bitmap.Size );
+
+      try
+      {
+        OnRender();
+      }
+      finally
+      {
+        m_RenderSurface = oldSurface;
+      }
     }
 
     /// <summary>
@@ -206,7 +215,8 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public virtual void RenderToBitmapAndLeaveSurface( Bitmap bitmap )
     {
-      throw new NotImplementedException();
+      RenderToBitmap( bitmap );
+      m_RenderSurface = new RenderSurface( bitmap.Size );
     }
 
     /// <summary>
@@ -241,7 +251,7 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public virtual string RenderSVGDocument( Size dimensions, SVGRenderSettings svgRenderSettings )
     {
-      throw new NotImplementedException();
+      return new SVGWriter().GetDocument( dimensions );
     }
 
     #endregion

@@ -44,9 +44,12 @@ namespace Xceed.Chart.GraphicsCore
     /// <summary>
     /// Prepares the control for drawing an overlay (e.g. a zoom rectangle) over the last frame.
     /// </summary>
+    /// <remarks>
+    /// The GDI+ scene draws the whole frame and then the overlay on every paint, so no flag
+    /// needs changing.
+    /// </remarks>
     public virtual void SetControlFlagsForOverlayDrawing()
     {
-      throw new NotImplementedException();
     }
 
     /// <summary>
@@ -54,7 +57,6 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public virtual void SetNormalControlFlags()
     {
-      throw new NotImplementedException();
     }
 
     #endregion

@@ -1,7 +1,12 @@
 using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 
 using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Graphics2D;
+using Xceed.Chart.Graphics2D.Shapes;
 
 namespace Xceed.Chart.Standard
 {
@@ -73,17 +78,80 @@ namespace Xceed.Chart.Standard
     /// <summary>
     /// Draws the background and the parts of the frame behind the chart.
     /// </summary>
+    /// <remarks>
+    /// Only the GDI+ scene draws (the OpenGL device is a stand-in). A transparent background is
+    /// left unfilled.
+    /// </remarks>
     public void Render( GraphicsDeviceBase device )
     {
-      throw new NotImplementedException();
+      GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+
+      if( deviceGDI == null || device.m_bTransparentBackground )
+      {
+        return;
+      }
+
+      Size size = deviceGDI.CameraSurfaceDimensions;
+
+      deviceGDI.ActivateShadow( null );
+      deviceGDI.ActivateFillEffect( m_FillEffect );
+      deviceGDI.ActivateLineProperties( null, RenderScaling.NONE );
+      deviceGDI.Rectangle.m_Rect = new RectangleF( 0, 0, size.Width, size.Height );
+      deviceGDI.Rectangle.Render();
     }
 
     /// <summary>
     /// Draws the parts of the frame in front of the chart.
     /// </summary>
+    /// <remarks>
+    /// The standard frame is a 3D border of the style set; the image frame is a band along the
+    /// edges filled with its fill effect (thin and thick styles change the band's width).
+    /// </remarks>
     public void RenderFrameForeground( GraphicsDeviceBase device )
     {
-      throw new NotImplementedException();
+      GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+
+      if( deviceGDI == null )
+      {
+        return;
+      }
+
+      Rectangle rc = new Rectangle( Point.Empty, deviceGDI.CameraSurfaceDimensions );
+
+      if( m_FrameType == FrameType.Standard )
+      {
+        switch( m_StandardFrame.m_Style )
+        {
+          case PredefinedStandardFrame.SingleFixed:
+            ControlPaint.DrawBorder( deviceGDI.m_Graphics, rc, Color.Black, ButtonBorderStyle.Solid );
+            break;
+          case PredefinedStandardFrame.Sunken:
+            ControlPaint.DrawBorder3D( deviceGDI.m_Graphics, rc, Border3DStyle.Sunken );
+            break;
+          case PredefinedStandardFrame.Raised:
+            ControlPaint.DrawBorder3D( deviceGDI.m_Graphics, rc, Border3DStyle.Raised );
+            break;
+          case PredefinedStandardFrame.SunkenRaised:
+            ControlPaint.DrawBorder3D( deviceGDI.m_Graphics, rc, Border3DStyle.Etched );
+            break;
+          case PredefinedStandardFrame.RaisedSunken:
+            ControlPaint.DrawBorder3D( deviceGDI.m_Graphics, rc, Border3DStyle.Bump );
+            break;
+        }
+      }
+      else if( m_FrameType == FrameType.Image )
+      {
+        int nWidth = ( m_ImageFrame.m_Style == PredefinedImageFrame.Thin ) ? 4 : ( m_ImageFrame.m_Style == PredefinedImageFrame.Thick ) ? 16 : 10;
+
+        using( GraphicsPath path = new GraphicsPath() )
+        {
+          path.AddRectangle( rc );
+          path.AddRectangle( Rectangle.Inflate( rc, -nWidth, -nWidth ) );
+
+          deviceGDI.ActivateFillEffect( m_ImageFrame.m_FillEffect );
+          deviceGDI.FillPath( path, rc );
+        }
+      }
     }
 
     /// <summary>

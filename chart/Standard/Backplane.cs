@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 using Xceed.Chart.Graphics2D;
+using Xceed.Chart.Graphics2D.Shapes;
 using Xceed.Chart.GraphicsGL;
 
 namespace Xceed.Chart.Standard
@@ -76,9 +78,9 @@ namespace Xceed.Chart.Standard
     /// <summary>
     /// Draws the backplane through the 3D device.
     /// </summary>
+    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( GLDevice device, Rectangle rect, int nDepth )
     {
-      throw new NotImplementedException();
     }
 
     /// <summary>
@@ -86,7 +88,58 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public void Render2D( GraphicsDeviceGDI device, Rectangle rect )
     {
-      throw new NotImplementedException();
+      if( !m_bVisible )
+      {
+        return;
+      }
+
+      using( GraphicsPath path = new GraphicsPath() )
+      {
+        int nCut = Math.Min( rect.Width, rect.Height ) / 4;
+
+        switch( m_Style )
+        {
+          case BackplaneStyle.Ellipse:
+            path.AddEllipse( rect );
+            break;
+
+          case BackplaneStyle.CutEdgeRectangle:
+            path.AddPolygon( new Point[]
+              {
+                new Point( rect.Left + nCut, rect.Top ), new Point( rect.Right - nCut, rect.Top ),
+                new Point( rect.Right, rect.Top + nCut ), new Point( rect.Right, rect.Bottom - nCut ),
+                new Point( rect.Right - nCut, rect.Bottom ), new Point( rect.Left + nCut, rect.Bottom ),
+                new Point( rect.Left, rect.Bottom - nCut ), new Point( rect.Left, rect.Top + nCut )
+              } );
+            break;
+
+          case BackplaneStyle.SmoothedCutEdgeRectangle:
+            if( nCut > 0 )
+            {
+              path.AddArc( rect.Left, rect.Top, 2 * nCut, 2 * nCut, 180, 90 );
+              path.AddArc( rect.Right - 2 * nCut, rect.Top, 2 * nCut, 2 * nCut, 270, 90 );
+              path.AddArc( rect.Right - 2 * nCut, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 0, 90 );
+              path.AddArc( rect.Left, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 90, 90 );
+              path.CloseFigure();
+            }
+            else
+            {
+              path.AddRectangle( rect );
+            }
+            break;
+
+          default:
+            path.AddRectangle( rect );
+            break;
+        }
+
+        device.ActivateShadow( m_Shadow );
+        device.RenderShadowPath( path );
+        device.ActivateFillEffect( m_FillEffect );
+        device.FillPath( path, rect );
+        device.ActivateLineProperties( m_Border, RenderScaling.NONE );
+        device.DrawPath( path );
+      }
     }
 
     /// <summary>

@@ -83,19 +83,28 @@ namespace Xceed.Chart.Standard
     /// <summary>
     /// Draws the labels through the 3D device.
     /// </summary>
+    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( SceneGL scene )
     {
-      if( Count > 0 )
-        throw new NotImplementedException();
     }
 
     /// <summary>
     /// Draws the labels through the GDI+ device.
     /// </summary>
+    /// <remarks>
+    /// Each label is anchored at its margins, in percent of the surface's width and height.
+    /// </remarks>
     public void Render2D( SceneGDI scene )
     {
-      if( Count > 0 )
-        throw new NotImplementedException();
+      System.Drawing.Size size = scene.CameraSurfaceDimensions;
+
+      foreach( ChartLabel label in this )
+      {
+        System.Drawing.PointF position = new System.Drawing.PointF( size.Width * label.m_nHorizontalMargin / 100f,
+          size.Height * label.m_nVerticalMargin / 100f );
+
+        label.m_TextProps.Render2D( scene, position, label.m_sText );
+      }
     }
 
     #endregion

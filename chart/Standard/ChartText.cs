@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Graphics2D;
 using Xceed.Chart.GraphicsGL;
 
@@ -25,6 +27,18 @@ namespace Xceed.Chart.Standard
 
     [NonSerialized]
     internal StringFormat m_StringFormat;
+
+    #endregion
+
+    #region Constructors
+
+    /// <summary>
+    /// Creates a black Arial text with no backplane (callers that want one switch it on).
+    /// </summary>
+    public ChartText()
+    {
+      m_Backplane.m_bVisible = false;
+    }
 
     #endregion
 
@@ -114,23 +128,91 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public SizeF MeasureString( GraphicsDeviceBase device, string sText )
     {
-      throw new NotImplementedException();
+      GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+
+      if( deviceGDI != null && deviceGDI.m_Graphics != null )
+      {
+        return deviceGDI.m_Graphics.MeasureString( sText, m_Font, PointF.Empty, StringFormat );
+      }
+
+      using( Bitmap bitmap = new Bitmap( 1, 1 ) )
+      using( Graphics graphics = Graphics.FromImage( bitmap ) )
+      {
+        return graphics.MeasureString( sText, m_Font, PointF.Empty, StringFormat );
+      }
     }
 
     /// <summary>
     /// Draws the text at a model point through the 3D device.
     /// </summary>
+    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( GLDevice device, ViewBase view, Vector position, string sText )
     {
-      throw new NotImplementedException();
     }
 
     /// <summary>
     /// Draws the text at a client point through the GDI+ device.
     /// </summary>
+    /// <remarks>
+    /// The alignments tell where the anchor lies on the text box (Left: on its left edge,
+    /// Center: in its middle, ...); the offset moves the anchor and the text turns around it.
+    /// </remarks>
     public void Render2D( GraphicsDeviceGDI device, PointF position, string sText )
     {
-      throw new NotImplementedException();
+      if( sText == null || sText.Length == 0 )
+      {
+        return;
+      }
+
+      Graphics graphics = device.m_Graphics;
+      SizeF size = MeasureString( device, sText );
+      float x = -size.Width / 2;
+      float y = -size.Height / 2;
+
+      if( m_HorzAlign == HorzAlign.Left )
+        x = 0;
+      else if( m_HorzAlign == HorzAlign.Right )
+        x = -size.Width;
+
+      if( m_VertAlign == VertAlign.Top )
+        y = 0;
+      else if( m_VertAlign == VertAlign.Bottom )
+        y = -size.Height;
+
+      System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
+      graphics.TranslateTransform( position.X + m_Offset.X, position.Y + m_Offset.Y );
+      graphics.RotateTransform( -m_fOrientation );
+
+      if( m_Backplane.m_bVisible )
+      {
+        Rectangle rcText = Rectangle.Round( new RectangleF( x, y, size.Width, size.Height ) );
+        m_Backplane.Render2D( device, Rectangle.Inflate( rcText, m_Backplane.m_Inflate.Width, m_Backplane.m_Inflate.Height ) );
+      }
+
+      using( GraphicsPath path = new GraphicsPath() )
+      {
+        // The characters are filled like a shape, so every fill effect applies to them.
+        path.AddString( sText, m_Font.FontFamily, (int) m_Font.Style, graphics.DpiY * m_Font.SizeInPoints / 72,
+          new PointF( x, y ), StringFormat );
+
+        RectangleF bounds = path.GetBounds();
+        FillEffect oldFillEffect = device.m_ActiveFillEffect;
+        SVGWriter svgWriter = device.m_SVGWriter;
+
+        // An SVG document gets the text as text, not as the outlines of its characters.
+        device.m_SVGWriter = null;
+        device.ActivateFillEffect( m_FillEffect );
+        device.FillPath( path, bounds );
+        device.ActivateFillEffect( oldFillEffect );
+        device.m_SVGWriter = svgWriter;
+
+        if( svgWriter != null )
+        {
+          svgWriter.AddText( sText, m_Font, m_FillEffect.Color, new PointF( x, y ), graphics.Transform );
+        }
+      }
+
+      graphics.Restore( state );
     }
 
     /// <summary>

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Graphics2D;
+using Xceed.Chart.Graphics2D.Shapes;
 
 namespace Xceed.Chart.Standard
 {
@@ -19,14 +21,58 @@ namespace Xceed.Chart.Standard
 
     #endregion
 
+    #region Properties
+
+    /// <summary>
+    /// Fill of the watermark (an image fill for a picture).
+    /// </summary>
+    public FillEffect FillEffect
+    {
+      get { return m_FillEffect; }
+    }
+
+    /// <summary>
+    /// Area covered, in percent of the control's width and height.
+    /// </summary>
+    public RectangleF Bounds
+    {
+      get { return m_Bounds; }
+      set { m_Bounds = value; }
+    }
+
+    /// <summary>
+    /// True when the watermark is drawn in front of the charts and legends, false behind them.
+    /// </summary>
+    public bool AlwaysOnTop
+    {
+      get { return m_bAlwaysOnTop; }
+      set { m_bAlwaysOnTop = value; }
+    }
+
+    #endregion
+
     #region Methods
 
     /// <summary>
-    /// Draws the watermark.
+    /// Draws the watermark (only the GDI+ scene draws; the OpenGL device is a stand-in).
     /// </summary>
     internal void Render( GraphicsDeviceBase device )
     {
-      throw new NotImplementedException();
+      GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+
+      if( deviceGDI == null )
+      {
+        return;
+      }
+
+      Size size = deviceGDI.CameraSurfaceDimensions;
+
+      deviceGDI.ActivateShadow( null );
+      deviceGDI.ActivateFillEffect( m_FillEffect );
+      deviceGDI.ActivateLineProperties( null, RenderScaling.NONE );
+      deviceGDI.Rectangle.m_Rect = new RectangleF( size.Width * m_Bounds.X / 100, size.Height * m_Bounds.Y / 100,
+        size.Width * m_Bounds.Width / 100, size.Height * m_Bounds.Height / 100 );
+      deviceGDI.Rectangle.Render();
     }
 
     /// <summary>
