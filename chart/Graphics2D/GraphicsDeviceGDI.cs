@@ -188,8 +188,8 @@ namespace Xceed.Chart.Graphics2D
     #region Rendering
 
     /// <summary>
-    /// Renders the chart into the bitmap. Formats GDI+ cannot draw on (indexed, 16 bits) get
-    /// the chart drawn on a 32 bit copy first.
+    /// Renders the chart into the bitmap. Formats GDI+ cannot draw on (16 bits) get the chart
+    /// drawn on a 32 bit copy first.
     /// </summary>
     public override void RenderToBitmap( Bitmap bitmap )
     {
@@ -267,27 +267,24 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Copies the pixels of a 32 bit bitmap into a bitmap of another format through the image
-    /// encoders' conversion (Bitmap.Clone to the target format), pixel rows included.
+    /// Copies the pixels of a 32 bit bitmap into a bitmap of another format, both locked as
+    /// 32 bit pixels (GDI+ converts them when the target is unlocked).
     /// </summary>
     private static void CopyPixels( Bitmap source, Bitmap target )
     {
-      using( Bitmap converted = source.Clone( new System.Drawing.Rectangle( 0, 0, source.Width, source.Height ), target.PixelFormat ) )
+      System.Drawing.Rectangle rc = new System.Drawing.Rectangle( 0, 0, target.Width, target.Height );
+      BitmapData sourceData = source.LockBits( rc, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb );
+      BitmapData targetData = target.LockBits( rc, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb );
+      byte[] arrRow = new byte[ rc.Width * 4 ];
+
+      for( int y = 0; y < rc.Height; y++ )
       {
-        System.Drawing.Rectangle rc = new System.Drawing.Rectangle( 0, 0, target.Width, target.Height );
-        BitmapData sourceData = converted.LockBits( rc, ImageLockMode.ReadOnly, target.PixelFormat );
-        BitmapData targetData = target.LockBits( rc, ImageLockMode.WriteOnly, target.PixelFormat );
-        byte[] arrRow = new byte[ Math.Min( sourceData.Stride, targetData.Stride ) ];
-
-        for( int y = 0; y < rc.Height; y++ )
-        {
-          System.Runtime.InteropServices.Marshal.Copy( new IntPtr( sourceData.Scan0.ToInt64() + y * sourceData.Stride ), arrRow, 0, arrRow.Length );
-          System.Runtime.InteropServices.Marshal.Copy( arrRow, 0, new IntPtr( targetData.Scan0.ToInt64() + y * targetData.Stride ), arrRow.Length );
-        }
-
-        converted.UnlockBits( sourceData );
-        target.UnlockBits( targetData );
+        System.Runtime.InteropServices.Marshal.Copy( new IntPtr( sourceData.Scan0.ToInt64() + y * sourceData.Stride ), arrRow, 0, arrRow.Length );
+        System.Runtime.InteropServices.Marshal.Copy( arrRow, 0, new IntPtr( targetData.Scan0.ToInt64() + y * targetData.Stride ), arrRow.Length );
       }
+
+      source.UnlockBits( sourceData );
+      target.UnlockBits( targetData );
     }
 
     #endregion

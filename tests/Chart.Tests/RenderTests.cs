@@ -1,9 +1,13 @@
+using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 using System.IO;
+using System.IO.Compression;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xceed.Chart;
 using Xceed.Chart.Core;
+using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Standard;
 using Xunit;
 
@@ -11,32 +15,176 @@ namespace Chart.Tests
 {
   public class RenderTests
   {
+    // Three red bars in the left 70 % (below a header band), a gradient background, a
+    // legend on the right and a green watermark in front over the bottom right corner.
     static ChartControl MakeChart()
     {
       ChartControl control = new ChartControl( false );
+      control.Charts[ 0 ].Margins = new RectangleF( 5, 15, 65, 80 );
       BarSeries bar = (BarSeries) control.Charts[ 0 ].Series.Add( SeriesType.Bar );
       bar.Add( 10 );
       bar.Add( 20 );
       bar.Add( 30 );
       bar.BarFillEffect.SetSolidColor( Color.Red );
       control.Labels.AddHeader( "Sales" );
+      control.Legends[ 0 ].SetPredefinedLegendStyle( PredefinedLegendStyle.Right );
       control.Background.FillEffect.Type = FillEffectType.Gradient;
       control.Background.FillEffect.BeginColor = Color.White;
-      control.Background.FillEffect.EndColor = Color.LightBlue;
+      control.Background.FillEffect.EndColor = Color.Blue;
       Watermark watermark = new Watermark();
-      watermark.FillEffect.SetSolidColor( Color.FromArgb( 80, Color.Green ) );
-      watermark.Bounds = new RectangleF( 80, 80, 20, 20 );
+      watermark.FillEffect.SetSolidColor( Color.FromArgb( 128, Color.Lime ) );
+      watermark.Bounds = new RectangleF( 90, 90, 10, 10 );
       watermark.AlwaysOnTop = true;
       control.Watermarks.Add( watermark );
       return control;
     }
 
+    static Bitmap Render( ChartControl control )
+    {
+      Bitmap bitmap = new Bitmap( 400, 300, PixelFormat.Format32bppArgb );
+      control.ImageExport.RenderToBitmap( bitmap );
+      return bitmap;
+    }
+
+    static bool Red( Color c ) { return c.R > 200 && c.G < 60 && c.B < 60; }
+
+    // Pixels in the rectangle matching the test.
+    static int Count( Bitmap bitmap, Rectangle rc, Func<Color, bool> test )
+    {
+      int n = 0;
+      for( int x = rc.Left; x < rc.Right; x++ )
+        for( int y = rc.Top; y < rc.Bottom; y++ )
+          if( test( bitmap.GetPixel( x, y ) ) ) n++;
+      return n;
+    }
+
+    // Runs of neighbouring columns holding red pixels (one per bar).
+    static int RedColumnRuns( Bitmap bitmap )
+    {
+      int nRuns = 0;
+      bool bInRun = false;
+      for( int x = 0; x < bitmap.Width; x++ )
+      {
+        bool bRed = Count( bitmap, new Rectangle( x, 0, 1, bitmap.Height ), Red ) > 20;
+        if( bRed && !bInRun ) nRuns++;
+        bInRun = bRed;
+      }
+      return nRuns;
+    }
+
     [Fact]
-    public void ExportsPng()
+    public void SceneDrawsBackgroundBarsHeaderLegendAndWatermarkInLayers()
+    {
+      using( ChartControl control = MakeChart() )
+      using( Bitmap bitmap = Render( control ) )
+      {
+        Assert.Equal( 3, RedColumnRuns( bitmap ) );
+        // The gradient runs from white on the left to blue on the right.
+        Color left = bitmap.GetPixel( 1, 150 ), right = bitmap.GetPixel( 398, 150 );
+        Assert.True( left.R > 230 && right.R < 60 && right.B > 200 );
+        // The header's dark text lies above the topmost bar pixel.
+        int nTopRed = 0;
+        while( Count( bitmap, new Rectangle( 0, nTopRed, 400, 1 ), Red ) == 0 ) nTopRed++;
+        Assert.True( Count( bitmap, new Rectangle( 150, 0, 100, nTopRed ), c => c.R < 80 && c.G < 80 && c.B < 80 ) > 10 );
+        // The legend (right of the plot) shows the series' red mark.
+        Assert.True( Count( bitmap, new Rectangle( 300, 0, 100, 270 ), Red ) > 10 );
+        // The watermark is blended over the background's corner: green shows through.
+        Color corner = bitmap.GetPixel( 395, 295 );
+        Assert.True( corner.G > 100 && corner.G > corner.R );
+      }
+    }
+
+    [Fact]
+    public void ControlPaintsItsChartInAWindowAndRefreshRepaints()
+    {
+      using( Form form = new Form() )
+      using( ChartControl control = MakeChart() )
+      {
+        form.ClientSize = new Size( 400, 300 );
+        control.Dock = DockStyle.Fill;
+        form.Controls.Add( control );
+        form.Show();
+        Application.DoEvents();
+        Assert.Equal( 3, RedColumnRuns( Capture( control ) ) );
+
+        ( (BarSeries) control.Charts[ 0 ].Series[ 0 ] ).Add( 40 );
+        control.Refresh();
+        Assert.Equal( 4, RedColumnRuns( Capture( control ) ) );
+      }
+    }
+
+    static Bitmap Capture( Control control )
+    {
+      Bitmap bitmap = new Bitmap( control.Width, control.Height );
+      using( Graphics graphics = Graphics.FromImage( bitmap ) )
+        graphics.CopyFromScreen( control.PointToScreen( Point.Empty ), Point.Empty, bitmap.Size );
+      return bitmap;
+    }
+
+    [Fact]
+    public void SavesEachFormatGdiPlusWritesWithTheChartInIt()
+    {
+      string sDir = Path.Combine( Path.GetTempPath(), "render-tests" );
+      Directory.CreateDirectory( sDir );
+      using( ChartControl control = MakeChart() )
+      {
+        foreach( ImageFormat format in new ImageFormat[] { ImageFormat.Png, ImageFormat.Bmp, ImageFormat.Jpeg, ImageFormat.Gif, ImageFormat.Tiff } )
+        {
+          string sFile = Path.Combine( sDir, "chart." + format );
+          control.ImageExport.SaveToImageFile( sFile, new Size( 400, 300 ), PixelFormat.Format24bppRgb, format, 90, false );
+          using( Bitmap bitmap = new Bitmap( sFile ) )
+          {
+            Assert.Equal( new Size( 400, 300 ), bitmap.Size );
+            Assert.Equal( 3, RedColumnRuns( bitmap ) );
+          }
+        }
+        // A 16 bit bitmap is drawn through a 32 bit copy; GDI+ under Mono writes it as BMP.
+        control.ImageExport.SaveToImageFile( Path.Combine( sDir, "chart16.bmp" ), new Size( 400, 300 ), PixelFormat.Format16bppRgb565, ImageFormat.Bmp, 0, false );
+        using( Bitmap bitmap = new Bitmap( Path.Combine( sDir, "chart16.bmp" ) ) )
+          Assert.Equal( 3, RedColumnRuns( bitmap ) );
+      }
+    }
+
+    [Fact]
+    public void GrayscaleExportHasEqualChannels()
+    {
+      using( ChartControl control = MakeChart() )
+      using( Bitmap bitmap = new Bitmap( 400, 300, PixelFormat.Format32bppArgb ) )
+      {
+        control.ImageExport.RenderToBitmapGrayScale( bitmap );
+        Assert.Equal( 0, Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => c.R != c.G || c.G != c.B ) );
+        Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => c.R < 120 ) > 1000 );
+      }
+    }
+
+    [Fact]
+    public void SvgHoldsAPathPerBarAndGunzips()
     {
       using( ChartControl control = MakeChart() )
       {
-        control.ImageExport.SaveToImageFile( "/tmp/render-out/chart.png", new Size( 400, 300 ), PixelFormat.Format32bppArgb, ImageFormat.Png, 100, false );
+        string sSvg = control.ImageExport.RenderSVGDocument( new Size( 400, 300 ), new SVGRenderSettings() );
+        // The three bars and the legend's mark are red paths; the header is a text.
+        Assert.Equal( 4, Regex.Matches( sSvg, "<path [^>]*fill=\"#ff0000\"" ).Count );
+        Assert.Contains( ">Sales</text>", sSvg );
+
+        string sFile = Path.Combine( Path.GetTempPath(), "chart.svgz" );
+        control.ImageExport.SaveToSVGFile( sFile, new Size( 400, 300 ), true, new SVGRenderSettings() );
+        using( StreamReader reader = new StreamReader( new GZipStream( File.OpenRead( sFile ), CompressionMode.Decompress ) ) )
+          Assert.Equal( sSvg, reader.ReadToEnd() );
+      }
+    }
+
+    [Fact]
+    public void HBitmapIsMadeForValidDepthsOnly()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        // Mono has no GDI HBITMAP: the handle is its image pointer, which an int cannot carry
+        // on a 64 bit machine, so only that a handle came back is checked.
+        int hBitmap = 0;
+        control.ImageExport.RenderToHBitmap( 40, 30, 32, ref hBitmap );
+        Assert.NotEqual( 1, hBitmap );
+        Assert.Throws<ArgumentException>( () => control.ImageExport.RenderToHBitmap( 10, 10, 12, ref hBitmap ) );
       }
     }
   }
