@@ -368,18 +368,16 @@ namespace Xceed.Chart.Graphics2D
           break;
       }
 
-      if( m_SVGWriter != null )
+      // An SVG document gets solid and gradient fills; the others are filled with their first
+      // colour.
+      if( m_SVGWriter != null && fe.Type == FillEffectType.Gradient && bounds.Width > 0 && bounds.Height > 0 )
       {
-        m_SVGWriter.AddPath( path, m_Graphics.Transform, SVGColor( fe ), Color.Empty, 0 );
+        m_SVGWriter.AddGradientPath( path, m_Graphics.Transform, bounds, fe.GradientStyle, fe.BeginColor, fe.EndColor );
       }
-    }
-
-    /// <summary>
-    /// The colour an SVG document fills with for a fill effect.
-    /// </summary>
-    private static Color SVGColor( FillEffect fe )
-    {
-      return ( fe.Type == FillEffectType.Solid ) ? fe.Color : fe.BeginColor;
+      else if( m_SVGWriter != null )
+      {
+        m_SVGWriter.AddPath( path, m_Graphics.Transform, ( fe.Type == FillEffectType.Solid ) ? fe.Color : fe.BeginColor, Color.Empty, 0 );
+      }
     }
 
     /// <summary>

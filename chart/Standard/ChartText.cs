@@ -154,8 +154,9 @@ namespace Xceed.Chart.Standard
     /// Draws the text at a client point through the GDI+ device.
     /// </summary>
     /// <remarks>
-    /// The alignments tell where the anchor lies on the text box (Left: on its left edge,
-    /// Center: in its middle, ...); the offset moves the anchor and the text turns around it.
+    /// The alignments tell where the anchor lies on the box holding the (turned) text (Left: on
+    /// its left edge, Center: in its middle, ...); the offset moves the anchor. The text turns
+    /// around the centre of that box.
     /// </remarks>
     public void Render2D( GraphicsDeviceGDI device, PointF position, string sText )
     {
@@ -166,21 +167,32 @@ namespace Xceed.Chart.Standard
 
       Graphics graphics = device.m_Graphics;
       SizeF size = MeasureString( device, sText );
+      double dAngle = m_fOrientation * Math.PI / 180;
+      float fBoxWidth = (float) ( Math.Abs( size.Width * Math.Cos( dAngle ) ) + Math.Abs( size.Height * Math.Sin( dAngle ) ) );
+      float fBoxHeight = (float) ( Math.Abs( size.Width * Math.Sin( dAngle ) ) + Math.Abs( size.Height * Math.Cos( dAngle ) ) );
+      float fCenterX = 0;
+      float fCenterY = 0;
+      HorzAlign horzAlign = m_HorzAlign;
+
+      // A right-to-left text starts at its anchor and runs leftwards.
+      if( ( StringFormat.FormatFlags & StringFormatFlags.DirectionRightToLeft ) != 0 && horzAlign != HorzAlign.Center )
+        horzAlign = ( horzAlign == HorzAlign.Left ) ? HorzAlign.Right : HorzAlign.Left;
+
+      if( horzAlign == HorzAlign.Left )
+        fCenterX = fBoxWidth / 2;
+      else if( horzAlign == HorzAlign.Right )
+        fCenterX = -fBoxWidth / 2;
+
+      if( m_VertAlign == VertAlign.Top )
+        fCenterY = fBoxHeight / 2;
+      else if( m_VertAlign == VertAlign.Bottom )
+        fCenterY = -fBoxHeight / 2;
+
       float x = -size.Width / 2;
       float y = -size.Height / 2;
 
-      if( m_HorzAlign == HorzAlign.Left )
-        x = 0;
-      else if( m_HorzAlign == HorzAlign.Right )
-        x = -size.Width;
-
-      if( m_VertAlign == VertAlign.Top )
-        y = 0;
-      else if( m_VertAlign == VertAlign.Bottom )
-        y = -size.Height;
-
       System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
-      graphics.TranslateTransform( position.X + m_Offset.X, position.Y + m_Offset.Y );
+      graphics.TranslateTransform( position.X + m_Offset.X + fCenterX, position.Y + m_Offset.Y + fCenterY );
       graphics.RotateTransform( -m_fOrientation );
 
       if( m_Backplane.m_bVisible )
@@ -193,7 +205,7 @@ namespace Xceed.Chart.Standard
       {
         // The characters are filled like a shape, so every fill effect applies to them.
         path.AddString( sText, m_Font.FontFamily, (int) m_Font.Style, graphics.DpiY * m_Font.SizeInPoints / 72,
-          new PointF( x, y ), StringFormat );
+          new RectangleF( x, y, size.Width + 1, size.Height ), StringFormat );
 
         RectangleF bounds = path.GetBounds();
         FillEffect oldFillEffect = device.m_ActiveFillEffect;
@@ -208,7 +220,7 @@ namespace Xceed.Chart.Standard
 
         if( svgWriter != null )
         {
-          svgWriter.AddText( sText, m_Font, m_FillEffect.Color, new PointF( x, y ), graphics.Transform );
+          svgWriter.AddText( sText, m_Font, m_FillEffect.Color, new PointF( bounds.Left, y ), graphics.Transform );
         }
       }
 

@@ -47,6 +47,8 @@ namespace Chart.Tests
     }
 
     static bool Red( Color c ) { return c.R > 200 && c.G < 60 && c.B < 60; }
+    static bool Yellow( Color c ) { return c.R > 200 && c.G > 200 && c.B < 60; }
+    static bool Dark( Color c ) { return c.R < 80 && c.G < 80 && c.B < 80; }
 
     // Pixels in the rectangle matching the test.
     static int Count( Bitmap bitmap, Rectangle rc, Func<Color, bool> test )
@@ -85,7 +87,7 @@ namespace Chart.Tests
         // The header's dark text lies above the topmost bar pixel.
         int nTopRed = 0;
         while( Count( bitmap, new Rectangle( 0, nTopRed, 400, 1 ), Red ) == 0 ) nTopRed++;
-        Assert.True( Count( bitmap, new Rectangle( 150, 0, 100, nTopRed ), c => c.R < 80 && c.G < 80 && c.B < 80 ) > 10 );
+        Assert.True( Count( bitmap, new Rectangle( 150, 0, 100, nTopRed ), Dark ) > 10 );
         // The legend (right of the plot) shows the series' red mark.
         Assert.True( Count( bitmap, new Rectangle( 300, 0, 100, 270 ), Red ) > 10 );
         // The watermark is blended over the background's corner: green shows through.
@@ -166,6 +168,7 @@ namespace Chart.Tests
         // The three bars and the legend's mark are red paths; the header is a text.
         Assert.Equal( 4, Regex.Matches( sSvg, "<path [^>]*fill=\"#ff0000\"" ).Count );
         Assert.Contains( ">Sales</text>", sSvg );
+        Assert.Contains( "<linearGradient", sSvg );
 
         string sFile = Path.Combine( Path.GetTempPath(), "chart.svgz" );
         control.ImageExport.SaveToSVGFile( sFile, new Size( 400, 300 ), true, new SVGRenderSettings() );
@@ -185,6 +188,98 @@ namespace Chart.Tests
         control.ImageExport.RenderToHBitmap( 40, 30, 32, ref hBitmap );
         Assert.NotEqual( 1, hBitmap );
         Assert.Throws<ArgumentException>( () => control.ImageExport.RenderToHBitmap( 10, 10, 12, ref hBitmap ) );
+      }
+    }
+
+    [Fact]
+    public void BackWallTakesItsFillAndGridlines()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Charts[ 0 ].Wall( ChartWallType.Back ).FillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Rectangle rcPlot = new Rectangle( 30, 60, 250, 190 );
+          Assert.True( Count( bitmap, rcPlot, Yellow ) > 5000 );
+          // Horizontal gridlines cross the wall: rows with grey across most of the plot width.
+          int nGridRows = 0;
+          for( int y = rcPlot.Top; y < rcPlot.Bottom; y++ )
+            if( Count( bitmap, new Rectangle( rcPlot.Left, y, rcPlot.Width, 1 ), c => c.R < 200 && c.R == c.B ) > 100 ) nGridRows++;
+          Assert.True( nGridRows >= 4 );
+        }
+      }
+    }
+
+    [Fact]
+    public void LegendFollowsStyleItemsAndShadow()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Background.FillEffect.SetSolidColor( Color.White );
+        Legend legend = control.Legends[ 0 ];
+        legend.Backplane.Shadow.Type = ShadowType.Solid;
+        Render( control ).Dispose();
+        // Automatic items are rebuilt from the series after a refresh.
+        BarSeries second = (BarSeries) control.Charts[ 0 ].Series.Add( SeriesType.Bar );
+        second.Add( 5 );
+        second.BarFillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Assert.True( Count( bitmap, new Rectangle( 300, 0, 100, 270 ), Yellow ) > 10 );
+          // The solid shadow is half-transparent black over white.
+          Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => Math.Abs( c.R - 127 ) < 3 && c.R == c.B ) > 150 );
+        }
+        legend.SetPredefinedLegendStyle( PredefinedLegendStyle.Bottom );
+        legend.Mode = LegendMode.Manual;
+        legend.Data.Items.Add( new LegendDataItem( "Manual", LegendMarkShape.Rectangle, new LineProperties(), new FillEffect( Color.Lime ) ) );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Assert.True( Count( bitmap, new Rectangle( 0, 260, 400, 40 ), c => c.G > 200 && c.R < 60 ) > 10 );
+          Assert.Equal( 0, Count( bitmap, new Rectangle( 300, 0, 100, 250 ), Yellow ) );
+        }
+      }
+    }
+
+    [Fact]
+    public void FillsLabelsAndTransparency()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Background.FillEffect.Type = FillEffectType.Hatch;
+        control.Background.FillEffect.HatchStyle = System.Drawing.Drawing2D.HatchStyle.Cross;
+        control.Background.FillEffect.BeginColor = Color.Black;
+        control.Background.FillEffect.EndColor = Color.White;
+        Watermark picture = new Watermark();
+        picture.FillEffect.Type = FillEffectType.Image;
+        picture.FillEffect.Bitmap = new Bitmap( 2, 2 );
+        using( Graphics graphics = Graphics.FromImage( picture.FillEffect.Bitmap ) )
+          graphics.Clear( Color.Magenta );
+        picture.Bounds = new RectangleF( 0, 0, 5, 5 );
+        control.Watermarks.Add( picture );
+        ChartText header = ( (ChartLabel) control.Labels[ 0 ] ).TextProps;
+        header.Orientation = 90;
+        header.FillEffect.SetSolidColor( Color.Red );
+        control.Labels.AddFooter( "Footer" ).TextProps.FillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Rectangle rcCorner = new Rectangle( 330, 0, 70, 40 );
+          Assert.True( Count( bitmap, rcCorner, Dark ) > 100 && Count( bitmap, rcCorner, c => c.R > 240 && c.B > 240 ) > 100 );
+          Assert.True( Count( bitmap, new Rectangle( 0, 0, 20, 15 ), c => c.R > 240 && c.G < 20 && c.B > 240 ) > 200 );
+          Assert.True( Count( bitmap, new Rectangle( 0, 280, 400, 20 ), Yellow ) > 20 );
+          // The turned header is taller than wide.
+          Rectangle rcHeader = new Rectangle( 150, 0, 100, 50 );
+          int nLeft = 400, nRight = 0, nTop = 300, nBottom = 0;
+          for( int x = rcHeader.Left; x < rcHeader.Right; x++ )
+            for( int y = rcHeader.Top; y < rcHeader.Bottom; y++ )
+              if( Red( bitmap.GetPixel( x, y ) ) )
+              {
+                nLeft = Math.Min( nLeft, x ); nRight = Math.Max( nRight, x ); nTop = Math.Min( nTop, y ); nBottom = Math.Max( nBottom, y );
+              }
+          Assert.True( nBottom - nTop > 2 * ( nRight - nLeft ) );
+        }
+        control.Settings.TransparentBackground = true;
+        using( Bitmap bitmap = Render( control ) )
+          Assert.Equal( 0, bitmap.GetPixel( 399, 150 ).A );
       }
     }
   }

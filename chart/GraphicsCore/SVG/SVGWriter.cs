@@ -20,6 +20,45 @@ namespace Xceed.Chart.GraphicsCore.SVG
     /// </summary>
     public void AddPath( GraphicsPath path, Matrix transform, Color fill, Color stroke, float fStrokeWidth )
     {
+      string sPaint = Paint( "fill", fill ) + " " + Paint( "stroke", stroke );
+
+      if( !stroke.IsEmpty )
+      {
+        sPaint += " stroke-width=\"" + Number( fStrokeWidth ) + "\"";
+      }
+
+      AppendPath( path, transform, sPaint );
+    }
+
+    /// <summary>
+    /// Adds a path filled with a linear gradient from the begin to the end colour over the
+    /// bounds (device coordinates of the transform), in the direction of the mode.
+    /// </summary>
+    public void AddGradientPath( GraphicsPath path, Matrix transform, RectangleF bounds, LinearGradientMode mode, Color begin, Color end )
+    {
+      PointF[] arrEnds = new PointF[] { new PointF( bounds.Left, bounds.Top ), new PointF( bounds.Right, bounds.Top ) };
+
+      if( mode == LinearGradientMode.Vertical )
+        arrEnds[ 1 ] = new PointF( bounds.Left, bounds.Bottom );
+      else if( mode == LinearGradientMode.ForwardDiagonal )
+        arrEnds[ 1 ] = new PointF( bounds.Right, bounds.Bottom );
+      else if( mode == LinearGradientMode.BackwardDiagonal )
+        arrEnds = new PointF[] { new PointF( bounds.Right, bounds.Top ), new PointF( bounds.Left, bounds.Bottom ) };
+
+      transform.TransformPoints( arrEnds );
+      m_nGradients++;
+
+      m_sbElements.Append( "<linearGradient id=\"g" ).Append( m_nGradients ).Append( "\" gradientUnits=\"userSpaceOnUse\" x1=\"" );
+      m_sbElements.Append( Number( arrEnds[ 0 ].X ) ).Append( "\" y1=\"" ).Append( Number( arrEnds[ 0 ].Y ) ).Append( "\" x2=\"" );
+      m_sbElements.Append( Number( arrEnds[ 1 ].X ) ).Append( "\" y2=\"" ).Append( Number( arrEnds[ 1 ].Y ) ).Append( "\">" );
+      m_sbElements.Append( "<stop offset=\"0\" " ).Append( Paint( "stop-color", begin ) ).Append( "/>" );
+      m_sbElements.Append( "<stop offset=\"1\" " ).Append( Paint( "stop-color", end ) ).Append( "/></linearGradient>\n" );
+
+      AppendPath( path, transform, "fill=\"url(#g" + m_nGradients + ")\" stroke=\"none\"" );
+    }
+
+    private void AppendPath( GraphicsPath path, Matrix transform, string sPaint )
+    {
       if( path.PointCount == 0 )
       {
         return;
@@ -62,15 +101,7 @@ namespace Xceed.Chart.GraphicsCore.SVG
           }
         }
 
-        m_sbElements.Append( "<path d=\"" ).Append( sbData.ToString().TrimEnd() ).Append( "\" " );
-        m_sbElements.Append( Paint( "fill", fill ) ).Append( ' ' ).Append( Paint( "stroke", stroke ) );
-
-        if( !stroke.IsEmpty )
-        {
-          m_sbElements.Append( " stroke-width=\"" ).Append( Number( fStrokeWidth ) ).Append( '"' );
-        }
-
-        m_sbElements.Append( "/>\n" );
+        m_sbElements.Append( "<path d=\"" ).Append( sbData.ToString().TrimEnd() ).Append( "\" " ).Append( sPaint ).Append( "/>\n" );
       }
     }
 
@@ -128,6 +159,7 @@ namespace Xceed.Chart.GraphicsCore.SVG
     #region Fields
 
     private StringBuilder m_sbElements = new StringBuilder();
+    private int m_nGradients;
 
     #endregion
   }
