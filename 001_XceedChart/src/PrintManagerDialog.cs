@@ -618,7 +618,8 @@ namespace Xceed.Chart
             // zero.
             m_PrintManager.Margins = new Margins((int)((float)this.LeftMarginUpDown.Value * 100), (int)((float)this.RightMarginUpDown.Value * 100), (int)((float)this.TopMarginUpDown.Value * 100), (int)((float)this.BottomMarginUpDown.Value * 100));
             m_PrintManager.PaperSize = this.PaperSizesCombo.SelectedItem.ToString();
-            m_PrintManager.PaperSource = this.PaperSourcesCombo.SelectedItem.ToString();
+            // A queue may list no paper sources (CUPS-PDF): the printer's default source is then kept.
+            m_PrintManager.PaperSource = Convert.ToString(this.PaperSourcesCombo.SelectedItem);
 			m_PrintManager.AutomaticQualityScale = this.AutomaticQualityScaleCheckBox.CheckState == System.Windows.Forms.CheckState.Checked;
             m_PrintManager.QualityScale = (float)this.QualityScaleUpDown.Value;
 			m_PrintManager.Scale2DObjects = (float)this.Scale2DObjectsUpDown.Value;
