@@ -584,7 +584,7 @@ namespace Xceed.Chart
 					foreach( PaperSize paperSize in pdoc.PrinterSettings.PaperSizes )
 						PaperSizesCombo.Items.Add( paperSize.PaperName );
 					if( this.PaperSizesCombo.Items.Count != 0 )
-						this.PaperSizesCombo.SelectedIndex = 0;
+						this.PaperSizesCombo.SelectedIndex = Math.Max( 0, this.PaperSizesCombo.Items.IndexOf( pdoc.DefaultPageSettings.PaperSize.PaperName ) );
 
 					this.PaperSourcesCombo.Items.Clear();
 					foreach( PaperSource source in pdoc.PrinterSettings.PaperSources )
