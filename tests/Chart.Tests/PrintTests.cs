@@ -1,0 +1,181 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Xceed.Chart;
+using Xceed.Chart.Core;
+using Xunit;
+
+namespace Chart.Tests
+{
+  // Prints to the machine's CUPS-PDF queue (.ci/printer.sh) and reads back the PDF it writes.
+  public class PrintTests
+  {
+    static ChartControl RedBarChart()
+    {
+      ChartControl control = new ChartControl( false );
+      control.Size = new Size( 400, 300 );
+      control.Background.FillEffect.SetSolidColor( Color.Blue );
+      BarSeries bar = (BarSeries)control.Charts[0].Series.Add( SeriesType.Bar );
+      bar.BarFillEffect.SetSolidColor( Color.Red );
+      bar.Add( 60 );
+      bar.Add( 90 );
+      control.PrintManager.AutomaticQualityScale = false;
+      control.PrintManager.QualityScale = 0.5f;
+      return control;
+    }
+
+    static int CountPixels( Bitmap bitmap, Rectangle area, Func<Color, bool> match )
+    {
+      int nCount = 0;
+      for( int y = area.Top; y < area.Bottom; y++ )
+        for( int x = area.Left; x < area.Right; x++ )
+          if( match( bitmap.GetPixel( x, y ) ) )
+            nCount++;
+      return nCount;
+    }
+
+    static int CountPixels( Bitmap bitmap, Func<Color, bool> match )
+    {
+      return CountPixels( bitmap, new Rectangle( Point.Empty, bitmap.Size ), match );
+    }
+
+    static bool IsRed( Color c ) { return c.R > 180 && c.G < 90 && c.B < 90; }
+
+    static string Run( string sFile, string sArguments )
+    {
+      ProcessStartInfo info = new ProcessStartInfo( sFile, sArguments ) { UseShellExecute = false, RedirectStandardOutput = true };
+      using( Process process = Process.Start( info ) )
+      {
+        string sOutput = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        Assert.Equal( 0, process.ExitCode );
+        return sOutput;
+      }
+    }
+
+    // Runs print, waits for the queue to write its PDF ("Out" in cups-pdf.conf) of nPages pages and returns the first at 20 dpi.
+    static Bitmap PrintedPage( Action print, int nPages )
+    {
+      string sOut = Regex.Match( File.ReadAllText( "/etc/cups/cups-pdf.conf" ), @"(?m)^Out\s+(\S+)" ).Groups[1].Value
+        .Replace( "${HOME}", Environment.GetEnvironmentVariable( "HOME" ) ).Replace( "${USER}", Environment.UserName );
+      Directory.CreateDirectory( sOut );
+      string[] before = Directory.GetFiles( sOut, "*.pdf" );
+      print();
+
+      string[] printed = new string[0];
+      for( int i = 0; i < 600 && ( printed.Length == 0 || Run( "lpstat", "-o" ).Length != 0 ); i++ )
+      {
+        Thread.Sleep( 100 );
+        printed = Directory.GetFiles( sOut, "*.pdf" ).Except( before ).ToArray();
+      }
+      Assert.Single( printed );
+      Assert.Matches( @"Pages:\s+" + nPages + "\n", Run( "pdfinfo", "\"" + printed[0] + "\"" ) );
+
+      string sPng = Path.GetTempFileName();
+      Run( "pdftoppm", "-r 20 -png -singlefile \"" + printed[0] + "\" " + sPng );
+      File.Delete( printed[0] );
+      Bitmap page = new Bitmap( new MemoryStream( File.ReadAllBytes( sPng + ".png" ) ) );
+      File.Delete( sPng );
+      File.Delete( sPng + ".png" );
+      return page;
+    }
+
+    [Fact]
+    public void PrintSendsTheChartInCopiesOnTheChosenPaperWithinTheMarginsToThePdfQueue()
+    {
+      using( ChartControl control = RedBarChart() )
+      {
+        PrintManager manager = control.PrintManager;
+        ArrayList printers = new ArrayList(), paperSizes = new ArrayList();
+        int nPrinter = manager.EnumerateInstalledPrinters( printers );
+        Assert.Equal( "PDF", printers[nPrinter] );
+        Assert.Contains( manager.EnumeratePaperSizes( nPrinter, paperSizes ).PaperName, paperSizes.Cast<string>() );
+        Assert.Contains( "A5", paperSizes.Cast<string>() );
+
+        manager.PrinterName = "PDF";
+        manager.PaperSize = "A5";
+        manager.Copies = 2;
+        manager.Margins = new Margins( 100, 50, 50, 50 );
+        int nPrepared = 0, nPages = 0;
+        manager.PrepareDocument += ( sender, e ) => nPrepared += ( (Xceed.Chart.PrintEventArgs)e ).PrintDocument.DefaultPageSettings.PaperSize.PaperName == "A5" ? 1 : 0;
+        manager.BeforePrintPage += ( sender, e ) => nPages++;
+
+        using( Bitmap page = PrintedPage( manager.Print, 2 ) )
+        {
+          Assert.InRange( page.Width, 116, 118 );  // A5 is 5.83 inches wide
+          Assert.Equal( 0, CountPixels( page, new Rectangle( 0, 0, 19, page.Height ), c => c.GetBrightness() < 0.9f ) );
+          Assert.True( CountPixels( page, IsRed ) > page.Width * page.Height / 20 );
+        }
+        Assert.Equal( 1, nPrepared );
+        Assert.Equal( 1, nPages );
+      }
+    }
+
+    [Fact]
+    public void PageBitmapsFollowOrientationGrayScaleAndBackgroundFrameAndLeaveTheChartAsItWas()
+    {
+      using( ChartControl control = RedBarChart() )
+      {
+        PrintManager manager = control.PrintManager;
+        manager.Landscape = true;
+        manager.PrintGrayScale = true;
+        using( PrintDocument document = manager.GetPrintDocument() )
+        using( Bitmap bitmap = manager.RenderToBitmap( document ) )
+        {
+          Assert.True( bitmap.Width > bitmap.Height * 1.3 );
+          Assert.Equal( 0, CountPixels( bitmap, c => c.R != c.G || c.G != c.B ) );
+          Assert.Equal( Color.White.ToArgb(), bitmap.GetPixel( 2, 2 ).ToArgb() );
+        }
+        Assert.Equal( Color.Blue, control.Background.FillEffect.Color );
+
+        manager.Landscape = false;
+        manager.PrintGrayScale = false;
+        manager.PrintBackgroundFrame = true;
+        using( PrintDocument document = manager.GetPrintDocument() )
+        using( Bitmap bitmap = manager.RenderToBitmap( document ) )
+        {
+          Assert.True( bitmap.Height > bitmap.Width * 1.3 );
+          Assert.True( CountPixels( bitmap, IsRed ) > 0 );
+          Assert.Equal( Color.Blue.ToArgb(), bitmap.GetPixel( 2, 2 ).ToArgb() );
+        }
+      }
+    }
+
+    [Fact]
+    public void DialogPreviewsThePageAndPrintsTheChart()
+    {
+      using( ChartControl control = RedBarChart() )
+      using( System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() )
+      {
+        int nPreviewRed = 0;
+        timer.Interval = 100;
+        timer.Tick += ( sender, e ) =>
+        {
+          Form form = Application.OpenForms.Cast<Form>().FirstOrDefault( f => f.Text == "Chart Print Manager" );
+          if( form == null )
+            return;
+          timer.Stop();
+          Control preview = form.Controls["PrintPreviewControl"];
+          using( Bitmap shot = new Bitmap( preview.Width, preview.Height ) )
+          {
+            preview.DrawToBitmap( shot, new Rectangle( Point.Empty, shot.Size ) );
+            nPreviewRed = CountPixels( shot, IsRed );
+          }
+          ( (Button)form.Controls["PrintButton"] ).PerformClick();
+          form.Close();
+        };
+
+        using( Bitmap page = PrintedPage( () => { timer.Start(); control.PrintManager.ShowDialog(); }, 1 ) )
+          Assert.True( CountPixels( page, IsRed ) > page.Width * page.Height / 20 );
+        Assert.True( nPreviewRed > 1000 );
+      }
+    }
+  }
+}
