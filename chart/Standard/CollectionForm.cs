@@ -29,8 +29,14 @@ namespace Xceed.Chart.Standard
     internal bool m_bDisableObjectUpdate;
 
     internal ToolBar ToolBar = new ToolBar();
+    internal ToolBarButton AddButton = new ToolBarButton();
     internal ToolBarButton DeleteButton = new ToolBarButton();
     internal ListView ObjView = new ListView();
+    /// <summary>Editor control of the selected object.</summary>
+    internal Control m_UserControl;
+
+    private Panel m_EditorPanel = new Panel();
+    private bool m_bSelecting;
 
     #endregion
 
@@ -43,6 +49,47 @@ namespace Xceed.Chart.Standard
     {
       Text = sTitle;
       TopLevel = bTopLevel;
+      Size = new System.Drawing.Size( 640, 480 );
+
+      m_EditorPanel.Dock = DockStyle.Fill;
+      Controls.Add( m_EditorPanel );
+
+      ObjView.Dock = DockStyle.Left;
+      ObjView.Width = 160;
+      ObjView.View = System.Windows.Forms.View.List;
+      ObjView.MultiSelect = false;
+      ObjView.HideSelection = false;
+      ObjView.SelectedIndexChanged += new EventHandler( OnObjViewSelectedIndexChanged );
+      Controls.Add( ObjView );
+
+      if( !bTopLevel )
+        return;
+
+      Panel buttonPanel = new Panel();
+      buttonPanel.Dock = DockStyle.Bottom;
+      buttonPanel.Height = 36;
+
+      Button okButton = new Button();
+      okButton.Text = "OK";
+      okButton.DialogResult = DialogResult.OK;
+      okButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+      okButton.SetBounds( buttonPanel.Width - 170, 6, 75, 23 );
+      okButton.Click += new EventHandler( OnOkClick );
+
+      Button cancelButton = new Button();
+      cancelButton.Text = "Cancel";
+      cancelButton.DialogResult = DialogResult.Cancel;
+      cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+      cancelButton.SetBounds( buttonPanel.Width - 85, 6, 75, 23 );
+
+      buttonPanel.Controls.Add( okButton );
+      buttonPanel.Controls.Add( cancelButton );
+      Controls.Add( buttonPanel );
+
+      AcceptButton = okButton;
+      CancelButton = cancelButton;
+      StartPosition = FormStartPosition.CenterParent;
+      ShowInTaskbar = false;
     }
 
     #endregion
@@ -50,35 +97,170 @@ namespace Xceed.Chart.Standard
     #region Methods
 
     /// <summary>
-    /// Loads the working copy and the list from m_CollectionIn.
+    /// Loads the working copy (a deep copy of m_CollectionIn, or nothing when it is null) and the
+    /// list, and selects the first object.
     /// </summary>
     public void UpdateFromInCollection()
     {
-      throw new NotImplementedException();
+      if( m_bHasToolbar && ToolBar.Parent == null )
+        CreateToolbar();
+
+      RemoveUserControl();
+      m_nSelObj = -1;
+      m_Collection = ( m_CollectionIn == null ) ? null : (TypedArrayList)new ReflectorReplicator().Replicate( m_CollectionIn );
+      RebuildView();
+      SelectObject( 0 );
     }
 
     /// <summary>
-    /// Stores the edited collection in m_CollectionOut.
+    /// Writes the editor of the selected object into the working copy and hands the working copy
+    /// out in m_CollectionOut (null when nothing was loaded).
     /// </summary>
     public void UpdateOutCollection()
     {
-      throw new NotImplementedException();
+      CommitUserControl();
+      m_CollectionOut = m_Collection;
     }
 
     /// <summary>
-    /// Refills the list from the working copy.
+    /// Refills the list from the working copy; m_nSelObj is kept so the caller can select again.
     /// </summary>
     public void RebuildView()
     {
-      throw new NotImplementedException();
+      m_bSelecting = true;
+      ObjView.Items.Clear();
+      if( m_Collection != null )
+      {
+        for( int i = 0; i < m_Collection.Count; i++ )
+          ObjView.Items.Add( GetObjectName( m_Collection[i], i ), GetImageIndex( m_Collection[i], i ) );
+      }
+      m_bSelecting = false;
     }
 
     /// <summary>
-    /// Selects the object at the given index.
+    /// Selects the object at the given index and shows its editor; an index outside the list
+    /// does nothing.
     /// </summary>
     public void SelectObject( int nIndex )
     {
-      throw new NotImplementedException();
+      if( nIndex < 0 || nIndex >= ObjView.Items.Count )
+        return;
+
+      m_bSelecting = true;
+      ObjView.Items[nIndex].Selected = true;
+      m_bSelecting = false;
+
+      CommitUserControl();
+      RemoveUserControl();
+
+      m_nSelObj = nIndex;
+      object obj = m_Collection[nIndex];
+      m_UserControl = ObjectForm.CreateEditorControl( obj );
+      m_UserControl.Dock = DockStyle.Fill;
+      m_EditorPanel.Controls.Add( m_UserControl );
+
+      UserControlBase userControl = m_UserControl as UserControlBase;
+      if( userControl != null )
+      {
+        userControl.m_Collection = m_Collection;
+        userControl.m_Container = this;
+        userControl.UpdateFromObject( obj );
+      }
+
+      DeleteButton.Enabled = CanDeleteAtIndex( nIndex );
+      OnSelChanged();
+    }
+
+    /// <summary>A form that was not loaded by its owner loads its input collection when shown.</summary>
+    protected override void OnLoad( EventArgs e )
+    {
+      if( m_Collection == null )
+        UpdateFromInCollection();
+
+      base.OnLoad( e );
+    }
+
+    private void CreateToolbar()
+    {
+      AddButton.ToolTipText = m_sAddButtonTooltip;
+      DeleteButton.ToolTipText = m_sDeleteButtonTooltip;
+      ToolBar.Buttons.Add( AddButton );
+      ToolBar.Buttons.Add( DeleteButton );
+      AddCustomButtonsToToolbar();
+
+      // The buttons have no images: they show their tooltips as text.
+      foreach( ToolBarButton button in ToolBar.Buttons )
+        button.Text = button.ToolTipText;
+
+      ToolBar.Appearance = ToolBarAppearance.Flat;
+      ToolBar.TextAlign = ToolBarTextAlign.Right;
+      ToolBar.ButtonClick += new ToolBarButtonClickEventHandler( OnToolBarButtonClick );
+      Controls.Add( ToolBar );
+    }
+
+    private void OnToolBarButtonClick( object sender, ToolBarButtonClickEventArgs e )
+    {
+      if( e.Button == AddButton )
+      {
+        object obj = OnAddButtonClicked();
+        if( obj != null )
+        {
+          m_Collection.Add( obj );
+          RebuildView();
+          SelectObject( m_Collection.Count - 1 );
+        }
+      }
+      else if( e.Button == DeleteButton )
+      {
+        if( m_nSelObj < 0 || m_nSelObj >= m_Collection.Count || !CanDeleteAtIndex( m_nSelObj ) )
+          return;
+
+        RemoveUserControl();
+        m_Collection.RemoveAt( m_nSelObj );
+        m_nSelObj = Math.Min( m_nSelObj, m_Collection.Count - 1 );
+        RebuildView();
+        SelectObject( m_nSelObj );
+      }
+      else
+      {
+        OnCustomButtonClicked( sender, e );
+      }
+    }
+
+    private void OnObjViewSelectedIndexChanged( object sender, EventArgs e )
+    {
+      if( !m_bSelecting && ObjView.SelectedIndices.Count != 0 )
+        SelectObject( ObjView.SelectedIndices[0] );
+    }
+
+    private void OnOkClick( object sender, EventArgs e )
+    {
+      UpdateOutCollection();
+    }
+
+    /// <summary>
+    /// Writes the editor control into the selected object, unless object updates are switched off
+    /// (the list was reordered under it).
+    /// </summary>
+    private void CommitUserControl()
+    {
+      UserControlBase userControl = m_UserControl as UserControlBase;
+      if( userControl == null || m_bDisableObjectUpdate || m_nSelObj < 0 || m_nSelObj >= m_Collection.Count )
+        return;
+
+      object obj = m_Collection[m_nSelObj];
+      userControl.UpdateObject( ref obj );
+      m_Collection[m_nSelObj] = obj;
+    }
+
+    private void RemoveUserControl()
+    {
+      if( m_UserControl == null )
+        return;
+
+      m_EditorPanel.Controls.Remove( m_UserControl );
+      m_UserControl.Dispose();
+      m_UserControl = null;
     }
 
     #endregion

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Reflection;
 using System.Windows.Forms;
 
 using Xceed.Chart.Utilities;
@@ -266,11 +267,20 @@ namespace Xceed.Chart.Standard
     }
 
     /// <summary>
-    /// Shows the fill effect editor.
+    /// Shows the fill effect editor on a copy of this fill; OK copies the edited values into this
+    /// fill, which keeps its parent.
     /// </summary>
     public void ShowEditor()
     {
-      throw new NotImplementedException();
+      ObjectForm form = new ObjectForm( true );
+      form.m_ObjectIn = this;
+      if( form.ShowDialog() == DialogResult.Cancel )
+        return;
+
+      IRebindableParent parent = m_Parent;
+      foreach( FieldInfo field in typeof( FillEffect ).GetFields( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic ) )
+        field.SetValue( this, field.GetValue( form.m_ObjectOut ) );
+      m_Parent = parent;
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using Xceed.Chart.Core;
+using Xceed.Chart.Standard;
 
 namespace Xceed.Chart.Utilities
 {
@@ -125,9 +126,26 @@ namespace Xceed.Chart.Utilities
     /// </summary>
     protected virtual Control CreateUserControl( object obj )
     {
+      return CreateEditorControl( obj );
+    }
+
+    /// <summary>
+    /// Returns the editor control for an object: the user control it supplies or that edits its
+    /// type, otherwise a property grid showing the object.
+    /// </summary>
+    internal static Control CreateEditorControl( object obj )
+    {
       IUserControlSupport support = obj as IUserControlSupport;
       if( support != null )
         return support.GetUserControl();
+      if( obj is Xceed.Chart.Core.Chart )
+        return new ChartUserControl();
+      if( obj is Background )
+        return new BackgroundEditorUC();
+      if( obj is Xceed.Chart.Standard.View )
+        return new ViewEditorUC();
+      if( obj is LightModel )
+        return new LightModelEditorUC();
 
       PropertyGrid propertyGrid = new PropertyGrid();
       propertyGrid.SelectedObject = obj;
