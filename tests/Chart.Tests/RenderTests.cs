@@ -282,5 +282,34 @@ namespace Chart.Tests
           Assert.Equal( 0, bitmap.GetPixel( 399, 150 ).A );
       }
     }
+
+    [Fact]
+    public void ExportDialogOpensWithTheControlSize()
+    {
+      using( Form form = new Form() )
+      using( ChartControl control = MakeChart() )
+      {
+        form.ClientSize = new Size( 320, 240 );
+        control.Dock = DockStyle.Fill;
+        form.Controls.Add( control );
+        form.Show();
+        decimal nWidth = 0;
+        Timer timer = new Timer();
+        timer.Interval = 200;
+        timer.Tick += delegate
+        {
+          Form dialog = Application.OpenForms[ "ImageExportDialog" ];
+          if( dialog != null )
+          {
+            timer.Stop();
+            nWidth = ( (NumericUpDown) dialog.Controls.Find( "WidthUpDown", true )[ 0 ] ).Value;
+            dialog.Close();
+          }
+        };
+        timer.Start();
+        control.ImageExport.ShowDialog();
+        Assert.Equal( 320, nWidth );
+      }
+    }
   }
 }
