@@ -58,7 +58,8 @@ namespace Xceed.Chart.Graphics2D
     /// <summary>
     /// Fits the scene dimensions into the view's margins (percent of the viewport, which is the
     /// camera surface minus the viewport margins) and places the scene centre, moved by the scene
-    /// offset. The scale is the same on both axes unless the margin mode is Stretch.
+    /// offset. The scale is the same on both axes unless the margin mode is Stretch; the view's
+    /// zoom multiplies it.
     /// </summary>
     private void Fit( View view )
     {
@@ -80,6 +81,10 @@ namespace Xceed.Chart.Graphics2D
       {
         m_fModelScaleX = m_fModelScaleY = Math.Min( m_fModelScaleX, m_fModelScaleY );
       }
+
+      // The zoom (percent) scales the fitted scene about its centre.
+      m_fModelScaleX *= view.Zoom / 100;
+      m_fModelScaleY *= view.Zoom / 100;
 
       m_fCenterX = fLeft + fWidth / 2 + m_vecSceneOffset.x * m_fModelScaleX;
       m_fCenterY = fTop + fHeight / 2 - m_vecSceneOffset.y * m_fModelScaleY;

@@ -311,5 +311,37 @@ namespace Chart.Tests
         Assert.Equal( 320, nWidth );
       }
     }
+
+    [Fact]
+    public void ViewZoomScalesTheChart()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        int nFull, nHalf;
+        using( Bitmap bitmap = Render( control ) )
+          nFull = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+        control.Charts[ 0 ].View.Zoom = 50;
+        using( Bitmap bitmap = Render( control ) )
+          nHalf = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+        Assert.InRange( nHalf, nFull / 5, nFull / 3 );
+      }
+    }
+
+    [Fact]
+    public void AntialiasingBlendsEdges()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Background.FillEffect.SetSolidColor( Color.White );
+        Func<int> greys = () =>
+        {
+          using( Bitmap bitmap = Render( control ) )
+            return Count( bitmap, new Rectangle( 0, 0, 300, 300 ), c => c.R == c.B && c.R > 20 && c.R < 160 );
+        };
+        int nPlain = greys();
+        control.Settings.EnableAntialiasing = true;
+        Assert.True( greys() > nPlain + 100 );
+      }
+    }
   }
 }
