@@ -212,15 +212,6 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Renders the chart into the bitmap and keeps a surface of the bitmap's size.
-    /// </summary>
-    public override void RenderToBitmapAndLeaveSurface( Bitmap bitmap )
-    {
-      RenderToBitmap( bitmap );
-      m_RenderSurface = new RenderSurface( bitmap.Size );
-    }
-
-    /// <summary>
     /// Renders the chart as an SVG document: what is drawn on a bitmap of the given size is
     /// recorded as SVG paths and texts.
     /// </summary>

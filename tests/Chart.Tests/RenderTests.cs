@@ -277,9 +277,14 @@ namespace Chart.Tests
               }
           Assert.True( nBottom - nTop > 2 * ( nRight - nLeft ) );
         }
+        // The image frame is a band along the edges, drawn over everything.
+        control.Background.FrameType = Xceed.Chart.GraphicsCore.FrameType.Image;
+        control.Background.ImageFrame.FillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+          Assert.True( Yellow( bitmap.GetPixel( 2, 2 ) ) && Yellow( bitmap.GetPixel( 397, 297 ) ) && !Yellow( bitmap.GetPixel( 200, 150 ) ) );
         control.Settings.TransparentBackground = true;
         using( Bitmap bitmap = Render( control ) )
-          Assert.Equal( 0, bitmap.GetPixel( 399, 150 ).A );
+          Assert.Equal( 0, bitmap.GetPixel( 380, 20 ).A );
       }
     }
 
