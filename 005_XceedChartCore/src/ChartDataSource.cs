@@ -321,9 +321,11 @@ namespace Xceed.Chart.Core
 		private void UpdateChartFromDataAdapter( Chart chart )
 		{
 			IDbDataAdapter dataAdapter = m_DataSource as IDbDataAdapter;
+			// A connection already open (an adapter's Update raising RowUpdated) is left open.
+			bool wasOpen = dataAdapter.SelectCommand.Connection.State == ConnectionState.Open;
 			try
 			{
-				if( dataAdapter.SelectCommand.Connection.State != ConnectionState.Open )
+				if( !wasOpen )
 				{
 					dataAdapter.SelectCommand.Connection.Open( );
 				}
@@ -353,6 +355,7 @@ namespace Xceed.Chart.Core
 							}
 						}
 					}
+					reader.Close( );
 				}
 			}
 			catch( Exception )
@@ -361,7 +364,10 @@ namespace Xceed.Chart.Core
 			}
 			finally
 			{
-				dataAdapter.SelectCommand.Connection.Close( );
+				if( !wasOpen )
+				{
+					dataAdapter.SelectCommand.Connection.Close( );
+				}
 			}
 		}
 
