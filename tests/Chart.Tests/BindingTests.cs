@@ -1,5 +1,15 @@
+using System.CodeDom;
+using System.CodeDom.Compiler;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
 using System.Data;
 using System.Data.Odbc;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Microsoft.CSharp;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xunit;
@@ -71,6 +81,140 @@ namespace Chart.Tests
         adapter.Update( dataSet );
         Assert.Equal( new object[] { 9.0, 3.0 }, bar.Values.ToArray() );
       }
+    }
+
+    [Fact]
+    public void ColumnNamesAndSchemeComeFromTheSource()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        DataBindingManager manager = control.DataBindingManager;
+        manager.AddDataSources( new object[] { Amounts( 1 ), new OdbcDataAdapter( "SELECT id, amount FROM chart_values", "DSN=chart" ) } );
+        Assert.Equal( 2, manager.DataSourcesCount() );
+        Assert.Equal( new[] { "label", "amount" }, manager.GetColumnNames( 0 ) );
+        Assert.Equal( new[] { "id", "amount" }, manager.GetColumnNames( 1 ) );
+        Assert.Equal( typeof( double ), manager.GetDataScheme( 1 ).Tables[0].Columns["amount"].DataType );
+        Assert.Equal( 0, manager.GetDataScheme( 1 ).Tables[0].Rows.Count );
+        Assert.Null( manager.GetColumnNames( 2 ) );
+        Assert.Null( manager.GetDataScheme( -1 ) );
+      }
+    }
+
+    [Fact]
+    public void DisabledBindingAndUnboundChartsAreLeftAlone()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        DataSet dataSet = Amounts( 10, 20 );
+        control.DataBindingManager.AddDataSource( dataSet );
+        BarSeries bar = BoundBar( control, 0 );
+        control.DataBindingManager.EnableDataBinding = false;
+        control.UpdateFromDataSources();
+        dataSet.Tables[0].Rows[0]["amount"] = 15.0;
+        Assert.Equal( 0, bar.Values.Count );
+
+        control.DataBindingManager.EnableDataBinding = true;
+        bar.Values.IsBind = false;
+        control.UpdateFromDataSources();
+        Assert.Equal( 0, bar.Values.Count );
+
+        bar.Values.IsBind = true;
+        control.DataBindingManager.ClearDataSourcesCollection();
+        control.UpdateFromDataSources();
+        Assert.Equal( 0, bar.Values.Count );
+      }
+    }
+
+    [Fact]
+    public void BoundSeriesFillWhenTheHandleIsCreated()
+    {
+      using( Form form = new Form() )
+      {
+        ChartControl control = new ChartControl( false );
+        control.DataBindingManager.AddDataSource( Amounts( 4, 8 ) );
+        BarSeries bar = BoundBar( control, 0 );
+        form.Controls.Add( control );
+        form.Show();
+        Assert.Equal( new object[] { 4.0, 8.0 }, bar.Values.ToArray() );
+      }
+    }
+
+    static IDesignerHost DesignForm( out DesignerSerializationManager manager, out ChartControl chart )
+    {
+      ServiceContainer services = new ServiceContainer();
+      DesignSurface surface = new DesignSurface( services );
+      manager = new DesignerSerializationManager( surface );
+      services.AddService( typeof( IDesignerSerializationManager ), manager );
+      surface.BeginLoad( typeof( Form ) );
+      IDesignerHost host = (IDesignerHost)surface.GetService( typeof( IDesignerHost ) );
+      chart = new ChartControl( false );
+      host.Container.Add( chart, "chart1" );
+      ( (Form)host.RootComponent ).Controls.Add( chart );
+      return host;
+    }
+
+    static string Serialize( DesignerSerializationManager manager, ChartControl chart )
+    {
+      StringWriter writer = new StringWriter();
+      using( manager.CreateSession() )
+      {
+        CodeDomSerializer serializer = (CodeDomSerializer)manager.GetSerializer( typeof( ChartControl ), typeof( CodeDomSerializer ) );
+        foreach( CodeStatement statement in (CodeStatementCollection)serializer.Serialize( manager, chart ) )
+          new CSharpCodeProvider().GenerateCodeFromStatement( statement, writer, new CodeGeneratorOptions() );
+      }
+      return writer.ToString();
+    }
+
+    [Fact]
+    public void SerializedFormCodeAddsTheFormsDataSources()
+    {
+      DesignerSerializationManager manager;
+      ChartControl chart;
+      IDesignerHost host = DesignForm( out manager, out chart );
+      Assert.DoesNotContain( "AddDataSources", Serialize( manager, chart ) );
+
+      host.CreateComponent( typeof( DataSet ), "dataSet1" );
+      host.CreateComponent( typeof( OdbcConnection ), "odbcConnection1" );
+      host.CreateComponent( typeof( OdbcDataAdapter ), "odbcDataAdapter1" );
+      string code = Regex.Replace( Serialize( manager, chart ), @"\s+", " " );
+      Assert.Contains( "this.chart1.DataBindingManager.AddDataSources(new object[] { dataSet1, odbcDataAdapter1});", code );
+    }
+
+    [Fact]
+    public void DesignerSwapsOnlyTheControlsCollectionSerializers()
+    {
+      DesignerSerializationManager manager;
+      ChartControl chart;
+      IDesignerHost host = DesignForm( out manager, out chart );
+      IDesignerSerializationProvider designer = (IDesignerSerializationProvider)host.GetDesigner( chart );
+      object current = new object();
+      using( manager.CreateSession() )
+      {
+        ContextStack context = ( (IDesignerSerializationManager)manager ).Context;
+        context.Push( TypeDescriptor.GetProperties( chart )["Legends"] );
+        Assert.NotSame( current, designer.GetSerializer( manager, current, typeof( LegendCollection ), typeof( CodeDomSerializer ) ) );
+        Assert.Same( current, designer.GetSerializer( manager, current, typeof( DataSet ), typeof( CodeDomSerializer ) ) );
+        context.Push( TypeDescriptor.GetProperties( host.RootComponent )["AcceptButton"] );
+        Assert.Same( current, designer.GetSerializer( manager, current, typeof( LegendCollection ), typeof( CodeDomSerializer ) ) );
+      }
+    }
+
+    [Fact]
+    public void ClearVerbOnTheDesignSurfaceClearsAndReportsTheState()
+    {
+      DesignerSerializationManager manager;
+      ChartControl chart;
+      IDesignerHost host = DesignForm( out manager, out chart );
+      chart.Charts[0].Series.Add( SeriesType.Bar );
+      string member = null;
+      ( (IComponentChangeService)host.GetService( typeof( IComponentChangeService ) ) ).ComponentChanged += ( sender, e ) => member = e.Member.Name;
+      DesignerVerbCollection verbs = host.GetDesigner( chart ).Verbs;
+      Assert.Equal( new[] { "Chart Wizard...", "Chart Editor...", "Clear Chart Control", "Print...", "Image Export Dialog...", "DataBinding Wizard..." },
+        verbs.Cast<DesignerVerb>().Select( verb => verb.Text ) );
+
+      verbs[2].Invoke();
+      Assert.Equal( "State", member );
+      Assert.Equal( 0, chart.Charts[0].Series.Count );
     }
   }
 }
