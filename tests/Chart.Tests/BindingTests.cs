@@ -1,4 +1,6 @@
+using System;
 using System.CodeDom;
+using System.Collections.Generic;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -142,6 +144,7 @@ namespace Chart.Tests
     static IDesignerHost DesignForm( out DesignerSerializationManager manager, out ChartControl chart )
     {
       ServiceContainer services = new ServiceContainer();
+      services.AddService( typeof( INameCreationService ), new Names() );
       DesignSurface surface = new DesignSurface( services );
       manager = new DesignerSerializationManager( surface );
       services.AddService( typeof( IDesignerSerializationManager ), manager );
@@ -215,6 +218,143 @@ namespace Chart.Tests
       verbs[2].Invoke();
       Assert.Equal( "State", member );
       Assert.Equal( 0, chart.Charts[0].Series.Count );
+    }
+
+    // The forms read their icons from the resources of the resource job; drop this once they are merged.
+    const string NeedsFormResources = "needs the forms' .resources";
+
+    class Names : INameCreationService
+    {
+      public string CreateName( IContainer container, Type type ) { return type.Name + container.Components.Count; }
+      public bool IsValidName( string name ) { return true; }
+      public void ValidateName( string name ) { }
+    }
+
+    /// <summary>The IDE's adapter designer: its first verb configures the adapter once s_bConfigure is set.</summary>
+    class AdapterDesigner : ComponentDesigner
+    {
+      internal static bool s_bConfigure;
+
+      public override DesignerVerbCollection Verbs
+      {
+        get { return new DesignerVerbCollection( new[] { new DesignerVerb( "Configure Data Adapter...", Configure ) } ); }
+      }
+
+      void Configure( object sender, EventArgs e )
+      {
+        if( !s_bConfigure )
+          return;
+        IDesignerHost host = (IDesignerHost)GetService( typeof( IDesignerHost ) );
+        OdbcCommand command = (OdbcCommand)host.CreateComponent( typeof( OdbcCommand ) );
+        command.CommandText = "SELECT id, label, amount FROM chart_values ORDER BY id";
+        command.Connection = (OdbcConnection)host.CreateComponent( typeof( OdbcConnection ) );
+        command.Connection.ConnectionString = "DSN=chart";
+        ( (OdbcDataAdapter)Component ).SelectCommand = command;
+      }
+    }
+
+    static T Find<T>( Form form, string name ) where T : Control
+    {
+      return (T)form.Controls.Find( name, true )[0];
+    }
+
+    static string[] Items( ListBox list )
+    {
+      return list.Items.Cast<object>().Select( item => item.ToString() ).ToArray();
+    }
+
+    /// <summary>Runs each step on the next modal dialog that shows (nested dialogs included), as a user would.</summary>
+    static void WithDialogs( Action run, params Action<Form>[] steps )
+    {
+      int nNext = 0;
+      HashSet<Form> shown = new HashSet<Form>();
+      EventHandler idle = ( sender, e ) =>
+      {
+        Form top = Application.OpenForms.Cast<Form>().LastOrDefault( form => form.Modal && form.Visible );
+        if( top != null && nNext < steps.Length && shown.Add( top ) )
+          steps[nNext++]( top );
+      };
+      Application.Idle += idle;
+      try
+      {
+        run();
+      }
+      finally
+      {
+        Application.Idle -= idle;
+      }
+      Assert.Equal( steps.Length, nNext );
+    }
+
+    [Fact( Skip = NeedsFormResources )]
+    public void WizardCreatesAnOdbcAdapterThroughTheHostPreviewsBindsAndDeletes()
+    {
+      using( OdbcConnection connection = new OdbcConnection( "DSN=chart" ) )
+      {
+        connection.Open();
+        new OdbcCommand( "DELETE FROM chart_values; INSERT INTO chart_values VALUES (1, 'a', 5), (2, 'b', 7)", connection ).ExecuteNonQuery();
+      }
+      TypeDescriptor.AddAttributes( typeof( OdbcDataAdapter ), new DesignerAttribute( typeof( AdapterDesigner ) ) );
+      AdapterDesigner.s_bConfigure = false;
+      DesignerSerializationManager manager;
+      ChartControl chart;
+      IDesignerHost host = DesignForm( out manager, out chart );
+      BarSeries bar = (BarSeries)chart.Charts[0].Series.Add( SeriesType.Bar );
+      host.CreateComponent( typeof( DataSet ), "dataSet1" );
+      string member = null;
+      ( (IComponentChangeService)host.GetService( typeof( IComponentChangeService ) ) ).ComponentChanged += ( sender, e ) => member = e.Member.Name;
+      Action<Form> createOdbc = select =>
+      {
+        Find<ListBox>( select, "listBox1" ).SelectedIndex = 3;
+        Find<Button>( select, "buttonCreate" ).PerformClick();
+      };
+      WithDialogs( () => host.GetDesigner( chart ).Verbs[5].Invoke(), wizard =>
+      {
+        ListBox sources = Find<ListBox>( wizard, "listBoxDataSources" );
+        Button newSource = Find<Button>( wizard, "buttonNewDataSource" );
+        newSource.PerformClick();
+        newSource.PerformClick();
+        Assert.Equal( new[] { "dataSet1" }, Items( sources ) );
+        Assert.Equal( 3, host.Container.Components.Count );
+
+        AdapterDesigner.s_bConfigure = true;
+        newSource.PerformClick();
+        Assert.Equal( new[] { "dataSet1", "OdbcDataAdapter3" }, Items( sources ) );
+        Assert.Equal( 1, sources.SelectedIndex );
+        Find<CheckBox>( wizard, "checkBoxPreviewData" ).Checked = true;
+        Assert.Equal( 2, ( (DataSet)Find<DataGrid>( wizard, "dataGridPreviw" ).DataSource ).Tables[0].Rows.Count );
+
+        Find<ComboBox>( wizard, "comboBoxCharts" ).SelectedIndex = 1;
+        Find<ComboBox>( wizard, "comboBoxDataSource" ).SelectedIndex = 2;
+        Find<ComboBox>( wizard, "CValue" ).SelectedItem = "amount";
+        Find<CheckBox>( wizard, "CHValue" ).Checked = true;
+        Assert.Equal( 1, chart.Charts[0].DataSourceIndex );
+        chart.DataBindingManager.UpdateChartControl();
+        Assert.Equal( new object[] { 5.0, 7.0 }, bar.Values.ToArray() );
+
+        Find<Button>( wizard, "buttonDeleteDataSource" ).PerformClick();
+        Assert.Equal( new[] { "dataSet1" }, Items( sources ) );
+        Assert.Equal( -1, chart.Charts[0].DataSourceIndex );
+        wizard.Close();
+      }, select =>
+      {
+        Find<ListBox>( select, "listBox1" ).SelectedIndex = 4;
+        Find<Button>( select, "buttonCreate" ).PerformClick();
+      }, excel =>
+      {
+        // No OLE DB here, so no sheet list: configuring asks for a file, Cancel adds nothing.
+        Assert.Equal( 0, Find<ComboBox>( excel, "comboBoxWorksheets" ).Items.Count );
+        Find<Button>( excel, "buttonCreate" ).PerformClick();
+        Find<Button>( excel, "buttonCancel" ).PerformClick();
+      }, message =>
+      {
+        Assert.Equal( "No File Selected", message.Text );
+        message.Close();
+      }, createOdbc, createOdbc );
+      Assert.Equal( "Charts", member );
+      Assert.Equal( new[] { "Form0", "chart1", "dataSet1" }, host.Container.Components.Cast<IComponent>().Select( component => component.Site.Name ) );
+      Assert.Equal( "amount", bar.Values.ColumnName );
+      Assert.True( bar.Values.IsBind );
     }
   }
 }
