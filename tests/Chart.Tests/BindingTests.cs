@@ -220,8 +220,9 @@ namespace Chart.Tests
       Assert.Equal( 0, chart.Charts[0].Series.Count );
     }
 
-    // The forms read their icons from the resources of the resource job; drop this once they are merged.
-    const string NeedsFormResources = "needs the forms' .resources";
+    // The forms read their icons from the resource job's .resources; the verbs also open the chart
+    // wizard and print dialog of other jobs. Drop the skips once those are merged.
+    const string NeedsOtherJobs = "needs the resource, chart wizard and print jobs";
 
     class Names : INameCreationService
     {
@@ -286,7 +287,7 @@ namespace Chart.Tests
       Assert.Equal( steps.Length, nNext );
     }
 
-    [Fact( Skip = NeedsFormResources )]
+    [Fact( Skip = NeedsOtherJobs )]
     public void WizardCreatesAnOdbcAdapterThroughTheHostPreviewsBindsAndDeletes()
     {
       using( OdbcConnection connection = new OdbcConnection( "DSN=chart" ) )
@@ -355,6 +356,22 @@ namespace Chart.Tests
       Assert.Equal( new[] { "Form0", "chart1", "dataSet1" }, host.Container.Components.Cast<IComponent>().Select( component => component.Site.Name ) );
       Assert.Equal( "amount", bar.Values.ColumnName );
       Assert.True( bar.Values.IsBind );
+    }
+
+    [Fact( Skip = NeedsOtherJobs )]
+    public void EveryDialogVerbRunsOnTheDesignSurfaceAndReportsTheChange()
+    {
+      DesignerSerializationManager manager;
+      ChartControl chart;
+      IDesignerHost host = DesignForm( out manager, out chart );
+      List<string> members = new List<string>();
+      ( (IComponentChangeService)host.GetService( typeof( IComponentChangeService ) ) ).ComponentChanged += ( sender, e ) => members.Add( e.Member.Name );
+      List<string> dialogs = new List<string>();
+      foreach( DesignerVerb verb in host.GetDesigner( chart ).Verbs )
+        if( verb.Text != "Clear Chart Control" )
+          WithDialogs( verb.Invoke, dialog => { dialogs.Add( dialog.GetType().Name ); dialog.Close(); } );
+      Assert.Equal( new[] { "ChartWizard", "ChartControlEditor", "PrintManagerDialog", "ImageExportDialog", "DataBindingWizardForm" }, dialogs );
+      Assert.Equal( new[] { "State", "State", "State", "Charts" }, members );
     }
   }
 }
