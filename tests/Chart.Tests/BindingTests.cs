@@ -1,7 +1,7 @@
 using System;
 using System.CodeDom;
-using System.Collections.Generic;
 using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
@@ -203,12 +203,15 @@ namespace Chart.Tests
     }
 
     [Fact]
-    public void ClearVerbOnTheDesignSurfaceClearsAndReportsTheState()
+    public void DesignModeSkipsDataAndTheClearVerbClearsAndReportsTheState()
     {
       DesignerSerializationManager manager;
       ChartControl chart;
       IDesignerHost host = DesignForm( out manager, out chart );
-      chart.Charts[0].Series.Add( SeriesType.Bar );
+      chart.DataBindingManager.AddDataSource( Amounts( 1 ) );
+      BarSeries bar = BoundBar( chart, 0 );
+      chart.UpdateFromDataSources();
+      Assert.Equal( 0, bar.Values.Count );
       string member = null;
       ( (IComponentChangeService)host.GetService( typeof( IComponentChangeService ) ) ).ComponentChanged += ( sender, e ) => member = e.Member.Name;
       DesignerVerbCollection verbs = host.GetDesigner( chart ).Verbs;
