@@ -71,12 +71,69 @@ namespace Xceed.Chart.GraphicsCore
     }
 
     /// <summary>
-    /// Dispatches a mouse action to the drag handlers. bRelayToParent tells whether the
-    /// action should go on to the next operation.
+    /// Dispatches a mouse action to the drag handlers: a press of the drag button (or a move with
+    /// it held) begins the drag, moves continue it and the release ends it at the release point.
+    /// While a drag is in progress the action is not relayed to the next operation.
     /// </summary>
-    public virtual void OnMouseAction( ref EventDescription eventDescription, ref bool bRelayToParent )
+    public override void OnMouseAction( ref EventDescription eventDescription, ref bool bRelayToParent )
     {
-      throw new NotImplementedException();
+      MouseEventArgs args = eventDescription.m_EventArgs as MouseEventArgs;
+
+      if( args == null )
+      {
+        return;
+      }
+
+      bool bDragButton = ( args.Button & m_nMouseDragButton ) != 0;
+
+      switch( eventDescription.m_nMouseAction )
+      {
+        case MouseAction.ButtonDown:
+          if( bDragButton && !m_bProcessing )
+          {
+            OnBeginDrag( ref eventDescription );
+          }
+          break;
+
+        case MouseAction.Move:
+          if( m_bProcessing )
+          {
+            OnDoDrag( ref eventDescription );
+          }
+          else if( bDragButton )
+          {
+            OnBeginDrag( ref eventDescription );
+          }
+          break;
+
+        case MouseAction.ButtonUp:
+          if( bDragButton && m_bProcessing )
+          {
+            OnDoDrag( ref eventDescription );
+            OnEndDrag( ref eventDescription );
+            bRelayToParent = false;
+          }
+          break;
+      }
+
+      if( m_bProcessing )
+      {
+        bRelayToParent = false;
+      }
+    }
+
+    /// <summary>
+    /// Escape cancels the drag in progress.
+    /// </summary>
+    public override bool ProcessDialogKey( Keys keys )
+    {
+      if( keys != Keys.Escape || !m_bProcessing )
+      {
+        return false;
+      }
+
+      CancelOperation();
+      return true;
     }
 
     #endregion

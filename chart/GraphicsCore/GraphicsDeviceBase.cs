@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using Xceed.Chart.GraphicsCore.SVG;
+using Xceed.Chart.Standard;
 using Xceed.Chart.UIControls;
 
 namespace Xceed.Chart.GraphicsCore
@@ -51,7 +52,7 @@ namespace Xceed.Chart.GraphicsCore
     /// <summary>Colour depth requested at Init.</summary>
     protected int m_nBitsPerPixel;
     /// <summary>Draws selection areas.</summary>
-    protected SelectionRenderer m_SelectionRenderer = new SelectionRenderer();
+    protected SelectionRenderer m_SelectionRenderer;
     /// <summary>Provides fonts to the text drawing.</summary>
     protected ChartTextRenderer m_TextRenderer = new ChartTextRenderer();
 
@@ -132,11 +133,23 @@ namespace Xceed.Chart.GraphicsCore
     #region Initialisation
 
     /// <summary>
+    /// Creates the device and its selection renderer.
+    /// </summary>
+    public GraphicsDeviceBase()
+    {
+      m_SelectionRenderer = new SelectionRenderer( this );
+    }
+
+    /// <summary>
     /// Binds the device to a control. bExpose tells whether the device renders into the
     /// control's window; nBitsPerPixel is the colour depth.
     /// </summary>
     public virtual void Init( bool bExpose, Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground )
     {
+      UnhookMouse();
+      ctrl.MouseDown += new MouseEventHandler( OnControlMouseDown );
+      ctrl.MouseMove += new MouseEventHandler( OnControlMouseMove );
+      ctrl.MouseUp += new MouseEventHandler( OnControlMouseUp );
       m_bExpose = bExpose;
       m_Control = ctrl;
       m_nBitsPerPixel = nBitsPerPixel;
@@ -150,9 +163,67 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public virtual void Dispose()
     {
+      UnhookMouse();
       m_RenderSurface = null;
       m_Control = null;
       m_pFormControlCallback = null;
+    }
+
+    #endregion
+
+    #region Mouse
+
+    private void UnhookMouse()
+    {
+      if( m_Control != null )
+      {
+        m_Control.MouseDown -= new MouseEventHandler( OnControlMouseDown );
+        m_Control.MouseMove -= new MouseEventHandler( OnControlMouseMove );
+        m_Control.MouseUp -= new MouseEventHandler( OnControlMouseUp );
+      }
+    }
+
+    private void OnControlMouseDown( object sender, MouseEventArgs e )
+    {
+      OnMouseAction( MouseAction.ButtonDown, e );
+    }
+
+    private void OnControlMouseMove( object sender, MouseEventArgs e )
+    {
+      OnMouseAction( MouseAction.Move, e );
+    }
+
+    private void OnControlMouseUp( object sender, MouseEventArgs e )
+    {
+      OnMouseAction( MouseAction.ButtonUp, e );
+    }
+
+    /// <summary>
+    /// Hands a mouse action to the interactivity operations in order, until one of them stops
+    /// relaying it.
+    /// </summary>
+    private void OnMouseAction( MouseAction nMouseAction, MouseEventArgs e )
+    {
+      if( m_InteractivityOperations == null )
+      {
+        return;
+      }
+
+      EventDescription eventDescription = new EventDescription();
+      eventDescription.m_Device = this;
+      eventDescription.m_EventArgs = e;
+      eventDescription.m_nMouseAction = nMouseAction;
+
+      foreach( InteractivityOperation operation in m_InteractivityOperations.ToArray() )
+      {
+        bool bRelayToParent = true;
+        operation.OnMouseAction( ref eventDescription, ref bRelayToParent );
+
+        if( !bRelayToParent )
+        {
+          break;
+        }
+      }
     }
 
     #endregion
@@ -276,11 +347,12 @@ namespace Xceed.Chart.GraphicsCore
     }
 
     /// <summary>
-    /// Returns the object drawn at the client point.
+    /// Returns the object drawn at the client point; the base device draws nothing, so it finds
+    /// none.
     /// </summary>
     public virtual EventSinkDescription GetSelectedObject( int x, int y )
     {
-      throw new NotImplementedException();
+      return new EventSinkDescription();
     }
 
     #endregion

@@ -83,7 +83,14 @@ namespace Xceed.Chart.GraphicsCore
     /// </summary>
     public bool ProcessDialogKey( Keys keys )
     {
-      throw new NotImplementedException();
+      bool bProcessed = false;
+
+      foreach( InteractivityOperation operation in this )
+      {
+        bProcessed |= operation.ProcessDialogKey( keys );
+      }
+
+      return bProcessed;
     }
 
     #endregion

@@ -8,6 +8,7 @@ namespace Xceed.Chart.GraphicsCore
   public enum MouseAction
   {
     Move,
-    ButtonDown
+    ButtonDown,
+    ButtonUp
   }
 }
