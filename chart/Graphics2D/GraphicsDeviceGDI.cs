@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
@@ -359,6 +360,8 @@ namespace Xceed.Chart.Graphics2D
           break;
       }
 
+      RecordSelectionArea( path, 0 );
+
       // An SVG document gets solid and gradient fills; the others are filled with their first
       // colour.
       if( m_SVGWriter != null && fe.Type == FillEffectType.Gradient && bounds.Width > 0 && bounds.Height > 0 )
@@ -379,6 +382,7 @@ namespace Xceed.Chart.Graphics2D
       if( m_ActivePen.PrimaryPen != null )
       {
         m_Graphics.DrawPath( m_ActivePen.PrimaryPen, path );
+        RecordSelectionArea( path, m_ActivePen.PrimaryPen.Width );
 
         if( m_SVGWriter != null )
         {
@@ -395,6 +399,15 @@ namespace Xceed.Chart.Graphics2D
       if( m_ActivePen.PrimaryPen != null )
       {
         m_Graphics.DrawLine( m_ActivePen.PrimaryPen, v1, v2 );
+
+        if( m_arrRecordedAreas != null )
+        {
+          using( GraphicsPath path = new GraphicsPath() )
+          {
+            path.AddLine( v1, v2 );
+            RecordSelectionArea( path, m_ActivePen.PrimaryPen.Width );
+          }
+        }
 
         if( m_SVGWriter != null )
         {
@@ -462,7 +475,130 @@ namespace Xceed.Chart.Graphics2D
 
     #endregion
 
+    #region Hit testing
+
+    /// <summary>
+    /// Returns the object drawn topmost at the client point. The chart is rendered off screen at
+    /// the surface size while each shape drawn with an event sink is recorded in device pixels;
+    /// with CacheSelectionRendering the record is kept until the device is invalidated or resized.
+    /// </summary>
+    public override EventSinkDescription GetSelectedObject( int x, int y )
+    {
+      Size size = CameraSurfaceDimensions;
+
+      if( size.Width <= 0 || size.Height <= 0 )
+      {
+        return new EventSinkDescription();
+      }
+
+      if( !m_bCacheSelectionRendering || m_arrSelectionAreas == null || m_SelectionSize != size )
+      {
+        m_arrRecordedAreas = new ArrayList();
+        m_EventSink = null;
+
+        try
+        {
+          using( Bitmap bitmap = new Bitmap( 1, 1 ) )
+          using( Graphics graphics = Graphics.FromImage( bitmap ) )
+          {
+            RenderToGraphics( graphics, size );
+          }
+
+          m_arrSelectionAreas = m_arrRecordedAreas;
+          m_SelectionSize = size;
+        }
+        finally
+        {
+          m_arrRecordedAreas = null;
+        }
+      }
+
+      for( int i = m_arrSelectionAreas.Count - 1; i >= 0; i-- )
+      {
+        SelectionArea area = (SelectionArea) m_arrSelectionAreas[ i ];
+
+        if( area.Contains( x, y ) )
+        {
+          return new EventSinkDescription( area.m_EventSink, area.m_nID );
+        }
+      }
+
+      return new EventSinkDescription();
+    }
+
+    /// <summary>
+    /// Drops the recorded selection before the control is repainted.
+    /// </summary>
+    public override void Invalidate()
+    {
+      m_arrSelectionAreas = null;
+      base.Invalidate();
+    }
+
+    /// <summary>
+    /// While the selection is recorded, adds the path (filled when fPenWidth is 0, else its
+    /// outline) in device pixels with the active event sink.
+    /// </summary>
+    private void RecordSelectionArea( GraphicsPath path, float fPenWidth )
+    {
+      if( m_arrRecordedAreas == null || m_EventSink == null )
+      {
+        return;
+      }
+
+      SelectionArea area = new SelectionArea();
+      area.m_Path = (GraphicsPath) path.Clone();
+      area.m_fPenWidth = fPenWidth;
+      area.m_EventSink = m_EventSink;
+      area.m_nID = m_nEventSinkIndex;
+
+      using( Matrix transform = m_Graphics.Transform )
+      {
+        area.m_Path.Transform( transform );
+      }
+
+      m_arrRecordedAreas.Add( area );
+    }
+
+    /// <summary>
+    /// A shape recorded for hit testing and the object it was drawn for.
+    /// </summary>
+    private class SelectionArea
+    {
+      public GraphicsPath m_Path;
+      public float m_fPenWidth;
+      public IObjectEventSink m_EventSink;
+      public int m_nID;
+
+      /// <summary>
+      /// True when the point is inside the filled shape, or within a few pixels of the outline.
+      /// </summary>
+      public bool Contains( int x, int y )
+      {
+        if( m_fPenWidth == 0 )
+        {
+          return m_Path.IsVisible( x, y );
+        }
+
+        using( Pen pen = new Pen( Color.Black, Math.Max( m_fPenWidth, 5 ) ) )
+        {
+          return m_Path.IsOutlineVisible( x, y, pen );
+        }
+      }
+    }
+
+    #endregion
+
     #region Fields
+
+    /// <summary>The shapes recorded at the last selection render, topmost last; null when none is kept.</summary>
+    private ArrayList m_arrSelectionAreas;
+
+    /// <summary>The surface size of the recorded selection.</summary>
+    private Size m_SelectionSize;
+
+    /// <summary>The list shapes are recorded in during the selection render; null otherwise.</summary>
+    private ArrayList m_arrRecordedAreas;
 
     /// <summary>Offset of shadows from what casts them, in pixels.</summary>
     private const float c_fShadowOffset = 4;

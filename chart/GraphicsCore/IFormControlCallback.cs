@@ -11,5 +11,15 @@ namespace Xceed.Chart.GraphicsCore
     /// Returns the active chart of the control, or null.
     /// </summary>
     object GetChart();
+
+    /// <summary>
+    /// Returns the view of the active chart, or null.
+    /// </summary>
+    ViewBase GetView();
+
+    /// <summary>
+    /// Raises the control's ViewChange event.
+    /// </summary>
+    void OnViewChange();
   }
 }
