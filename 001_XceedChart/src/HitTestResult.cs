@@ -29,5 +29,34 @@ namespace Xceed.Chart
     }
 
     #endregion
+
+    #region Properties
+
+    /// <summary>
+    /// Kind of the element hit; 0 when the point hits no element.
+    /// </summary>
+    public ChartElement ChartElement
+    {
+      get { return m_ObjectDescription.m_nChartElement; }
+    }
+
+    /// <summary>
+    /// The element hit (for a data point, its series), or null.
+    /// </summary>
+    public object Object
+    {
+      get { return m_ObjectDescription.m_Object; }
+    }
+
+    /// <summary>
+    /// Indices locating the element: the chart's index first, then e.g. the series' index and the
+    /// data point's index, or the axis index; null when nothing was hit.
+    /// </summary>
+    public int[] Indices
+    {
+      get { return m_ObjectDescription.m_arrIndices; }
+    }
+
+    #endregion
   }
 }

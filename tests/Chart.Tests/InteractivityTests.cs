@@ -226,15 +226,15 @@ namespace Chart.Tests
       using( Form form = new Form() )
       {
         ChartControl control = MakeChart( form );
-        ObjectDescription bar = control.HitTest( 205, 200 ).m_ObjectDescription;
-        Assert.Equal( ChartElement.SeriesArea, bar.m_nChartElement );
-        Assert.Same( control.Charts[ 0 ].Series[ 0 ], bar.m_Object );
-        Assert.Equal( new int[] { 0, 0, 1 }, bar.m_arrIndices );
+        HitTestResult bar = control.HitTest( 205, 200 );
+        Assert.Equal( ChartElement.SeriesArea, bar.ChartElement );
+        Assert.Same( control.Charts[ 0 ].Series[ 0 ], bar.Object );
+        Assert.Equal( new int[] { 0, 0, 1 }, bar.Indices );
 
-        Assert.Equal( ChartElement.ChartWall, control.HitTest( 160, 60 ).m_ObjectDescription.m_nChartElement );
-        Assert.Equal( ChartElement.Axis, control.HitTest( 42, 150 ).m_ObjectDescription.m_nChartElement );
-        Assert.Equal( ChartElement.LegendDataItem, control.HitTest( 382, 16 ).m_ObjectDescription.m_nChartElement );
-        Assert.Equal( (ChartElement) 0, control.HitTest( 5, 5 ).m_ObjectDescription.m_nChartElement );
+        Assert.Equal( ChartElement.ChartWall, control.HitTest( 160, 60 ).ChartElement );
+        Assert.Same( control.Charts[ 0 ].Axis( StandardAxis.MainVertical ), control.HitTest( 42, 150 ).Object );
+        Assert.Equal( ChartElement.LegendDataItem, control.HitTest( 382, 16 ).ChartElement );
+        Assert.Equal( (ChartElement) 0, control.HitTest( 5, 5 ).ChartElement );
       }
     }
 
