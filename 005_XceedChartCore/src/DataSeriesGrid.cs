@@ -42,10 +42,10 @@ namespace Xceed.Chart.Core
 			// get the appearance and interactvity data series separately
 			// because they might not be included in get process.
 			DataSeriesCollection dsColl = series.GetDataSeries( DataSeriesMask.All,
-				DataSeriesMask.IncludedIn | DataSeriesMask.CreateInstance, true );
+				DataSeriesMask.IncludedIn | DataSeriesMask.CreateInstance | DataSeriesMask.Appearance | DataSeriesMask.Interactivity, true );
 
-			// Appearance and interactivity series are fetched apart and appended so they are
-			// present before the filter below, even when the first call leaves them out.
+			// Appearance and interactivity series are fetched apart and appended once (the first
+			// call leaves them out), so they are present before the filter below.
 			DataSeriesCollection dsCollAppearance = series.GetDataSeries(
 				DataSeriesMask.Appearance, DataSeriesMask.None, true );
 

@@ -63,8 +63,8 @@ namespace Xceed.Chart.Core
     IncludedIn = 0x800000,
     /// <summary>Query option: create missing data series.</summary>
     CreateInstance = 0x1000000,
-    /// <summary>The data series holding the series' data (not appearance or interactivity).</summary>
+    /// <summary>The data series holding the series' data, with the appearance and interactivity groups (the grid excludes those it hides).</summary>
     BasicSeries = Values | Labels | XValues | ZValues | BubbleSizes | EndValues | HighValues
-      | LowValues | CloseValues | PieDetachments | XSizes | YSizes | ZSizes
+      | LowValues | CloseValues | PieDetachments | XSizes | YSizes | ZSizes | Appearance | Interactivity
   }
 }
