@@ -26,9 +26,9 @@ namespace Xceed.Chart.Graphics2D
     #region Methods
 
     /// <summary>
-    /// Switches the camera transform on or off. With a view, the scene is first fitted into the
-    /// view's margins and the view is given the model-to-client transform; without one, the last
-    /// fit is used again.
+    /// Switches the camera transform on or off. With a view, the scene is fitted into the view's
+    /// margins, the view is given the model-to-client transform and the origin moves to the
+    /// scene centre; without one, what follows is drawn in surface pixels (legends, labels).
     /// </summary>
     public void Activate( View view, bool bEnable )
     {
@@ -51,15 +51,15 @@ namespace Xceed.Chart.Graphics2D
             0, 0, 1, 0,
             0, 0, 0, 1
           } );
+        graphics.TranslateTransform( m_fCenterX, m_fCenterY );
       }
-
-      graphics.TranslateTransform( m_fCenterX, m_fCenterY );
     }
 
     /// <summary>
     /// Fits the scene dimensions into the view's margins (percent of the viewport, which is the
     /// camera surface minus the viewport margins) and places the scene centre, moved by the scene
-    /// offset. The scale is the same on both axes unless the margin mode is Stretch.
+    /// offset. The scale is the same on both axes unless the margin mode is Stretch; the view's
+    /// zoom multiplies it.
     /// </summary>
     private void Fit( View view )
     {
@@ -81,6 +81,10 @@ namespace Xceed.Chart.Graphics2D
       {
         m_fModelScaleX = m_fModelScaleY = Math.Min( m_fModelScaleX, m_fModelScaleY );
       }
+
+      // The zoom (percent) scales the fitted scene about its centre.
+      m_fModelScaleX *= view.Zoom / 100;
+      m_fModelScaleY *= view.Zoom / 100;
 
       m_fCenterX = fLeft + fWidth / 2 + m_vecSceneOffset.x * m_fModelScaleX;
       m_fCenterY = fTop + fHeight / 2 - m_vecSceneOffset.y * m_fModelScaleY;
