@@ -25,7 +25,7 @@ namespace Chart.Tests
 
       using( ChartControl chart = new ChartControl( false ) )
       {
-        // A missing .resources throws here; a missing name leaves an empty image list or no icon.
+        // A missing .resources throws here; a missing name leaves an empty image list or the default icon.
         Control[] controls = { new ChartToolbarControl(), new ChartGridControl(), new AddAxisForm(), new AddInteractivityOperationForm(),
           new AddSeriesForm(), new ChartControlEditor(), new DataBindingWizardForm(), new DataSeriesSubsetUserControl(),
           new ExcelDataWizard(), new ImageExportDialog( new ImageExport( chart.m_BaseControl ), chart.m_BaseControl ), new SelectDataAdapterForm(),
@@ -34,7 +34,12 @@ namespace Chart.Tests
         {
           foreach( FieldInfo field in control.GetType().GetFields( BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly ) )
             if( field.FieldType == typeof( ImageList ) )
-              Assert.True( ( (ImageList)field.GetValue( control ) ).Images.Count > 0, control.GetType().Name + "." + field.Name );
+            {
+              ImageList list = (ImageList)field.GetValue( control );
+              Assert.True( list.Images.Count > 0, control.GetType().Name + "." + field.Name );
+              foreach( Image image in list.Images )
+                Assert.Equal( 0, ( (Bitmap)image ).GetPixel( 8, 8 ).A ); // blank placeholders
+            }
           if( control is Form )
             using( Bitmap icon = ( (Form)control ).Icon.ToBitmap() )
               Assert.Equal( 0, icon.GetPixel( 8, 8 ).A ); // the blank placeholder, not the default icon
