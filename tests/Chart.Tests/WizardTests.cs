@@ -1,0 +1,130 @@
+using System;
+using System.Windows.Forms;
+using Xceed.Chart;
+using Xceed.Chart.Core;
+using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.Standard;
+using Xceed.Chart.Utilities;
+using Xunit;
+
+namespace Chart.Tests
+{
+  public class WizardTests
+  {
+    // Shows the wizard modally and runs the steps once it is on screen, like a user would.
+    private static DialogResult RunWizard( ChartControl control, Action<ChartWizard> steps )
+    {
+      ChartWizard wizard = control.Wizard;
+      Exception error = null;
+      wizard.Shown += delegate
+      {
+        try { steps( wizard ); }
+        catch( Exception e ) { error = e; wizard.DialogResult = DialogResult.Abort; }
+      };
+      DialogResult result = wizard.ShowDialog();
+      if( error != null )
+        throw new Exception( "wizard step failed", error );
+      return result;
+    }
+
+    private static T Find<T>( ChartWizard wizard, string sName ) where T : Control
+    {
+      return (T)wizard.Controls.Find( sName, true )[0];
+    }
+
+    [Fact]
+    public void FinishAppliesTheChoiceOfEachPage()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        control.Charts[0].Series.Add( SeriesType.Bar );
+        control.Settings.RenderDevice = RenderDevice.OpenGL;
+
+        DialogResult result = RunWizard( control, wizard =>
+        {
+          Assert.Contains( "Axes (step 1 of 5)", wizard.Text );
+          Assert.False( wizard.m_BackButton.Enabled );
+          Find<TextBox>( wizard, "m_AxisTitle" ).Text = "Sales";
+          Find<ComboBox>( wizard, "m_FormatCombo" ).SelectedIndex = 0;
+          Find<ComboBox>( wizard, "m_LabelLayoutCombo" ).SelectedIndex = 1;
+          wizard.m_NextButton.PerformClick();
+
+          Find<ListBox>( wizard, "m_BordersList" ).SelectedIndex = 3;
+          wizard.m_NextButton.PerformClick();
+
+          Find<TextBox>( wizard, "m_LabelText" ).Text = "Header";
+          Find<ComboBox>( wizard, "m_BackplaneCombo" ).SelectedIndex = 2;
+          Find<ComboBox>( wizard, "m_TitleCombo" ).SelectedIndex = 1;
+          Find<TextBox>( wizard, "m_LabelText" ).Text = "Footer";
+          wizard.m_NextButton.PerformClick();
+
+          Find<ComboBox>( wizard, "m_PositionCombo" ).SelectedIndex = 1;
+          Find<TextBox>( wizard, "m_HeaderEdit" ).Text = "Legend";
+          Find<ComboBox>( wizard, "m_DataModeCombo" ).SelectedIndex = 1;
+          wizard.m_NextButton.PerformClick();
+
+          Assert.Contains( "Lights (step 5 of 5)", wizard.Text );
+          Assert.False( wizard.m_NextButton.Enabled );
+          Find<ListBox>( wizard, "m_LightsList" ).SelectedIndex = 8;
+          wizard.m_FinishButton.PerformClick();
+        } );
+
+        Assert.Equal( DialogResult.OK, result );
+        Xceed.Chart.Core.Chart chart = control.Charts[0];
+        Axis axis = chart.Axis( StandardAxis.PrimaryY );
+        Assert.Equal( "Sales", axis.Title );
+        Assert.Equal( ValueFormat.Currency, axis.ValueFormatting.Format );
+        Assert.Equal( 90f, axis.Text.Orientation );
+
+        Assert.Equal( FrameType.Standard, control.Background.FrameType );
+        Assert.Equal( PredefinedStandardFrame.Raised, control.Background.StandardFrame.m_Style );
+
+        Assert.Equal( 2, control.Labels.Count );
+        ChartLabel header = (ChartLabel)control.Labels[0], footer = (ChartLabel)control.Labels[1];
+        Assert.Equal( "Header", header.m_sText );
+        Assert.Equal( BackplaneStyle.Ellipse, header.TextProps.Backplane.Style );
+        Assert.Equal( "Footer", footer.m_sText );
+        Assert.Equal( VertAlign.Bottom, footer.TextProps.VertAlign );
+
+        Legend legend = control.Legends[0];
+        Assert.Equal( VertAlign.Bottom, legend.VertAlign );
+        Assert.Equal( "Legend", legend.Header.Text );
+        Assert.Equal( SeriesLegendMode.SeriesData, chart.Series[0].Legend.Mode );
+
+        Assert.Equal( 2, chart.LightModel.LightSources.Count );
+      }
+    }
+
+    [Fact]
+    public void CancelLeavesTheChartAsItWas()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        control.Charts[0].Series.Add( SeriesType.Bar );
+        control.Charts[0].Axis( StandardAxis.PrimaryY ).Title = "Before";
+        control.Labels.AddHeader( "Title" );
+        control.Background.FrameType = FrameType.None;
+        control.Legends[0].Header.Text = "Keys";
+
+        DialogResult result = RunWizard( control, wizard =>
+        {
+          Find<TextBox>( wizard, "m_AxisTitle" ).Text = "After";
+          wizard.m_NextButton.PerformClick();
+          Find<ListBox>( wizard, "m_BordersList" ).SelectedIndex = 3;
+          wizard.m_NextButton.PerformClick();
+          Find<TextBox>( wizard, "m_LabelText" ).Text = "Other";
+          wizard.m_NextButton.PerformClick();
+          Find<TextBox>( wizard, "m_HeaderEdit" ).Text = "Changed";
+          wizard.m_CancelButton.PerformClick();
+        } );
+
+        Assert.Equal( DialogResult.Cancel, result );
+        Assert.Equal( "Before", control.Charts[0].Axis( StandardAxis.PrimaryY ).Title );
+        Assert.Equal( 1, control.Labels.Count );
+        Assert.Equal( "Title", ((ChartLabel)control.Labels[0]).m_sText );
+        Assert.Equal( FrameType.None, control.Background.FrameType );
+        Assert.Equal( "Keys", control.Legends[0].Header.Text );
+      }
+    }
+  }
+}
