@@ -65,6 +65,9 @@ namespace Chart.Tests
 
           Assert.Contains( "Lights (step 5 of 5)", wizard.Text );
           Assert.False( wizard.m_NextButton.Enabled );
+          wizard.m_BackButton.PerformClick();
+          Assert.Contains( "Legend (step 4 of 5)", wizard.Text );
+          wizard.m_NextButton.PerformClick();
           Find<ListBox>( wizard, "m_LightsList" ).SelectedIndex = 8;
           wizard.m_FinishButton.PerformClick();
         } );
@@ -92,6 +95,25 @@ namespace Chart.Tests
         Assert.Equal( SeriesLegendMode.SeriesData, chart.Series[0].Legend.Mode );
 
         Assert.Equal( 2, chart.LightModel.LightSources.Count );
+      }
+    }
+
+    [Fact]
+    public void FinishAppliesPagesLeftAsShownButNotTheDisabledLightsPage()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        control.Charts[0].Series.Add( SeriesType.Bar );
+        control.Legends[0].Mode = LegendMode.None;
+        control.Background.FrameType = FrameType.None;
+
+        RunWizard( control, wizard => wizard.m_FinishButton.PerformClick() );
+
+        Assert.Equal( LegendMode.Normal, control.Legends[0].Mode );
+        Assert.Equal( FrameType.Standard, control.Background.FrameType );
+        Assert.Equal( PredefinedStandardFrame.SingleFixed, control.Background.StandardFrame.m_Style );
+        // Without OpenGL the lights page is disabled: its guessed scheme must not replace the lights.
+        Assert.True( control.Charts[0].LightModel.LightSources[0].Position.x < 0 );
       }
     }
 
