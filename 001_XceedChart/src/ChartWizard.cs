@@ -17,11 +17,11 @@ namespace Xceed.Chart
 
     internal ChartControl m_ChartControl;
 
-    internal UserControl[] m_arrPages;
+    private UserControl[] m_arrPages;
     private string[] m_arrPageNames = { "Axes", "Borders", "Labels", "Legend", "Lights" };
-    internal int m_nCurrentPage;
+    private int m_nCurrentPage;
 
-    internal Panel m_PagePanel;
+    private Panel m_PagePanel;
     internal Button m_BackButton;
     internal Button m_NextButton;
     internal Button m_FinishButton;
