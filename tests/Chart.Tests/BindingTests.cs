@@ -223,10 +223,6 @@ namespace Chart.Tests
       Assert.Equal( 0, chart.Charts[0].Series.Count );
     }
 
-    // The forms read their icons from the resource job's .resources; the verbs also open the chart
-    // wizard and print dialog of other jobs. Drop the skips once those are merged.
-    const string NeedsOtherJobs = "needs the resource, chart wizard and print jobs";
-
     class Names : INameCreationService
     {
       public string CreateName( IContainer container, Type type ) { return type.Name + container.Components.Count; }
@@ -290,7 +286,7 @@ namespace Chart.Tests
       Assert.Equal( steps.Length, nNext );
     }
 
-    [Fact( Skip = NeedsOtherJobs )]
+    [Fact]
     public void WizardCreatesAnOdbcAdapterThroughTheHostPreviewsBindsAndDeletes()
     {
       using( OdbcConnection connection = new OdbcConnection( "DSN=chart" ) )
@@ -361,7 +357,7 @@ namespace Chart.Tests
       Assert.True( bar.Values.IsBind );
     }
 
-    [Fact( Skip = NeedsOtherJobs )]
+    [Fact]
     public void EveryDialogVerbRunsOnTheDesignSurfaceAndReportsTheChange()
     {
       DesignerSerializationManager manager;
