@@ -277,9 +277,75 @@ namespace Chart.Tests
               }
           Assert.True( nBottom - nTop > 2 * ( nRight - nLeft ) );
         }
+        // The image frame is a band along the edges, drawn over everything.
+        control.Background.FrameType = Xceed.Chart.GraphicsCore.FrameType.Image;
+        control.Background.ImageFrame.FillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+          Assert.True( Yellow( bitmap.GetPixel( 2, 2 ) ) && Yellow( bitmap.GetPixel( 397, 297 ) ) && !Yellow( bitmap.GetPixel( 200, 150 ) ) );
         control.Settings.TransparentBackground = true;
         using( Bitmap bitmap = Render( control ) )
-          Assert.Equal( 0, bitmap.GetPixel( 399, 150 ).A );
+          Assert.Equal( 0, bitmap.GetPixel( 380, 20 ).A );
+      }
+    }
+
+    [Fact]
+    public void ExportDialogOpensWithTheControlSize()
+    {
+      using( Form form = new Form() )
+      using( ChartControl control = MakeChart() )
+      {
+        form.ClientSize = new Size( 320, 240 );
+        control.Dock = DockStyle.Fill;
+        form.Controls.Add( control );
+        form.Show();
+        decimal nWidth = 0;
+        Timer timer = new Timer();
+        timer.Interval = 200;
+        timer.Tick += delegate
+        {
+          Form dialog = Application.OpenForms[ "ImageExportDialog" ];
+          if( dialog != null )
+          {
+            timer.Stop();
+            nWidth = ( (NumericUpDown) dialog.Controls.Find( "WidthUpDown", true )[ 0 ] ).Value;
+            dialog.Close();
+          }
+        };
+        timer.Start();
+        control.ImageExport.ShowDialog();
+        Assert.Equal( 320, nWidth );
+      }
+    }
+
+    [Fact]
+    public void ViewZoomScalesTheChart()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        int nFull, nHalf;
+        using( Bitmap bitmap = Render( control ) )
+          nFull = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+        control.Charts[ 0 ].View.Zoom = 50;
+        using( Bitmap bitmap = Render( control ) )
+          nHalf = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+        Assert.InRange( nHalf, nFull / 5, nFull / 3 );
+      }
+    }
+
+    [Fact]
+    public void AntialiasingBlendsEdges()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Background.FillEffect.SetSolidColor( Color.White );
+        Func<int> greys = () =>
+        {
+          using( Bitmap bitmap = Render( control ) )
+            return Count( bitmap, new Rectangle( 0, 0, 300, 300 ), c => c.R == c.B && c.R > 20 && c.R < 160 );
+        };
+        int nPlain = greys();
+        control.Settings.EnableAntialiasing = true;
+        Assert.True( greys() > nPlain + 100 );
       }
     }
   }
