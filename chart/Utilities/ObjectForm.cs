@@ -91,6 +91,7 @@ namespace Xceed.Chart.Utilities
       if( m_Object == null )
         return;
 
+      Text = m_Object.GetType().Name;
       m_UserControl = CreateUserControl( m_Object );
       m_UserControl.Dock = DockStyle.Fill;
       Controls.Add( m_UserControl );

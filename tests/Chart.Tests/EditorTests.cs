@@ -160,6 +160,30 @@ namespace Chart.Tests
       }
     }
 
+    [Theory]
+    [InlineData( "OK" )]
+    [InlineData( "Cancel" )]
+    public void WatermarksEditorDrawsTheAddedWatermarkOnOkOnly( string sButton )
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        OnNextDialog( form =>
+        {
+          Click( ( (CollectionForm)form ).AddButton );
+          Watermark watermark = (Watermark)Find<PropertyGrid>( form ).SelectedObject;
+          watermark.FillEffect.SetSolidColor( Color.Red );
+          watermark.AlwaysOnTop = true;
+          Press( form, sButton );
+        } );
+        Assert.Equal( sButton == "OK", Run( () => control.ShowWatermarksEditor() ) );
+        using( Bitmap bitmap = new Bitmap( 200, 150, PixelFormat.Format32bppArgb ) )
+        {
+          control.ImageExport.RenderToBitmap( bitmap );
+          Assert.Equal( sButton == "OK", bitmap.GetPixel( 100, 75 ).ToArgb() == Color.Red.ToArgb() );
+        }
+      }
+    }
+
     [Fact]
     public void ChartsEditorAddsAChartAndSetsItActive()
     {
