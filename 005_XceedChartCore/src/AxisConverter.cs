@@ -17,7 +17,7 @@ namespace Xceed.Chart.Core
 			if ( context == null )
 				return null;
 
-			object componentInstance = context.Instance;
+			object componentInstance = context.Instance ?? value; // Mono's grid gives its root entry no instance
 			PropertyDescriptorCollection allProperties = TypeDescriptor.GetProperties( componentInstance, new Attribute[] { new BrowsableAttribute( true ) } );
 			
 			PropertyDescriptorCollection resultProperties = new PropertyDescriptorCollection( null );

@@ -16,9 +16,9 @@ namespace Xceed.Chart.Core
 			if ( context == null )
 				return null;
 
-			var obj = context.Instance;
+			var obj = context.Instance ?? value; // Mono's grid gives its root entry no instance
 
-			// Only browsable properties of context.Instance are taken.
+			// Only browsable properties of the instance are taken.
 			var propDescriptors = TypeDescriptor.GetProperties( obj, new Attribute[] { new BrowsableAttribute( true ) } );
 
 			var propList = new PropertyDescriptorCollection( null );

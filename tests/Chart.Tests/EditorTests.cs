@@ -239,6 +239,9 @@ namespace Chart.Tests
         OnNextDialog( form =>
         {
           AxisCollectionForm axes = (AxisCollectionForm)form;
+          // The axis' converter lists its General properties in the page's grid.
+          GridItem item = Find<PropertyGrid>( Find<AxisUserControl>( form ) ).SelectedGridItem;
+          Assert.Equal( "Appearance", item.Parent.Label );
           Click( axes.DeleteButton );
           Assert.Equal( 7, axes.ObjView.Items.Count );
           ClickAndPick( axes.AddButton, -1 );
