@@ -206,27 +206,34 @@ namespace Chart.Tests
     }
 
     [Fact]
-    public void SeriesEditorRefusesToDeleteASeriesOthersRelyOn()
+    public void SeriesEditorDeletesAndMovesOnlyWhereTheCollectionStaysValid()
     {
       using( ChartControl control = new ChartControl( false ) )
       {
         Xceed.Chart.Core.Chart chart = control.Charts[0];
         ( (BarSeries)chart.Series.Add( SeriesType.Bar ) ).MultiBarMode = MultiBarMode.Series;
         ( (BarSeries)chart.Series.Add( SeriesType.Bar ) ).MultiBarMode = MultiBarMode.Clustered;
+        chart.Series.Add( SeriesType.Line );
         OnNextDialog( form =>
         {
           SeriesCollectionForm series = (SeriesCollectionForm)form;
+          // The first bar carries the clustered bar after it: it can't be deleted or moved down.
           Assert.False( series.DeleteButton.Enabled );
+          Assert.False( series.MoveSeriesDownButton.Enabled );
           Click( series.DeleteButton );
-          Assert.Equal( 2, series.ObjView.Items.Count );
-          series.ObjView.Items[1].Selected = true;
+          Assert.Equal( 3, series.ObjView.Items.Count );
+          series.ObjView.Items[2].Selected = true;
+          Click( series.MoveSeriesUpButton );
+          Assert.Equal( 1, series.m_nSelObj );
+          series.ObjView.Items[2].Selected = true;
           Assert.True( series.DeleteButton.Enabled );
           Click( series.DeleteButton );
-          Assert.Equal( 1, series.ObjView.Items.Count );
           Press( form, "OK" );
         } );
         Assert.True( Run( () => chart.ShowSeriesEditor() ) );
-        Assert.Equal( MultiBarMode.Series, ( (BarSeries)Assert.Single( chart.Series ) ).MultiBarMode );
+        Assert.Equal( MultiBarMode.Series, ( (BarSeries)chart.Series[0] ).MultiBarMode );
+        Assert.IsType<LineSeries>( chart.Series[1] );
+        Assert.Equal( 2, chart.Series.Count );
       }
     }
 
