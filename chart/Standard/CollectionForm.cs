@@ -8,8 +8,9 @@ namespace Xceed.Chart.Standard
 {
   /// <summary>
   /// Base of the collection editors: a list of the objects with add and delete buttons and
-  /// an editor for the selected object. Derived forms say how the collection is created and
-  /// how its objects are named and shown.
+  /// an editor for the selected object. The editor works on a deep copy of the collection, which
+  /// carries everything the collection holds; derived forms say how objects are added, named and
+  /// shown.
   /// </summary>
   public class CollectionForm : Form
   {
