@@ -284,7 +284,8 @@ namespace Xceed.Chart.Core
         case VertAlign.Center:
           vector.y = this.GetYCenter();
           break;
-        case VertAlign.Positive:
+        default:
+          // Positive, and the text alignments (Top, Bottom, Base): at the value end.
           vector.y = m_fYEnd;
           break;
         case VertAlign.Negative:
@@ -306,9 +307,9 @@ namespace Xceed.Chart.Core
       {
         case VertAlign.Center:
           return vector;
-        case VertAlign.Positive:
-          // For example, with an arrow length of 5 and Begin and End equal to 10, an Up point ends
-          // at 15 and a flipped one ends at 5.
+        default:
+          // Positive and the text alignments. For example, with an arrow length of 5 and Begin and
+          // End equal to 10, an Up point ends at 15 and a flipped one ends at 5.
           if( GetDisplayVertOrientation() == VerticalOrientation.Up )
             vector.y += m_Series.m_DataLabels.m_fArrowLength;
           else
@@ -319,8 +320,6 @@ namespace Xceed.Chart.Core
             vector.y -= m_Series.m_DataLabels.m_fArrowLength;
           else
             vector.y += m_Series.m_DataLabels.m_fArrowLength;
-          return vector;
-        default:
           return vector;
       }
     }

@@ -145,7 +145,7 @@ namespace Xceed.Chart.Core
 
       vecOrigin.x = GetValueCoordinate( dValue );
       vecOrigin.z = m_CenterVector.z;
-      vecOrigin.y = m_CenterVector.y + fSign * fOffset;
+      vecOrigin.y = m_CenterVector.y + fOffset;
 
       if( !IsCoordinateInRuler( vecOrigin.x ) )
         return false;

@@ -123,7 +123,7 @@ namespace Xceed.Chart.Core
 
       vecOrigin.y = GetValueCoordinate( dValue );
       vecOrigin.z = m_CenterVector.z;
-      vecOrigin.x = m_CenterVector.x + fSign * fOffset;
+      vecOrigin.x = m_CenterVector.x + fOffset;
 
       if( !IsCoordinateInRuler( vecOrigin.y ) )
         return false;
