@@ -1,8 +1,11 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Runtime.InteropServices;
 
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsGL;
+using Xceed.Chart.Standard;
 using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.Core
@@ -21,6 +24,7 @@ namespace Xceed.Chart.Core
     public HighLowSeries()
     {
       m_LowValues = new DataSeries( DataSeriesType.Double, "Low Value", DataSeriesMask.LowValues );
+      m_HighLowFillEffect.SetSolidColor( Color.Red );
     }
 
     #endregion
@@ -98,12 +102,66 @@ namespace Xceed.Chart.Core
 
     internal override void Render( SceneGL scene, RenderPass rp )
     {
-      throw new NotImplementedException();
+      RenderDataPointsAndSegments( scene, rp );
     }
 
     internal override void Render2D( SceneGDI scene, RenderPass rp )
     {
-      throw new NotImplementedException();
+      RenderDataPointsAndSegments2D( scene, rp );
+    }
+
+    /// <summary>
+    /// The area between the high and the low line from the current point to the next, at the
+    /// front of the series' depth slot.
+    /// </summary>
+    internal override void RenderSegment( SceneGL scene )
+    {
+      float fLow1, fLow2;
+
+      if( !GetLowCoordinates( out fLow1, out fLow2 ) )
+        return;
+
+      m_CurDataPoint.CalculateZDimCoordinates();
+      GL2SidedQuad quad = scene.Quad2S;
+      float z = m_CurDataPoint.m_fZBegin;
+      quad.v1.SetXYZ( m_CurDataPoint.GetXCenter(), fLow1, z );
+      quad.v2.SetXYZ( m_CurDataPoint.GetXCenter(), m_CurDataPoint.m_fYEnd, z );
+      quad.v3.SetXYZ( m_NextDataPoint.GetXCenter(), m_NextDataPoint.m_fYEnd, z );
+      quad.v4.SetXYZ( m_NextDataPoint.GetXCenter(), fLow2, z );
+      scene.RenderPrimitive( quad, GetSegmentFillEffect(), GetSegmentLineProps() );
+    }
+
+    /// <summary>
+    /// The polygon between the high and the low line from the current point to the next.
+    /// </summary>
+    internal override void RenderSegment2D( SceneGDI scene, RenderPass rp )
+    {
+      float fLow1, fLow2;
+
+      if( !GetLowCoordinates( out fLow1, out fLow2 ) )
+        return;
+
+      float x1 = m_CurDataPoint.GetXCenter();
+      float x2 = m_NextDataPoint.GetXCenter();
+
+      scene.Polygon.m_arrPoints = new PointF[]
+      {
+        scene.ModelScaleNR( x1, fLow1 ),
+        scene.ModelScaleNR( x1, m_CurDataPoint.m_fYEnd ),
+        scene.ModelScaleNR( x2, m_NextDataPoint.m_fYEnd ),
+        scene.ModelScaleNR( x2, fLow2 )
+      };
+      scene.Polygon.SetRectFromPoints();
+
+      if( rp == RenderPass.Shadows )
+      {
+        scene.Polygon.RenderShadow();
+        return;
+      }
+
+      scene.ActivateFillEffect( GetSegmentFillEffect() );
+      scene.ActivateLineProperties( GetSegmentLineProps(), 0 );
+      scene.Polygon.Render();
     }
 
     internal override void SetDataSeries( DataSeriesCollection col )
@@ -123,6 +181,39 @@ namespace Xceed.Chart.Core
     #endregion
 
     #region Private Methods
+
+    /// <summary>
+    /// The low value coordinates of the current and the next point; false when either is empty.
+    /// </summary>
+    private bool GetLowCoordinates( out float fLow1, out float fLow2 )
+    {
+      object low1 = m_LowValues.GetValueForIndex( m_CurDataPoint.m_nIndex );
+      object low2 = m_LowValues.GetValueForIndex( m_NextDataPoint.m_nIndex );
+      fLow1 = fLow2 = 0;
+
+      if( low1 == DBNull.Value || low2 == DBNull.Value )
+        return false;
+
+      fLow1 = m_VerticalAxis.GetValueCoordinate( CommonFunctions.ToDouble( low1 ) );
+      fLow2 = m_VerticalAxis.GetValueCoordinate( CommonFunctions.ToDouble( low2 ) );
+      return true;
+    }
+
+    /// <summary>
+    /// The segment takes its current point's appearance, or the series' when the points use the
+    /// series appearance.
+    /// </summary>
+    private FillEffect GetSegmentFillEffect()
+    {
+      FillEffect fe = ( (HighLowSegment) m_Segment ).m_CurDataPointFE;
+      return fe != null ? fe : m_HighLowFillEffect;
+    }
+
+    private LineProperties GetSegmentLineProps()
+    {
+      LineProperties lp = ( (HighLowSegment) m_Segment ).m_CurDataPointLP;
+      return lp != null ? lp : m_HighLowBorder;
+    }
 
     /// <summary>
     /// The larger (or, with bMax false, the smaller) of two values, either of which may be DBNull.
@@ -146,6 +237,8 @@ namespace Xceed.Chart.Core
     #region Data
 
     internal DataSeries m_LowValues;
+    internal FillEffect m_HighLowFillEffect = new FillEffect();
+    internal LineProperties m_HighLowBorder = new LineProperties();
 
     #endregion
   }

@@ -149,6 +149,18 @@ namespace Xceed.Chart.Core
 
     #endregion
 
+    #region Internal Methods
+
+    /// <summary>
+    /// A pie has no axes whose rulers could hide a label.
+    /// </summary>
+    internal override bool CanRenderDataLabel()
+    {
+      return true;
+    }
+
+    #endregion
+
     #region Private Methods
 
     private Vector GetPointAtMiddleAngle( Vector vecFrom, float fDistance )

@@ -69,11 +69,33 @@ namespace Xceed.Chart.Core
     }
 
     /// <summary>
-    /// The GDI+ path of the radar wall.
+    /// The GDI+ path of the radar wall: the polygon through the spoke ends, drawn under
+    /// everything else; the text pass draws nothing.
     /// </summary>
     internal void Render2D( SceneGDI scene, RenderPass rp )
     {
-      throw new NotImplementedException();
+      if( rp == RenderPass.TextPass || !m_bVisible )
+        return;
+
+      RadarAxis axis = (RadarAxis) m_Chart.Axis( StandardAxis.Radar );
+
+      if( axis.m_nCategoryCount < 3 )
+        return;
+
+      System.Drawing.PointF[] arrPoints = new System.Drawing.PointF[ axis.m_nCategoryCount ];
+
+      for( int i = 0; i < axis.m_nCategoryCount; i++ )
+      {
+        Vector vecEnd = axis.GetRadianEndVector( i, 0 );
+        arrPoints[ i ] = scene.ModelScaleNR( vecEnd.x, vecEnd.y );
+      }
+
+      scene.SetEventSink( this.m_Interactivity, 0 );
+      scene.ActivateFillEffect( m_FillEffect );
+      scene.ActivateLineProperties( m_Border, 0 );
+      scene.Polygon.m_arrPoints = arrPoints;
+      scene.Polygon.SetRectFromPoints();
+      scene.Polygon.Render();
     }
   }
 }
