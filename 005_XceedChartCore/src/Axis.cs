@@ -1494,16 +1494,61 @@ namespace Xceed.Chart.Core
 		{
 		}
 
+		/// <summary>
+		/// Each custom label stands at its value on the axis, moved by its offset at its angle.
+		/// </summary>
 		internal virtual void RenderCustomLabels2D( SceneGDI scene )
 		{
+			Vector vecBegin = new Vector(), vecEnd = new Vector();
+
+			foreach ( AxisLabel label in m_AxisCustomLabels )
+			{
+				if ( GetCustomLabelPoints( label, ref vecBegin, ref vecEnd ) )
+				{
+					label.TextProps.Render2D( scene, m_Chart.m_View.Project( vecEnd.x, vecEnd.y ), label.m_sText );
+				}
+			}
 		}
 
 		protected virtual void RenderCustomLabelsLines( SceneGL scene )
 		{
 		}
 
+		/// <summary>
+		/// The line from the axis to each custom label.
+		/// </summary>
 		internal virtual void RenderCustomLabelsLines2D( SceneGDI scene )
 		{
+			Vector vecBegin = new Vector(), vecEnd = new Vector();
+
+			foreach ( AxisLabel label in m_AxisCustomLabels )
+			{
+				if ( label.LineProps.CanRender() && GetCustomLabelPoints( label, ref vecBegin, ref vecEnd ) )
+				{
+					scene.ActivateLineProperties( label.LineProps, 0 );
+					scene.Line.v1 = scene.ModelScaleNR( vecBegin.x, vecBegin.y );
+					scene.Line.v2 = scene.ModelScaleNR( vecEnd.x, vecEnd.y );
+					scene.Line.Render();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The point of a custom label's value on the axis and the point its text stands at; false
+		/// when the label has no text or its value is off the scale or the ruler.
+		/// </summary>
+		private bool GetCustomLabelPoints( AxisLabel label, ref Vector vecBegin, ref Vector vecEnd )
+		{
+			if ( label.m_sText.Length == 0 || !IsValueInScale( label.m_dValue ) || !GetTextOrigin( ref vecBegin, 0, label.m_dValue, 0 ) )
+			{
+				return false;
+			}
+
+			double dAngle = CommonFunctions.Degree2Rad( label.m_nAngle );
+			vecEnd = vecBegin;
+			vecEnd.x += (float) Math.Cos( dAngle ) * label.m_fOffset;
+			vecEnd.y += (float) Math.Sin( dAngle ) * label.m_fOffset;
+			return true;
 		}
 
 		protected virtual void RenderMajorTicks( SceneGL scene )

@@ -11,7 +11,7 @@ namespace Xceed.Chart.Core
     YDimension,
     /// <summary>The Z (depth) dimension.</summary>
     ZDimension,
-    /// <summary>The category dimension.</summary>
-    Category
+    /// <summary>The category dimension: the X dimension.</summary>
+    Category = XDimension
   }
 }

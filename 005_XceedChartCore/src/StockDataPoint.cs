@@ -29,18 +29,15 @@ namespace Xceed.Chart.Core
     #region Public Methods
 
     /// <summary>
-    /// With X values the candle is CandleWidth wide around its x; otherwise it fills its
-    /// category slot.
+    /// The candle is CandleWidth wide around its x (or the middle of its category slot).
     /// </summary>
     public override void CalculateXDimCoordinates()
     {
       base.CalculateXDimCoordinates();
 
-      if( m_StockSeries.m_bUseXValues )
-      {
-        m_fXBegin -= m_StockSeries.m_fCandleWidth / 2;
-        m_fXEnd += m_StockSeries.m_fCandleWidth / 2;
-      }
+      float fCenter = ( m_fXBegin + m_fXEnd ) / 2;
+      m_fXBegin = fCenter - m_StockSeries.m_fCandleWidth / 2;
+      m_fXEnd = fCenter + m_StockSeries.m_fCandleWidth / 2;
     }
 
     public override void CalculateYDimCoordinates()
