@@ -1,10 +1,13 @@
 namespace HRTreeView.ServiceReference1 {
     
-    public class GettTreeByLocationCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
+    /// <summary>
+    /// What each tree operation's completed event carries: the tree it returned.
+    /// </summary>
+    public class TreeCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
         
         private object[] results;
         
-        public GettTreeByLocationCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
+        public TreeCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
                 base(exception, cancelled, userState) {
             this.results = results;
         }
@@ -17,88 +20,27 @@ namespace HRTreeView.ServiceReference1 {
         }
     }
     
-    public class GetTreeByPersonnelParentCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        public GetTreeByPersonnelParentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        public System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember>)(this.results[0]));
-            }
-        }
+    public class GettTreeByLocationCompletedEventArgs : TreeCompletedEventArgs {
+        public GettTreeByLocationCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
     
-    public class GetTreeByPersonnelNameCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        public GetTreeByPersonnelNameCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        public System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember>)(this.results[0]));
-            }
-        }
+    public class GetTreeByPersonnelParentCompletedEventArgs : TreeCompletedEventArgs {
+        public GetTreeByPersonnelParentCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
     
-    public class GetTreeByDivisionCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        public GetTreeByDivisionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        public System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember>)(this.results[0]));
-            }
-        }
+    public class GetTreeByPersonnelNameCompletedEventArgs : TreeCompletedEventArgs {
+        public GetTreeByPersonnelNameCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
     
-    public class GetTreeDepartmentNdwCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        public GetTreeDepartmentNdwCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        public System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember>)(this.results[0]));
-            }
-        }
+    public class GetTreeByDivisionCompletedEventArgs : TreeCompletedEventArgs {
+        public GetTreeByDivisionCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
     
-    public class GetTreeByGrandNameCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
-        
-        private object[] results;
-        
-        public GetTreeByGrandNameCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : 
-                base(exception, cancelled, userState) {
-            this.results = results;
-        }
-        
-        public System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember> Result {
-            get {
-                base.RaiseExceptionIfNecessary();
-                return ((System.Collections.ObjectModel.ObservableCollection<HRWebTreeMember>)(this.results[0]));
-            }
-        }
+    public class GetTreeDepartmentNdwCompletedEventArgs : TreeCompletedEventArgs {
+        public GetTreeDepartmentNdwCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
+    }
+    
+    public class GetTreeByGrandNameCompletedEventArgs : TreeCompletedEventArgs {
+        public GetTreeByGrandNameCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) : base(results, exception, cancelled, userState) { }
     }
 }
