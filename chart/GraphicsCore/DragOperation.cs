@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Xceed.Chart.Standard;
+using View = Xceed.Chart.Standard.View;
 
 namespace Xceed.Chart.GraphicsCore
 {
@@ -24,6 +25,10 @@ namespace Xceed.Chart.GraphicsCore
     [NonSerialized]
     private GraphicsDeviceBase m_DragDevice;
 
+    /// <summary>Mouse position where the drag began.</summary>
+    [NonSerialized]
+    private int m_nStartX, m_nStartY;
+
     #endregion
 
     #region Methods
@@ -37,6 +42,23 @@ namespace Xceed.Chart.GraphicsCore
     }
 
     /// <summary>
+    /// Returns the view of the chart on the event's device, or null when it has none.
+    /// </summary>
+    protected static View GetView( ref EventDescription eventDescription )
+    {
+      return eventDescription.m_Device.m_pFormControlCallback.GetView() as View;
+    }
+
+    /// <summary>
+    /// Returns how far the mouse has moved since the drag began.
+    /// </summary>
+    protected System.Drawing.Size GetDragDistance( ref EventDescription eventDescription )
+    {
+      MouseEventArgs args = (MouseEventArgs) eventDescription.m_EventArgs;
+      return new System.Drawing.Size( args.X - m_nStartX, args.Y - m_nStartY );
+    }
+
+    /// <summary>
     /// Cancels the drag in progress.
     /// </summary>
     public virtual void CancelOperation()
@@ -46,12 +68,15 @@ namespace Xceed.Chart.GraphicsCore
     }
 
     /// <summary>
-    /// Called when the drag begins.
+    /// Called when the drag begins; remembers where.
     /// </summary>
     public virtual void OnBeginDrag( ref EventDescription eventDescription )
     {
+      MouseEventArgs args = (MouseEventArgs) eventDescription.m_EventArgs;
       m_bProcessing = true;
       m_DragDevice = eventDescription.m_Device;
+      m_nStartX = args.X;
+      m_nStartY = args.Y;
     }
 
     /// <summary>

@@ -12,10 +12,6 @@ namespace Xceed.Chart.Standard
   {
     #region Fields
 
-    /// <summary>Mouse position where the drag began.</summary>
-    [NonSerialized]
-    private int m_nStartX, m_nStartY;
-
     /// <summary>Margins of the view (percent of the control) when the drag began.</summary>
     [NonSerialized]
     private System.Drawing.RectangleF m_StartMargins;
@@ -29,16 +25,13 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public override void OnBeginDrag( ref EventDescription eventDescription )
     {
-      View view = eventDescription.m_Device.m_pFormControlCallback.GetView() as View;
+      View view = GetView( ref eventDescription );
 
       if( view == null )
       {
         return;
       }
 
-      System.Windows.Forms.MouseEventArgs args = (System.Windows.Forms.MouseEventArgs) eventDescription.m_EventArgs;
-      m_nStartX = args.X;
-      m_nStartY = args.Y;
       m_StartMargins = view.GetMarginsRect();
       base.OnBeginDrag( ref eventDescription );
     }
@@ -48,24 +41,21 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public override void OnDoDrag( ref EventDescription eventDescription )
     {
-      IFormControlCallback callback = eventDescription.m_Device.m_pFormControlCallback;
-      View view = callback.GetView() as View;
+      View view = GetView( ref eventDescription );
 
       if( view == null )
       {
         return;
       }
 
-      System.Windows.Forms.MouseEventArgs args = (System.Windows.Forms.MouseEventArgs) eventDescription.m_EventArgs;
-      int nDeltaX = args.X - m_nStartX;
-      int nDeltaY = args.Y - m_nStartY;
+      System.Drawing.Size distance = GetDragDistance( ref eventDescription );
       System.Drawing.Size size = eventDescription.m_Device.m_RenderSurface.SurfaceDimensions;
 
       System.Drawing.RectangleF margins = m_StartMargins;
-      margins.Offset( nDeltaX * 100.0f / size.Width, nDeltaY * 100.0f / size.Height );
+      margins.Offset( distance.Width * 100.0f / size.Width, distance.Height * 100.0f / size.Height );
       view.SetMarginsRect( margins );
       eventDescription.m_Device.Refresh();
-      callback.OnViewChange();
+      eventDescription.m_Device.m_pFormControlCallback.OnViewChange();
     }
 
     #endregion

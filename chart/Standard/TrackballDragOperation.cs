@@ -12,10 +12,6 @@ namespace Xceed.Chart.Standard
   {
     #region Fields
 
-    /// <summary>Mouse position where the drag began.</summary>
-    [NonSerialized]
-    private int m_nStartX, m_nStartY;
-
     /// <summary>Rotation and elevation of the view when the drag began.</summary>
     [NonSerialized]
     private float m_fStartRotation, m_fStartElevation;
@@ -29,16 +25,13 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public override void OnBeginDrag( ref EventDescription eventDescription )
     {
-      View view = eventDescription.m_Device.m_pFormControlCallback.GetView() as View;
+      View view = GetView( ref eventDescription );
 
       if( view == null )
       {
         return;
       }
 
-      System.Windows.Forms.MouseEventArgs args = (System.Windows.Forms.MouseEventArgs) eventDescription.m_EventArgs;
-      m_nStartX = args.X;
-      m_nStartY = args.Y;
       m_fStartRotation = view.Rotation;
       m_fStartElevation = view.Elevation;
       base.OnBeginDrag( ref eventDescription );
@@ -49,22 +42,19 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public override void OnDoDrag( ref EventDescription eventDescription )
     {
-      IFormControlCallback callback = eventDescription.m_Device.m_pFormControlCallback;
-      View view = callback.GetView() as View;
+      View view = GetView( ref eventDescription );
 
       if( view == null )
       {
         return;
       }
 
-      System.Windows.Forms.MouseEventArgs args = (System.Windows.Forms.MouseEventArgs) eventDescription.m_EventArgs;
-      int nDeltaX = args.X - m_nStartX;
-      int nDeltaY = args.Y - m_nStartY;
+      System.Drawing.Size distance = GetDragDistance( ref eventDescription );
 
-      view.Rotation = m_fStartRotation + nDeltaX * 0.5f;
-      view.Elevation = m_fStartElevation + nDeltaY * 0.5f;
+      view.Rotation = m_fStartRotation + distance.Width * 0.5f;
+      view.Elevation = m_fStartElevation + distance.Height * 0.5f;
       eventDescription.m_Device.Refresh();
-      callback.OnViewChange();
+      eventDescription.m_Device.m_pFormControlCallback.OnViewChange();
     }
 
     #endregion
