@@ -15,6 +15,7 @@ using Microsoft.CSharp;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
@@ -253,37 +254,9 @@ namespace Chart.Tests
       }
     }
 
-    static T Find<T>( Form form, string name ) where T : Control
-    {
-      return (T)form.Controls.Find( name, true )[0];
-    }
-
     static string[] Items( ListBox list )
     {
       return list.Items.Cast<object>().Select( item => item.ToString() ).ToArray();
-    }
-
-    /// <summary>Runs each step on the next modal dialog that shows (nested dialogs included), as a user would.</summary>
-    static void WithDialogs( Action run, params Action<Form>[] steps )
-    {
-      int nNext = 0;
-      HashSet<Form> shown = new HashSet<Form>();
-      EventHandler idle = ( sender, e ) =>
-      {
-        Form top = Application.OpenForms.Cast<Form>().LastOrDefault( form => form.Modal && form.Visible );
-        if( top != null && nNext < steps.Length && shown.Add( top ) )
-          steps[nNext++]( top );
-      };
-      Application.Idle += idle;
-      try
-      {
-        run();
-      }
-      finally
-      {
-        Application.Idle -= idle;
-      }
-      Assert.Equal( steps.Length, nNext );
     }
 
     [Fact]

@@ -8,33 +8,15 @@ using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xceed.Chart.Utilities;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
-  public class GridTests
+  public class GridTests : IDisposable
   {
     // The grid control with its toolbar buttons reachable; a click goes through the toolbar's own event.
-    // A message box is closed from inside its modal loop, its text kept, so no test waits on it.
     class Grid : ChartGridControl
     {
-      public string Message;
-      public Grid()
-      {
-        Timer timer = new Timer();
-        timer.Interval = 100;
-        timer.Tick += delegate
-        {
-          foreach( Form open in Application.OpenForms )
-            if( open.GetType().Name == "MessageBoxForm" )
-            {
-              Message = (string)open.GetType().GetField( "msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( open );
-              open.Close();
-              break;
-            }
-        };
-        timer.Start();
-        Disposed += delegate { timer.Dispose(); };
-      }
       public DataView View { get { return (DataView)Grid.DataSource; } }
       public ToolBarButton Appearance { get { return ShowAppearanceButton; } }
       public ToolBarButton Interactivity { get { return ShowInteractivityButton; } }
@@ -51,172 +33,135 @@ namespace Chart.Tests
     }
 
     // A window with a chart of two red bars (10 and 20) and the grid attached to it.
-    static Grid Show( Form form, out ChartControl chart, out BarSeries bar )
+    readonly Form m_Form = new Form();
+    readonly ChartControl m_Chart = new ChartControl( false );
+    readonly BarSeries m_Bar;
+    readonly Grid m_Grid = new Grid();
+
+    public GridTests()
     {
-      chart = new ChartControl( false );
-      chart.Dock = DockStyle.Left;
-      bar = (BarSeries)chart.Charts[0].Series.Add( SeriesType.Bar );
-      bar.Name = "Sales";
-      bar.Add( 10 );
-      bar.Add( 20 );
-      bar.BarFillEffect.SetSolidColor( Color.Red );
-      Grid grid = new Grid();
-      grid.Dock = DockStyle.Fill;
-      form.Controls.Add( grid );
-      form.Controls.Add( chart );
-      form.Show();
-      grid.ChartControl = chart;
-      return grid;
+      m_Chart.Dock = DockStyle.Left;
+      m_Bar = AddBars( m_Chart, Color.Red, 10, 20 );
+      m_Bar.Name = "Sales";
+      m_Grid.Dock = DockStyle.Fill;
+      m_Form.Controls.Add( m_Grid );
+      m_Form.Controls.Add( m_Chart );
+      m_Form.Show();
+      m_Grid.ChartControl = m_Chart;
     }
 
-    static int RedPixels( ChartControl chart )
+    public void Dispose()
     {
-      using( Bitmap bitmap = new Bitmap( 300, 300, PixelFormat.Format32bppArgb ) )
-      {
-        chart.ImageExport.RenderToBitmap( bitmap );
-        int n = 0;
-        for( int x = 0; x < bitmap.Width; x++ )
-          for( int y = 0; y < bitmap.Height; y++ )
-          {
-            Color c = bitmap.GetPixel( x, y );
-            if( c.R > 200 && c.G < 60 && c.B < 60 ) n++;
-          }
-        return n;
-      }
+      m_Form.Dispose();
+    }
+
+    int RedPixels()
+    {
+      using( Bitmap bitmap = Render( m_Chart, 300, 300 ) )
+        return Count( bitmap, Red );
     }
 
     [Fact]
     public void EditedCellGoesToTheSeriesAndTheSeriesBackToTheGrid()
     {
-      using( Form form = new Form() )
-      {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        Assert.Equal( "Data for Chart: \"Chart\" and Series: \"Sales\"", grid.DataSeriesGrid.CaptionText );
-        Assert.Equal( 20.0, grid.View[1]["Value"] );
+      Assert.Equal( "Data for Chart: \"Chart\" and Series: \"Sales\"", m_Grid.DataSeriesGrid.CaptionText );
+      Assert.Equal( 20.0, m_Grid.View[1]["Value"] );
 
-        int nRedBefore = RedPixels( chart );
-        Assert.True( nRedBefore > 5000 );
-        // The first bar grows to the second's height: the axis keeps its range, the red area grows by a third.
-        grid.View[0]["Value"] = 20.0;
-        Assert.Equal( 10.0, bar.Values[0] );
-        grid.Click( grid.ToSeries );
-        Assert.Equal( 20.0, bar.Values[0] );
-        int nRedAfter = RedPixels( chart );
-        Assert.InRange( nRedAfter, nRedBefore * 5 / 4, nRedBefore * 3 / 2 );
+      int nRedBefore = RedPixels();
+      Assert.True( nRedBefore > 5000 );
+      // The first bar grows to the second's height: the axis keeps its range, the red area grows by a third.
+      m_Grid.View[0]["Value"] = 20.0;
+      Assert.Equal( 10.0, m_Bar.Values[0] );
+      m_Grid.Click( m_Grid.ToSeries );
+      Assert.Equal( 20.0, m_Bar.Values[0] );
+      int nRedAfter = RedPixels();
+      Assert.InRange( nRedAfter, nRedBefore * 5 / 4, nRedBefore * 3 / 2 );
 
-        bar.Values[1] = 5.0;
-        grid.Click( grid.FromSeries );
-        Assert.Equal( 5.0, grid.View[1]["Value"] );
-      }
+      m_Bar.Values[1] = 5.0;
+      m_Grid.Click( m_Grid.FromSeries );
+      Assert.Equal( 5.0, m_Grid.View[1]["Value"] );
     }
 
     [Fact]
     public void TogglesKeepEditsAndShowAppearanceAndInteractivityColumns()
     {
-      using( Form form = new Form() )
-      {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        Assert.False( grid.View.Table.Columns.Contains( "Fill Effect" ) );
+      Assert.False( m_Grid.View.Table.Columns.Contains( "Fill Effect" ) );
 
-        grid.View[0]["Value"] = 7.0;
-        grid.Click( grid.Appearance );
-        Assert.Equal( 7.0, bar.Values[0] );
-        Assert.True( grid.View.Table.Columns.Contains( "Fill Effect" ) );
-        Assert.False( grid.View.Table.Columns.Contains( "Line Properties" ) );
-        Assert.False( grid.View.Table.Columns.Contains( "Tooltip" ) );
+      m_Grid.View[0]["Value"] = 7.0;
+      m_Grid.Click( m_Grid.Appearance );
+      Assert.Equal( 7.0, m_Bar.Values[0] );
+      Assert.True( m_Grid.View.Table.Columns.Contains( "Fill Effect" ) );
+      Assert.False( m_Grid.View.Table.Columns.Contains( "Line Properties" ) );
+      Assert.False( m_Grid.View.Table.Columns.Contains( "Tooltip" ) );
 
-        grid.Click( grid.Interactivity );
-        grid.Click( grid.Appearance );
-        Assert.True( grid.View.Table.Columns.Contains( "Tooltip" ) );
-        Assert.False( grid.View.Table.Columns.Contains( "Fill Effect" ) );
-      }
+      m_Grid.Click( m_Grid.Interactivity );
+      m_Grid.Click( m_Grid.Appearance );
+      Assert.True( m_Grid.View.Table.Columns.Contains( "Tooltip" ) );
+      Assert.False( m_Grid.View.Table.Columns.Contains( "Fill Effect" ) );
     }
 
     [Fact]
     public void BoundGridPushesEachRowChangeAndDelete()
     {
-      using( Form form = new Form() )
-      {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        grid.Click( grid.Bind );
-        Assert.True( grid.BindToChart );
-        Assert.False( grid.ToSeries.Enabled || grid.FromSeries.Enabled );
+      m_Grid.Click( m_Grid.Bind );
+      Assert.True( m_Grid.BindToChart );
+      Assert.False( m_Grid.ToSeries.Enabled || m_Grid.FromSeries.Enabled );
 
-        grid.View[1]["Value"] = 70.0;
-        Assert.Equal( 70.0, bar.Values[1] );
-        grid.View[0].Delete();
-        Assert.Equal( 1, bar.Values.Count );
-        Assert.Equal( 70.0, bar.Values[0] );
+      m_Grid.View[1]["Value"] = 70.0;
+      Assert.Equal( 70.0, m_Bar.Values[1] );
+      m_Grid.View[0].Delete();
+      Assert.Equal( 1, m_Bar.Values.Count );
+      Assert.Equal( 70.0, m_Bar.Values[0] );
 
-        grid.Click( grid.Bind );
-        grid.View[0]["Value"] = 3.0;
-        Assert.Equal( 70.0, bar.Values[0] );
-        Assert.True( grid.ToSeries.Enabled );
-      }
+      m_Grid.Click( m_Grid.Bind );
+      m_Grid.View[0]["Value"] = 3.0;
+      Assert.Equal( 70.0, m_Bar.Values[0] );
+      Assert.True( m_Grid.ToSeries.Enabled );
     }
 
     [Fact]
     public void DuplicateDataSeriesNamesAreRefusedWithAMessage()
     {
-      using( Form form = new Form() )
+      m_Bar.Labels.Name = "Value";
+      string sMessage = null;
+      WithDialogs( () => m_Grid.Click( m_Grid.FromSeries ), box =>
       {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        bar.Labels.Name = "Value";
-        grid.Click( grid.FromSeries );
-        Assert.Contains( "dublicate names", grid.Message );
-        Assert.Null( grid.DataSeriesGrid.DataSource );
-      }
+        sMessage = (string)box.GetType().GetField( "msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic ).GetValue( box );
+        box.Close();
+      } );
+      Assert.Contains( "dublicate names", sMessage );
+      Assert.Null( m_Grid.DataSeriesGrid.DataSource );
     }
 
     [Fact]
     public void ButtonsMaskAndToolbarVisibleHideTheToolbarItems()
     {
-      using( Form form = new Form() )
-      {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        grid.ChartGridButtonsMask = ChartGridButtonsMask.SelectSeries | ChartGridButtonsMask.UpdateSeriesFromGrid;
-        Assert.False( grid.Field<ComboBox>( "ChartCombo" ).Visible );
-        Assert.True( grid.Field<ComboBox>( "SeriesCombo" ).Visible );
-        Assert.True( grid.ToSeries.Visible );
-        Assert.False( grid.FromSeries.Visible || grid.Appearance.Visible || grid.Interactivity.Visible || grid.Bind.Visible );
+      m_Grid.ChartGridButtonsMask = ChartGridButtonsMask.SelectSeries | ChartGridButtonsMask.UpdateSeriesFromGrid;
+      Assert.False( m_Grid.Field<ComboBox>( "ChartCombo" ).Visible );
+      Assert.True( m_Grid.Field<ComboBox>( "SeriesCombo" ).Visible );
+      Assert.True( m_Grid.ToSeries.Visible );
+      Assert.False( m_Grid.FromSeries.Visible || m_Grid.Appearance.Visible || m_Grid.Interactivity.Visible || m_Grid.Bind.Visible );
 
-        grid.ToolbarVisible = false;
-        Assert.False( grid.Field<Panel>( "ControlPanel" ).Visible );
-      }
+      m_Grid.ToolbarVisible = false;
+      Assert.False( m_Grid.Field<Panel>( "ControlPanel" ).Visible );
     }
 
     [Fact]
     public void SurfaceSeriesShowsItsGridSizePanel()
     {
-      using( Form form = new Form() )
-      {
-        ChartControl chart;
-        BarSeries bar;
-        Grid grid = Show( form, out chart, out bar );
-        Panel container = grid.Field<Panel>( "UserControlContainer" );
-        Assert.Equal( 0, container.Controls.Count );
+      Panel container = m_Grid.Field<Panel>( "UserControlContainer" );
+      Assert.Equal( 0, container.Controls.Count );
 
-        GridSurfaceSeries surface = (GridSurfaceSeries)chart.Charts[0].Series.Add( SeriesType.GridSurface );
-        grid.UpdateFromChart();
-        grid.Field<ComboBox>( "SeriesCombo" ).SelectedIndex = 1;
-        Assert.IsType( typeof( ChartControl ).Assembly.GetType( "Xceed.Chart.Core.SurfaceDataUserControl" ), container.Controls[0] );
-        Assert.True( container.Height > 0 );
+      GridSurfaceSeries surface = (GridSurfaceSeries)m_Chart.Charts[0].Series.Add( SeriesType.GridSurface );
+      m_Grid.UpdateFromChart();
+      m_Grid.Field<ComboBox>( "SeriesCombo" ).SelectedIndex = 1;
+      Assert.IsType( typeof( ChartControl ).Assembly.GetType( "Xceed.Chart.Core.SurfaceDataUserControl" ), container.Controls[0] );
+      Assert.True( container.Height > 0 );
 
-        NumericUpDown columns = (NumericUpDown)container.Controls[0].Controls[0].Controls[0];
-        columns.Value = 3;
-        Assert.Equal( 3, surface.Data.GridSizeZ );
-        Assert.Equal( 3, grid.View.Table.Columns.Count );
-      }
+      NumericUpDown columns = (NumericUpDown)container.Controls[0].Controls[0].Controls[0];
+      columns.Value = 3;
+      Assert.Equal( 3, surface.Data.GridSizeZ );
+      Assert.Equal( 3, m_Grid.View.Table.Columns.Count );
     }
   }
 }

@@ -7,6 +7,7 @@ using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Standard;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
@@ -18,18 +19,10 @@ namespace Chart.Tests
     static ChartControl MakeChart( Form form, params InteractivityOperation[] operations )
     {
       ChartControl control = new ChartControl( false );
-      BarSeries bar = (BarSeries) control.Charts[ 0 ].Series.Add( SeriesType.Bar );
-      bar.Add( 10 );
-      bar.Add( 20 );
-      bar.Add( 30 );
-      bar.BarFillEffect.SetSolidColor( Color.Red );
+      AddBars( control, Color.Red, 10, 20, 30 );
       foreach( InteractivityOperation operation in operations )
         control.InteractivityOperations.Add( operation );
-      form.ClientSize = new Size( 400, 300 );
-      control.Dock = DockStyle.Fill;
-      form.Controls.Add( control );
-      form.Show();
-      Application.DoEvents();
+      Show( form, control );
       return control;
     }
 
@@ -48,23 +41,12 @@ namespace Chart.Tests
     // Red pixels of the chart rendered at the control's size, and the leftmost red column.
     static int RedPixels( ChartControl control, out int nFirstColumn )
     {
-      int nCount = 0;
-      nFirstColumn = -1;
-      using( Bitmap bitmap = new Bitmap( 400, 300, PixelFormat.Format32bppArgb ) )
+      using( Bitmap bitmap = Render( control ) )
       {
-        control.ImageExport.RenderToBitmap( bitmap );
-        for( int x = 0; x < 400; x++ )
-          for( int y = 0; y < 300; y++ )
-          {
-            Color c = bitmap.GetPixel( x, y );
-            if( c.R > 200 && c.G < 60 && c.B < 60 )
-            {
-              nCount++;
-              if( nFirstColumn < 0 ) nFirstColumn = x;
-            }
-          }
+        nFirstColumn = 0;
+        while( Count( bitmap, new Rectangle( nFirstColumn, 0, 1, 300 ), Red ) == 0 ) nFirstColumn++;
+        return Count( bitmap, Red );
       }
-      return nCount;
     }
 
     [Fact]

@@ -10,6 +10,7 @@ using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Standard;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
@@ -21,11 +22,7 @@ namespace Chart.Tests
     {
       ChartControl control = new ChartControl( false );
       control.Charts[ 0 ].Margins = new RectangleF( 5, 15, 65, 80 );
-      BarSeries bar = (BarSeries) control.Charts[ 0 ].Series.Add( SeriesType.Bar );
-      bar.Add( 10 );
-      bar.Add( 20 );
-      bar.Add( 30 );
-      bar.BarFillEffect.SetSolidColor( Color.Red );
+      AddBars( control, Color.Red, 10, 20, 30 );
       control.Labels.AddHeader( "Sales" );
       control.Legends[ 0 ].SetPredefinedLegendStyle( PredefinedLegendStyle.Right );
       control.Background.FillEffect.Type = FillEffectType.Gradient;
@@ -39,26 +36,8 @@ namespace Chart.Tests
       return control;
     }
 
-    static Bitmap Render( ChartControl control )
-    {
-      Bitmap bitmap = new Bitmap( 400, 300, PixelFormat.Format32bppArgb );
-      control.ImageExport.RenderToBitmap( bitmap );
-      return bitmap;
-    }
-
-    static bool Red( Color c ) { return c.R > 200 && c.G < 60 && c.B < 60; }
     static bool Yellow( Color c ) { return c.R > 200 && c.G > 200 && c.B < 60; }
     static bool Dark( Color c ) { return c.R < 80 && c.G < 80 && c.B < 80; }
-
-    // Pixels in the rectangle matching the test.
-    static int Count( Bitmap bitmap, Rectangle rc, Func<Color, bool> test )
-    {
-      int n = 0;
-      for( int x = rc.Left; x < rc.Right; x++ )
-        for( int y = rc.Top; y < rc.Bottom; y++ )
-          if( test( bitmap.GetPixel( x, y ) ) ) n++;
-      return n;
-    }
 
     // Runs of neighbouring columns holding red pixels (one per bar).
     static int RedColumnRuns( Bitmap bitmap )
@@ -102,11 +81,7 @@ namespace Chart.Tests
       using( Form form = new Form() )
       using( ChartControl control = MakeChart() )
       {
-        form.ClientSize = new Size( 400, 300 );
-        control.Dock = DockStyle.Fill;
-        form.Controls.Add( control );
-        form.Show();
-        Application.DoEvents();
+        Show( form, control );
         Assert.Equal( 3, RedColumnRuns( Capture( control ) ) );
 
         ( (BarSeries) control.Charts[ 0 ].Series[ 0 ] ).Add( 40 );
@@ -154,8 +129,8 @@ namespace Chart.Tests
       using( Bitmap bitmap = new Bitmap( 400, 300, PixelFormat.Format32bppArgb ) )
       {
         control.ImageExport.RenderToBitmapGrayScale( bitmap );
-        Assert.Equal( 0, Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => c.R != c.G || c.G != c.B ) );
-        Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => c.R < 120 ) > 1000 );
+        Assert.Equal( 0, Count( bitmap, c => c.R != c.G || c.G != c.B ) );
+        Assert.True( Count( bitmap, c => c.R < 120 ) > 1000 );
       }
     }
 
@@ -220,14 +195,12 @@ namespace Chart.Tests
         legend.Backplane.Shadow.Type = ShadowType.Solid;
         Render( control ).Dispose();
         // Automatic items are rebuilt from the series after a refresh.
-        BarSeries second = (BarSeries) control.Charts[ 0 ].Series.Add( SeriesType.Bar );
-        second.Add( 5 );
-        second.BarFillEffect.SetSolidColor( Color.Yellow );
+        AddBars( control, Color.Yellow, 5 );
         using( Bitmap bitmap = Render( control ) )
         {
           Assert.True( Count( bitmap, new Rectangle( 300, 0, 100, 270 ), Yellow ) > 10 );
           // The solid shadow is half-transparent black over white.
-          Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => Math.Abs( c.R - 127 ) < 3 && c.R == c.B ) > 150 );
+          Assert.True( Count( bitmap, c => Math.Abs( c.R - 127 ) < 3 && c.R == c.B ) > 150 );
         }
         legend.SetPredefinedLegendStyle( PredefinedLegendStyle.Bottom );
         legend.Mode = LegendMode.Manual;
@@ -294,25 +267,14 @@ namespace Chart.Tests
       using( Form form = new Form() )
       using( ChartControl control = MakeChart() )
       {
-        form.ClientSize = new Size( 320, 240 );
-        control.Dock = DockStyle.Fill;
-        form.Controls.Add( control );
-        form.Show();
+        Show( form, control, 320, 240 );
         decimal nWidth = 0;
-        Timer timer = new Timer();
-        timer.Interval = 200;
-        timer.Tick += delegate
+        WithDialogs( () => control.ImageExport.ShowDialog(), dialog =>
         {
-          Form dialog = Application.OpenForms[ "ImageExportDialog" ];
-          if( dialog != null )
-          {
-            timer.Stop();
-            nWidth = ( (NumericUpDown) dialog.Controls.Find( "WidthUpDown", true )[ 0 ] ).Value;
-            dialog.Close();
-          }
-        };
-        timer.Start();
-        control.ImageExport.ShowDialog();
+          Assert.Equal( "ImageExportDialog", dialog.Name );
+          nWidth = Find<NumericUpDown>( dialog, "WidthUpDown" ).Value;
+          dialog.Close();
+        } );
         Assert.Equal( 320, nWidth );
       }
     }
@@ -324,10 +286,10 @@ namespace Chart.Tests
       {
         int nFull, nHalf;
         using( Bitmap bitmap = Render( control ) )
-          nFull = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+          nFull = Count( bitmap, Red );
         control.Charts[ 0 ].View.Zoom = 50;
         using( Bitmap bitmap = Render( control ) )
-          nHalf = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
+          nHalf = Count( bitmap, Red );
         Assert.InRange( nHalf, nFull / 5, nFull / 3 );
       }
     }

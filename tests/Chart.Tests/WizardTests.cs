@@ -6,6 +6,7 @@ using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Standard;
 using Xceed.Chart.Utilities;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
@@ -25,11 +26,6 @@ namespace Chart.Tests
       if( error != null )
         throw new Exception( "wizard step failed", error );
       return result;
-    }
-
-    private static T Find<T>( ChartWizard wizard, string sName ) where T : Control
-    {
-      return (T)wizard.Controls.Find( sName, true )[0];
     }
 
     [Fact]
