@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xunit;
+using static Chart.Tests.TestUtil;
 
 namespace Chart.Tests
 {
@@ -22,28 +23,10 @@ namespace Chart.Tests
       ChartControl control = new ChartControl( false );
       control.Size = new Size( 400, 300 );
       control.Background.FillEffect.SetSolidColor( Color.Blue );
-      BarSeries bar = (BarSeries)control.Charts[0].Series.Add( SeriesType.Bar );
-      bar.BarFillEffect.SetSolidColor( Color.Red );
-      bar.Add( 60 );
-      bar.Add( 90 );
+      AddBars( control, Color.Red, 60, 90 );
       control.PrintManager.AutomaticQualityScale = false;
       control.PrintManager.QualityScale = 0.5f;
       return control;
-    }
-
-    static int CountPixels( Bitmap bitmap, Rectangle area, Func<Color, bool> match )
-    {
-      int nCount = 0;
-      for( int y = area.Top; y < area.Bottom; y++ )
-        for( int x = area.Left; x < area.Right; x++ )
-          if( match( bitmap.GetPixel( x, y ) ) )
-            nCount++;
-      return nCount;
-    }
-
-    static int CountPixels( Bitmap bitmap, Func<Color, bool> match )
-    {
-      return CountPixels( bitmap, new Rectangle( Point.Empty, bitmap.Size ), match );
     }
 
     static bool IsRed( Color c ) { return c.R > 180 && c.G < 90 && c.B < 90; }
@@ -110,8 +93,8 @@ namespace Chart.Tests
         using( Bitmap page = PrintedPage( manager.Print, 2 ) )
         {
           Assert.InRange( page.Width, 116, 118 );  // A5 is 5.83 inches wide
-          Assert.Equal( 0, CountPixels( page, new Rectangle( 0, 0, 19, page.Height ), c => c.GetBrightness() < 0.9f ) );
-          Assert.True( CountPixels( page, IsRed ) > page.Width * page.Height / 20 );
+          Assert.Equal( 0, Count( page, new Rectangle( 0, 0, 19, page.Height ), c => c.GetBrightness() < 0.9f ) );
+          Assert.True( Count( page, IsRed ) > page.Width * page.Height / 20 );
         }
         Assert.Equal( 1, nPrepared );
         Assert.Equal( 1, nPages );
@@ -130,7 +113,7 @@ namespace Chart.Tests
         using( Bitmap bitmap = manager.RenderToBitmap( document ) )
         {
           Assert.True( bitmap.Width > bitmap.Height * 1.3 );
-          Assert.Equal( 0, CountPixels( bitmap, c => c.R != c.G || c.G != c.B ) );
+          Assert.Equal( 0, Count( bitmap, c => c.R != c.G || c.G != c.B ) );
           Assert.Equal( Color.White.ToArgb(), bitmap.GetPixel( 2, 2 ).ToArgb() );
         }
         Assert.Equal( Color.Blue, control.Background.FillEffect.Color );
@@ -142,7 +125,7 @@ namespace Chart.Tests
         using( Bitmap bitmap = manager.RenderToBitmap( document ) )
         {
           Assert.True( bitmap.Height > bitmap.Width * 1.3 );
-          Assert.True( CountPixels( bitmap, IsRed ) > 0 );
+          Assert.True( Count( bitmap, IsRed ) > 0 );
           Assert.Equal( Color.Blue.ToArgb(), bitmap.GetPixel( 2, 2 ).ToArgb() );
         }
       }
@@ -152,28 +135,23 @@ namespace Chart.Tests
     public void DialogPreviewsThePageAndPrintsTheChart()
     {
       using( ChartControl control = RedBarChart() )
-      using( System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer() )
       {
         int nPreviewRed = 0;
-        timer.Interval = 100;
-        timer.Tick += ( sender, e ) =>
+        Action<Form> print = form =>
         {
-          Form form = Application.OpenForms.Cast<Form>().FirstOrDefault( f => f.Text == "Chart Print Manager" );
-          if( form == null )
-            return;
-          timer.Stop();
+          Assert.Equal( "Chart Print Manager", form.Text );
           Control preview = form.Controls["PrintPreviewControl"];
           using( Bitmap shot = new Bitmap( preview.Width, preview.Height ) )
           {
             preview.DrawToBitmap( shot, new Rectangle( Point.Empty, shot.Size ) );
-            nPreviewRed = CountPixels( shot, IsRed );
+            nPreviewRed = Count( shot, IsRed );
           }
           ( (Button)form.Controls["PrintButton"] ).PerformClick();
           form.Close();
         };
 
-        using( Bitmap page = PrintedPage( () => { timer.Start(); control.PrintManager.ShowDialog(); }, 1 ) )
-          Assert.True( CountPixels( page, IsRed ) > page.Width * page.Height / 20 );
+        using( Bitmap page = PrintedPage( () => WithDialogs( () => control.PrintManager.ShowDialog(), print ), 1 ) )
+          Assert.True( Count( page, IsRed ) > page.Width * page.Height / 20 );
         Assert.True( nPreviewRed > 1000 );
       }
     }
