@@ -17,7 +17,7 @@ namespace Excel
 			m_ConnectionPoint = new ConnectionPoint(this);
 		}
 
-		/// <summary>The sinks advised now, in cookie order.</summary>
+		/// <summary>The number of sinks advised now.</summary>
 		public int SinkCount
 		{
 			get { return m_ConnectionPoint.m_Sinks.Count; }

@@ -37,20 +37,10 @@ namespace Excel
 	}
 
 	/// <summary>Stand-in for a hyperlink.</summary>
-	public class Hyperlink
-	{
-		public string Address;
-		public Hyperlink(string sAddress) { Address = sAddress; }
-		public override string ToString() { return "Hyperlink " + Address; }
-	}
+	public class Hyperlink { }
 
 	/// <summary>Stand-in for a pivot table.</summary>
-	public class PivotTable
-	{
-		public string Name;
-		public PivotTable(string sName) { Name = sName; }
-		public override string ToString() { return "PivotTable " + Name; }
-	}
+	public class PivotTable { }
 
 	/// <summary>Stand-in for an XML map.</summary>
 	public class XmlMap
