@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.Reflection;
 using System.Windows.Forms;
 using Xceed.Chart;
