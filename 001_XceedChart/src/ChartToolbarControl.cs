@@ -387,7 +387,7 @@ public class ChartToolbarControl : ToolBar
   protected void CreateImageList(ImageList list, string resource, bool bLarge)
   {
     //create the resource manager to extract a set of icons
-    ResourceManager res_man = new ResourceManager(resource, GetType().Assembly);
+    ResourceManager res_man = new ResourceManager(resource, typeof(ChartToolbarControl).Assembly);
 
     // Resource names are the size letter followed by the enum field name, for example "S" plus
     // "Load".
