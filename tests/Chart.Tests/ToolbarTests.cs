@@ -104,7 +104,7 @@ namespace Chart.Tests
         timer.Interval = 100;
         timer.Tick += ( sender, e ) =>
         {
-          dialog = Application.OpenForms.Cast<Form>().LastOrDefault( form => form != m_Form && form.Visible );
+          dialog = Application.OpenForms.Cast<Form>().LastOrDefault( form => form.Modal );
           if( dialog == null )
             return;
           timer.Stop();
