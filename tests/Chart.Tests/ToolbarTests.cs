@@ -201,12 +201,14 @@ namespace Chart.Tests
     }
 
     [Fact]
-    public void DialogButtonsOpenThePrintManagerExportDialogAndEditor()
+    public void DialogButtonsOpenThePrintManagerExportDialogEditorWizardAndFillEditor()
     {
       m_Toolbar.ButtonsConfig.Add( ChartToolbarButtons.ImageExport );
       Assert.Equal( "Chart Print Manager", WithDialog( ChartToolbarButtons.Print, dialog => { } ).Text );
       Assert.Equal( "ImageExportDialog", WithDialog( ChartToolbarButtons.ImageExport, dialog => { } ).GetType().Name );
       Assert.Equal( "ChartControlEditor", WithDialog( ChartToolbarButtons.ChartEditor, dialog => { } ).GetType().Name );
+      Assert.Equal( "ChartWizard", WithDialog( ChartToolbarButtons.Wizard, dialog => { } ).GetType().Name );
+      Assert.NotNull( WithDialog( ChartToolbarButtons.BackgroundFillEffect, dialog => { } ) );
     }
 
     [Fact]
