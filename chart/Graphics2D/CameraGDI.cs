@@ -7,7 +7,8 @@ namespace Xceed.Chart.Graphics2D
 {
   /// <summary>
   /// The camera of the GDI+ scene: it fits the scene (its dimensions and offset in model units)
-  /// into the viewport and moves the Graphics origin to the centre of the scene.
+  /// into the viewport, moves the Graphics origin to the centre of the scene and turns it by the
+  /// viewer rotation.
   /// </summary>
   public class CameraGDI
   {
@@ -28,7 +29,7 @@ namespace Xceed.Chart.Graphics2D
     /// <summary>
     /// Switches the camera transform on or off. With a view, the scene is fitted into the view's
     /// margins, the view is given the model-to-client transform and the origin moves to the
-    /// scene centre; without one, what follows is drawn in surface pixels (legends, labels).
+    /// scene centre, turned clockwise by the viewer rotation; without one, what follows is drawn in surface pixels (legends, labels).
     /// </summary>
     public void Activate( View view, bool bEnable )
     {
@@ -46,12 +47,13 @@ namespace Xceed.Chart.Graphics2D
         Fit( view );
         view.SetModelToClientTransform( new float[]
           {
-            m_fModelScaleX, 0, 0, m_fCenterX,
-            0, -m_fModelScaleY, 0, m_fCenterY,
+            m_fCos * m_fModelScaleX, m_fSin * m_fModelScaleY, 0, m_fCenterX,
+            m_fSin * m_fModelScaleX, -m_fCos * m_fModelScaleY, 0, m_fCenterY,
             0, 0, 1, 0,
             0, 0, 0, 1
           } );
         graphics.TranslateTransform( m_fCenterX, m_fCenterY );
+        graphics.RotateTransform( view.m_fViewerRotation );
       }
     }
 
@@ -74,8 +76,25 @@ namespace Xceed.Chart.Graphics2D
       fWidth = fWidth * rcPercent.Width / 100;
       fHeight = fHeight * rcPercent.Height / 100;
 
-      m_fModelScaleX = ( m_vecSceneDimensions.x > 0 ) ? fWidth / m_vecSceneDimensions.x : 1;
-      m_fModelScaleY = ( m_vecSceneDimensions.y > 0 ) ? fHeight / m_vecSceneDimensions.y : 1;
+      // The scene turned by the viewer rotation (clockwise on screen) is fitted by its bounding
+      // box; once turned past 45 degrees, model x runs along the height and model y along the width.
+      double dAngle = view.m_fViewerRotation * Math.PI / 180;
+      m_fCos = (float) Math.Cos( dAngle );
+      m_fSin = (float) Math.Sin( dAngle );
+      float fCos = Math.Abs( m_fCos );
+      float fSin = Math.Abs( m_fSin );
+      float fSceneWidth = m_vecSceneDimensions.x * fCos + m_vecSceneDimensions.y * fSin;
+      float fSceneHeight = m_vecSceneDimensions.x * fSin + m_vecSceneDimensions.y * fCos;
+
+      m_fModelScaleX = ( fSceneWidth > 0 ) ? fWidth / fSceneWidth : 1;
+      m_fModelScaleY = ( fSceneHeight > 0 ) ? fHeight / fSceneHeight : 1;
+
+      if( fSin > fCos )
+      {
+        float fScale = m_fModelScaleX;
+        m_fModelScaleX = m_fModelScaleY;
+        m_fModelScaleY = fScale;
+      }
 
       if( view.m_nMarginMode != MarginMode.Stretch )
       {
@@ -86,8 +105,11 @@ namespace Xceed.Chart.Graphics2D
       m_fModelScaleX *= view.Zoom / 100;
       m_fModelScaleY *= view.Zoom / 100;
 
-      m_fCenterX = fLeft + fWidth / 2 + m_vecSceneOffset.x * m_fModelScaleX;
-      m_fCenterY = fTop + fHeight / 2 - m_vecSceneOffset.y * m_fModelScaleY;
+      float fOffsetX = m_vecSceneOffset.x * m_fModelScaleX;
+      float fOffsetY = m_vecSceneOffset.y * m_fModelScaleY;
+
+      m_fCenterX = fLeft + fWidth / 2 + m_fCos * fOffsetX + m_fSin * fOffsetY;
+      m_fCenterY = fTop + fHeight / 2 + m_fSin * fOffsetX - m_fCos * fOffsetY;
     }
 
     #endregion
@@ -107,6 +129,8 @@ namespace Xceed.Chart.Graphics2D
     public float m_fModelScaleY = 1;
 
     private float m_fCenterX;
+    private float m_fCos = 1;
+    private float m_fSin;
     private float m_fCenterY;
     private ChartSceneBaseGDI m_Scene;
 

@@ -9,6 +9,7 @@ using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore.SVG;
 using Xceed.Chart.Standard;
+using Xceed.Chart.Utilities;
 using Xunit;
 
 namespace Chart.Tests
@@ -329,6 +330,27 @@ namespace Chart.Tests
         using( Bitmap bitmap = Render( control ) )
           nHalf = Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red );
         Assert.InRange( nHalf, nFull / 5, nFull / 3 );
+      }
+    }
+
+    [Fact]
+    public void HorizontalLeftStyleLaysTheBarsAlongX()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        control.Charts[ 0 ].PredefinedChartStyle = PredefinedChartStyle.HorizontalLeft;
+        // The longest red row of each band of red rows left of the legend: one band per bar, from the top.
+        System.Collections.Generic.List<int> lengths = new System.Collections.Generic.List<int>();
+        using( Bitmap bitmap = Render( control ) )
+          for( int y = 0, nLast = 0; y < 300; y++ )
+          {
+            int n = Count( bitmap, new Rectangle( 0, y, 280, 1 ), Red );
+            if( n > 20 && nLast <= 20 ) lengths.Add( n );
+            else if( n > 20 ) lengths[ lengths.Count - 1 ] = Math.Max( n, lengths[ lengths.Count - 1 ] );
+            nLast = n;
+          }
+        Assert.Equal( 3, lengths.Count );
+        Assert.InRange( lengths[ 1 ], 2 * lengths[ 0 ] - 4, 2 * lengths[ 0 ] + 4 );
       }
     }
 
