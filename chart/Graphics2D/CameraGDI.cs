@@ -29,7 +29,8 @@ namespace Xceed.Chart.Graphics2D
     /// <summary>
     /// Switches the camera transform on or off. With a view, the scene is fitted into the view's
     /// margins, the view is given the model-to-client transform and the origin moves to the
-    /// scene centre, turned clockwise by the viewer rotation; without one, what follows is drawn in surface pixels (legends, labels).
+    /// scene centre, turned clockwise by the viewer rotation; without one, what follows is drawn
+    /// in surface pixels (legends, labels).
     /// </summary>
     public void Activate( View view, bool bEnable )
     {
@@ -129,9 +130,9 @@ namespace Xceed.Chart.Graphics2D
     public float m_fModelScaleY = 1;
 
     private float m_fCenterX;
+    private float m_fCenterY;
     private float m_fCos = 1;
     private float m_fSin;
-    private float m_fCenterY;
     private ChartSceneBaseGDI m_Scene;
 
     #endregion
