@@ -4,6 +4,7 @@ using System.Runtime.InteropServices;
 
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.GraphicsGL;
+using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.Core
 {
@@ -95,29 +96,78 @@ namespace Xceed.Chart.Core
       return m_Data.HasNoSegments();
     }
 
-    internal override void RenderFrameDots( SceneGL scene )
+    /// <summary>
+    /// Builds the surface's points from the data (in flat mode all at the flat elevation) and
+    /// takes the data's range for the automatic palette.
+    /// </summary>
+    internal override void InitRenderCache( SceneGL scene )
     {
-      throw new NotImplementedException();
+      base.InitRenderCache( scene );
+
+      m_dDataMinY = m_Data.GetMinY();
+      m_dDataMaxY = m_Data.GetMaxY();
+      m_arrPoints = new SurfacePoint[ m_Data.GridSizeX, m_Data.GridSizeZ ];
+
+      for( int z = 0; z < m_Data.GridSizeZ; z++ )
+      {
+        for( int x = 0; x < m_Data.GridSizeX; x++ )
+        {
+          SurfacePoint point = new SurfacePoint();
+          point.m_dValue = CommonFunctions.ToDouble( m_Data.GetValue( x, z ) );
+          float fY = m_bDrawFlat ? m_fFlatElevation : m_VerticalAxis.GetValueCoordinate( point.m_dValue );
+          point.m_vec = new Vector( m_HorizontalAxis.GetValueCoordinate( x ), fY, m_DepthAxis.GetValueCoordinate( z ) );
+          m_arrPoints[ x, z ] = point;
+        }
+      }
     }
 
+    internal override void RenderFrameDots( SceneGL scene )
+    {
+      GLSurfacePolygon.Begin( scene, "SurfaceDot", 1 );
+
+      foreach( SurfacePoint point in m_arrPoints )
+        GLSurfacePolygon.Vertex( ref point.m_vec );
+
+      GLSurfacePolygon.End();
+    }
+
+    /// <summary>
+    /// Lines along the cells' edges.
+    /// </summary>
     internal override void RenderFrameMeshContour( SceneGL scene )
     {
-      throw new NotImplementedException();
+      GLSurfacePolygon.Begin( scene, "SurfaceLine", 2 );
+
+      for( int z = 0; z < m_Data.GridSizeZ; z++ )
+      {
+        for( int x = 0; x < m_Data.GridSizeX; x++ )
+        {
+          if( x + 1 < m_Data.GridSizeX )
+            RenderMeshLine( m_arrPoints[ x, z ], m_arrPoints[ x + 1, z ] );
+
+          if( z + 1 < m_Data.GridSizeZ )
+            RenderMeshLine( m_arrPoints[ x, z ], m_arrPoints[ x, z + 1 ] );
+        }
+      }
+
+      GLSurfacePolygon.End();
     }
 
     internal override void RenderSelectionPolygons( SceneGL scene )
     {
-      throw new NotImplementedException();
+      GLSurfacePolygon.Begin( scene, "SurfaceTriangle", 3 );
+      RenderCells( scene, false );
+      GLSurfacePolygon.End();
     }
 
     internal override void RenderUniformFilling()
     {
-      throw new NotImplementedException();
+      RenderCells( null, false );
     }
 
     internal override void RenderZoneFilling()
     {
-      throw new NotImplementedException();
+      RenderCells( null, true );
     }
 
     internal override void SetDataSeries( DataSeriesCollection col )
@@ -125,9 +175,54 @@ namespace Xceed.Chart.Core
       m_Data.SetDataSeries( col );
     }
 
+    /// <summary>
+    /// The texture lies on the chart's floor plane, spanning its X and Z ranges.
+    /// </summary>
     internal override void SetTexturePlane( SceneGL scene )
     {
-      throw new NotImplementedException();
+      Vector o = new Vector( m_Chart.m_fBeginX, 0, m_Chart.m_fBeginZ );
+      Vector ox = new Vector( m_Chart.m_fEndX, 0, m_Chart.m_fBeginZ );
+      Vector oy = new Vector( m_Chart.m_fBeginX, 0, m_Chart.m_fEndZ );
+
+      scene.CurrentTexture.SetTextureGenerationPlanes( ref o, ref ox, ref oy );
+    }
+
+    #endregion
+
+    #region Private Methods
+
+    /// <summary>
+    /// Two triangles per cell, the cells in m_RenderOrder, split into palette zones when bZones is
+    /// set. With a selection scene, each cell is attributed to its number (X fastest).
+    /// </summary>
+    private void RenderCells( SceneGL selectionScene, bool bZones )
+    {
+      SurfaceRenderOrderInfo order = new SurfaceRenderOrderInfo();
+      order.InitForSegments( m_RenderOrder, m_Data.GridSizeX, m_Data.GridSizeZ );
+
+      for( int x = order.nInitialX, z = order.nInitialZ; z != order.nBoundZ; order.GetNextQuadIndices( ref x, ref z ) )
+      {
+        if( selectionScene != null )
+          selectionScene.SetEventSink( m_Interactivity, z * GetCellCountX() + x );
+
+        RenderTriangle( m_arrPoints[ x, z ], m_arrPoints[ x + 1, z ], m_arrPoints[ x + 1, z + 1 ], bZones );
+        RenderTriangle( m_arrPoints[ x, z ], m_arrPoints[ x + 1, z + 1 ], m_arrPoints[ x, z + 1 ], bZones );
+      }
+    }
+
+    private void RenderTriangle( SurfacePoint p1, SurfacePoint p2, SurfacePoint p3, bool bZones )
+    {
+      if( bZones )
+      {
+        m_ZoneTriangle.SetVertices( p1, p2, p3 );
+        RenderZoneFilledTriangle();
+      }
+      else
+      {
+        GLSurfacePolygon.Vertex( ref p1.m_vec );
+        GLSurfacePolygon.Vertex( ref p2.m_vec );
+        GLSurfacePolygon.Vertex( ref p3.m_vec );
+      }
     }
 
     #endregion
@@ -146,6 +241,9 @@ namespace Xceed.Chart.Core
     #region Data
 
     internal GridSurfaceData m_Data = new GridSurfaceData();
+
+    [NonSerialized]
+    internal SurfacePoint[,] m_arrPoints;
 
     #endregion
   }

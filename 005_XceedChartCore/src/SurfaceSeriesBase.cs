@@ -428,6 +428,7 @@ namespace Xceed.Chart.Core
         else
           scene.PolygonOffsetNF( m_FrameLine.Width * 0.5f, 1.0f );
 
+        GLSurfacePolygon.Begin( scene, "SurfaceTriangle", 3 );
         switch ( m_FillStyle )
         {
           default:
@@ -442,6 +443,7 @@ namespace Xceed.Chart.Core
             RenderUniformFilling( );
             break;
         }
+        GLSurfacePolygon.End( );
 
         // This restores the polygon offset state that was disabled above, leaving the scene as it
         // was found.
