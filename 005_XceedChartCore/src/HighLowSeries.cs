@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 
 using Xceed.Chart.GraphicsCore;
+using Xceed.Chart.GraphicsGL;
 using Xceed.Chart.Utilities;
 
 namespace Xceed.Chart.Core
@@ -98,7 +99,26 @@ namespace Xceed.Chart.Core
 
     internal override void Render( SceneGL scene, RenderPass rp )
     {
-      throw new NotImplementedException();
+      RenderDataPointsAndSegments( scene, rp );
+    }
+
+    /// <summary>
+    /// The band between the current and the next point, from the high line down to the low line,
+    /// in the middle of the series' depth slot, with the current point's appearance.
+    /// </summary>
+    internal override void RenderSegment( SceneGL scene )
+    {
+      HighLowSegment segment = (HighLowSegment)m_Segment;
+      GL2SidedQuad quad = scene.Quad2S;
+      float x1 = m_CurDataPoint.GetXCenter();
+      float x2 = m_NextDataPoint.GetXCenter();
+      float z = m_CurDataPoint.GetZCenter();
+
+      quad.v1.SetXYZ( x1, m_CurDataPoint.m_fYEnd, z );
+      quad.v2.SetXYZ( x2, m_NextDataPoint.m_fYEnd, z );
+      quad.v3.SetXYZ( x2, GetLowCoordinate( m_NextDataPoint ), z );
+      quad.v4.SetXYZ( x1, GetLowCoordinate( m_CurDataPoint ), z );
+      scene.RenderPrimitive( quad, segment.m_CurDataPointFE, segment.m_CurDataPointLP );
     }
 
     internal override void Render2D( SceneGDI scene, RenderPass rp )
@@ -123,6 +143,11 @@ namespace Xceed.Chart.Core
     #endregion
 
     #region Private Methods
+
+    private float GetLowCoordinate( DataPoint dataPoint )
+    {
+      return m_VerticalAxis.GetValueCoordinate( CommonFunctions.ToDouble( m_LowValues.GetValueForIndex( dataPoint.m_nIndex ) ) );
+    }
 
     /// <summary>
     /// The larger (or, with bMax false, the smaller) of two values, either of which may be DBNull.

@@ -140,6 +140,14 @@ namespace Xceed.Chart.Core
       }
     }
 
+    /// <summary>
+    /// A slice's label is not bound to the axes' rulers.
+    /// </summary>
+    internal override bool CanRenderDataLabel()
+    {
+      return true;
+    }
+
     [EditorBrowsable( EditorBrowsableState.Never )]
     public override void UpdateBackpointers( IRebindableParent parent )
     {
