@@ -327,9 +327,17 @@ namespace Xceed.Chart.GraphicsGL
       return fillEffect != null;
     }
 
-    /// <summary>Sets up the lights.</summary>
+    /// <summary>Sets up the lights; the stand-in records each light of an enabled model (position, diffuse colour).</summary>
     public void ActivateLightModel(LightModel lightModel)
     {
+      if (!lightModel.m_bEnableLighting)
+      {
+        return;
+      }
+      foreach (LightSource lightSource in lightModel.m_LightSources)
+      {
+        m_arrRecordedPrimitives.Add(new GLPrimitiveRecord("Light", false, new Vector[] { lightSource.m_Position }, lightSource.m_Diffuse));
+      }
     }
 
     /// <summary>Attributes what follows to the event sink (hit testing).</summary>
