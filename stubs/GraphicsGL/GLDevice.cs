@@ -273,6 +273,34 @@ namespace Xceed.Chart.GraphicsGL
     #region Rendering
 
     /// <summary>
+    /// Binds the device to a control and runs the frame each time the control paints.
+    /// </summary>
+    public override void Init(bool bExpose, System.Windows.Forms.Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground)
+    {
+      Dispose();
+      base.Init(bExpose, ctrl, clientSize, nBitsPerPixel, bTransparentBackground);
+      ctrl.Paint += new System.Windows.Forms.PaintEventHandler(OnControlPaint);
+    }
+
+    /// <summary>
+    /// Unbinds the device from its control.
+    /// </summary>
+    public override void Dispose()
+    {
+      if (m_Control != null)
+      {
+        m_Control.Paint -= new System.Windows.Forms.PaintEventHandler(OnControlPaint);
+      }
+      base.Dispose();
+    }
+
+    private void OnControlPaint(object sender, System.Windows.Forms.PaintEventArgs e)
+    {
+      m_RenderSurface = new RenderSurface(m_Control.ClientSize);
+      OnRender();
+    }
+
+    /// <summary>
     /// True when the device renders to a bitmap rather than into the control's window.
     /// </summary>
     public bool IsBitmapRenderSurface()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Windows.Forms;
 using Xceed.Chart;
 using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore;
@@ -171,15 +172,22 @@ namespace Chart.Tests
     [Fact]
     public void SwitchingTheDeviceTwiceLeavesAWorkingGDIExport()
     {
+      using( Form form = new Form() )
       using( ChartControl control = new ChartControl( false ) )
       {
+        form.Controls.Add( control );
         BarSeries bar = (BarSeries)control.Charts[0].Series.Add( SeriesType.Bar );
         bar.Add( 10 );
         bar.Add( 20 );
         bar.BarFillEffect.SetSolidColor( Color.Red );
+        form.Show();
 
+        // On GL the window's paint runs the GL scene.
         control.Settings.RenderDevice = RenderDevice.GL;
-        Assert.Contains( Render( control ), r => r.Kind == "Bar" && r.Color == Color.Red );
+        control.Refresh();
+        Application.DoEvents();
+        GLDevice scene = (GLDevice)control.m_BaseControl.m_ChartControlScene;
+        Assert.Contains( scene.RecordedPrimitives, r => r.Kind == "Bar" && r.Color == Color.Red );
         control.Settings.RenderDevice = RenderDevice.GDI;
 
         using( Bitmap bitmap = new Bitmap( 300, 200 ) )
