@@ -277,7 +277,7 @@ namespace Xceed.Chart.GraphicsGL
     /// </summary>
     public override void Init(bool bExpose, System.Windows.Forms.Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground)
     {
-      Dispose();
+      UnhookControl();
       base.Init(bExpose, ctrl, clientSize, nBitsPerPixel, bTransparentBackground);
       ctrl.Paint += new System.Windows.Forms.PaintEventHandler(OnControlPaint);
     }
@@ -287,11 +287,16 @@ namespace Xceed.Chart.GraphicsGL
     /// </summary>
     public override void Dispose()
     {
+      UnhookControl();
+      base.Dispose();
+    }
+
+    private void UnhookControl()
+    {
       if (m_Control != null)
       {
         m_Control.Paint -= new System.Windows.Forms.PaintEventHandler(OnControlPaint);
       }
-      base.Dispose();
     }
 
     private void OnControlPaint(object sender, System.Windows.Forms.PaintEventArgs e)
