@@ -140,19 +140,23 @@ namespace Xceed.Chart.Core
       }
     }
 
-    /// <summary>
-    /// A slice's label is not bound to the axes' rulers.
-    /// </summary>
-    internal override bool CanRenderDataLabel()
-    {
-      return true;
-    }
-
     [EditorBrowsable( EditorBrowsableState.Never )]
     public override void UpdateBackpointers( IRebindableParent parent )
     {
       base.UpdateBackpointers( parent );
       m_PieSeries = ( PieSeries )m_Series;
+    }
+
+    #endregion
+
+    #region Internal Methods
+
+    /// <summary>
+    /// A pie has no axes whose rulers could hide a label.
+    /// </summary>
+    internal override bool CanRenderDataLabel()
+    {
+      return true;
     }
 
     #endregion

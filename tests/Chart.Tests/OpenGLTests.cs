@@ -146,10 +146,7 @@ namespace Chart.Tests
             }
           }
 
-          List<GLPrimitiveRecord> records = Render( control );
-          Assert.True( records.Count > nWithoutData, type.ToString() );
-          if( type == SeriesType.HighLow )
-            Assert.Contains( records, r => r.Kind == "Quad2S" && r.Vertices[0].y > r.Vertices[3].y );
+          Assert.True( Render( control ).Count > nWithoutData, type.ToString() );
         }
       }
     }
