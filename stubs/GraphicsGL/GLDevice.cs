@@ -273,6 +273,39 @@ namespace Xceed.Chart.GraphicsGL
     #region Rendering
 
     /// <summary>
+    /// Binds the device to a control and runs the frame each time the control paints.
+    /// </summary>
+    public override void Init(bool bExpose, System.Windows.Forms.Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground)
+    {
+      UnhookControl();
+      base.Init(bExpose, ctrl, clientSize, nBitsPerPixel, bTransparentBackground);
+      ctrl.Paint += new System.Windows.Forms.PaintEventHandler(OnControlPaint);
+    }
+
+    /// <summary>
+    /// Unbinds the device from its control.
+    /// </summary>
+    public override void Dispose()
+    {
+      UnhookControl();
+      base.Dispose();
+    }
+
+    private void UnhookControl()
+    {
+      if (m_Control != null)
+      {
+        m_Control.Paint -= new System.Windows.Forms.PaintEventHandler(OnControlPaint);
+      }
+    }
+
+    private void OnControlPaint(object sender, System.Windows.Forms.PaintEventArgs e)
+    {
+      m_RenderSurface = new RenderSurface(m_Control.ClientSize);
+      OnRender();
+    }
+
+    /// <summary>
     /// True when the device renders to a bitmap rather than into the control's window.
     /// </summary>
     public bool IsBitmapRenderSurface()
@@ -327,9 +360,17 @@ namespace Xceed.Chart.GraphicsGL
       return fillEffect != null;
     }
 
-    /// <summary>Sets up the lights.</summary>
+    /// <summary>Sets up the lights; the stand-in records each light of an enabled model (position, diffuse colour).</summary>
     public void ActivateLightModel(LightModel lightModel)
     {
+      if (!lightModel.m_bEnableLighting)
+      {
+        return;
+      }
+      foreach (LightSource lightSource in lightModel.m_LightSources)
+      {
+        m_arrRecordedPrimitives.Add(new GLPrimitiveRecord("Light", false, new Vector[] { lightSource.m_Position }, lightSource.m_Diffuse));
+      }
     }
 
     /// <summary>Attributes what follows to the event sink (hit testing).</summary>
