@@ -28,9 +28,9 @@ namespace Xceed.Chart.Core
       m_PredefinedPos = AxisPredefinedPosition.FrontBottom;
 
       // Sync positions on the two vertical axes and on the depth axis.
-      AddPosition( ( int )StandardAxis.MainVertical );
-      AddPosition( ( int )StandardAxis.SecondaryVertical );
-      AddPosition( ( int )StandardAxis.MainDepth );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.MainVertical, 0, false ) );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.SecondaryVertical, 0, false ) );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.MainDepth, 0, false ) );
     }
 
     #endregion
@@ -164,16 +164,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( !cl.m_LineProps.CanRender() || !IsValueInScale( cl.m_dValue ) )
+        float fX, fBegin, fEnd;
+
+        if( !cl.m_LineProps.CanRender() || !GetConstLine( cl, out fX, out fBegin, out fEnd ) )
           continue;
-
-        float fX = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fX ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateLineProperties( cl.m_LineProps, 0 );
         scene.Line.v1 = scene.ModelScaleNR( fX, fBegin );
@@ -222,16 +216,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( !cl.m_LineProps.CanRender() || !IsValueInScale( cl.m_dValue ) )
+        float fX, fBegin, fEnd;
+
+        if( !cl.m_LineProps.CanRender() || !GetConstLine( cl, out fX, out fBegin, out fEnd ) )
           continue;
-
-        float fX = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fX ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateLineProperties( cl.m_LineProps );
 
@@ -256,16 +244,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( cl.Style == ConstLineStyle.Line || !IsValueInScale( cl.m_dValue ) || !scene.CanRenderFE( cl.m_FillEffect ) )
+        float fX, fBegin, fEnd;
+
+        if( cl.Style == ConstLineStyle.Line || !scene.CanRenderFE( cl.m_FillEffect ) || !GetConstLine( cl, out fX, out fBegin, out fEnd ) )
           continue;
-
-        float fX = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fX ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateFillEffect( cl.m_FillEffect );
         scene.ActivateOffsetNF( cl.m_LineProps );
@@ -316,21 +298,19 @@ namespace Xceed.Chart.Core
 
     #region Private Methods
 
-    private void AddPosition( int nAxisId )
-    {
-      AxisPosition pos = new AxisPosition();
-      pos.m_SyncAxisId = nAxisId;
-      m_arrAxisPositions.Add( pos );
-    }
-
     /// <summary>
-    /// The y range of a constant line: the chart height, or the begin and end values on a
-    /// vertical axis when enabled.
+    /// The x of a constant line and its y range: false when its value is off the scale or the
+    /// ruler. The range is the chart height, or the begin and end values
+    /// on a vertical axis when enabled.
     /// </summary>
-    private void GetConstLineExtent( AxisConstLine cl, out float fBegin, out float fEnd )
+    private bool GetConstLine( AxisConstLine cl, out float fX, out float fBegin, out float fEnd )
     {
+      fX = GetValueCoordinate( cl.m_dValue );
       fBegin = m_Chart.m_fBeginY;
       fEnd = m_Chart.m_fEndY;
+
+      if( !IsValueInScale( cl.m_dValue ) || !IsCoordinateInRuler( fX ) )
+        return false;
 
       if( cl.m_bEnableBeginEnd )
       {
@@ -350,6 +330,8 @@ namespace Xceed.Chart.Core
           axisY.ClampToRuler( ref fEnd );
         }
       }
+
+      return true;
     }
 
     private float GetSyncCoordinate( AxisPosition pos )

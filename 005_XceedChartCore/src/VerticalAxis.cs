@@ -29,9 +29,9 @@ namespace Xceed.Chart.Core
 
       // Sync positions on the two horizontal axes and on the depth axis, so the axis can be
       // pinned to a value on any of them.
-      AddPosition( ( int )StandardAxis.MainHorizontal );
-      AddPosition( ( int )StandardAxis.SecondaryHorizontal );
-      AddPosition( ( int )StandardAxis.MainDepth );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.MainHorizontal, 0, false ) );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.SecondaryHorizontal, 0, false ) );
+      m_arrAxisPositions.Add( new AxisPosition( ( int )StandardAxis.MainDepth, 0, false ) );
     }
 
     #endregion
@@ -142,16 +142,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( !cl.m_LineProps.CanRender() || !IsValueInScale( cl.m_dValue ) )
+        float fY, fBegin, fEnd;
+
+        if( !cl.m_LineProps.CanRender() || !GetConstLine( cl, out fY, out fBegin, out fEnd ) )
           continue;
-
-        float fY = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fY ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateLineProperties( cl.m_LineProps, 0 );
         scene.Line.v1 = scene.ModelScaleNR( fBegin, fY );
@@ -200,16 +194,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( !cl.m_LineProps.CanRender() || !IsValueInScale( cl.m_dValue ) )
+        float fY, fBegin, fEnd;
+
+        if( !cl.m_LineProps.CanRender() || !GetConstLine( cl, out fY, out fBegin, out fEnd ) )
           continue;
-
-        float fY = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fY ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateLineProperties( cl.m_LineProps );
 
@@ -234,16 +222,10 @@ namespace Xceed.Chart.Core
       {
         AxisConstLine cl = ( AxisConstLine )m_AxisConstlines[ i ];
 
-        if( cl.Style == ConstLineStyle.Line || !IsValueInScale( cl.m_dValue ) || !scene.CanRenderFE( cl.m_FillEffect ) )
+        float fY, fBegin, fEnd;
+
+        if( cl.Style == ConstLineStyle.Line || !scene.CanRenderFE( cl.m_FillEffect ) || !GetConstLine( cl, out fY, out fBegin, out fEnd ) )
           continue;
-
-        float fY = GetValueCoordinate( cl.m_dValue );
-
-        if( !IsCoordinateInRuler( fY ) )
-          continue;
-
-        float fBegin, fEnd;
-        GetConstLineExtent( cl, out fBegin, out fEnd );
 
         scene.ActivateFillEffect( cl.m_FillEffect );
         scene.ActivateOffsetNF( cl.m_LineProps );
@@ -287,21 +269,19 @@ namespace Xceed.Chart.Core
 
     #region Private Methods
 
-    private void AddPosition( int nAxisId )
-    {
-      AxisPosition pos = new AxisPosition();
-      pos.m_SyncAxisId = nAxisId;
-      m_arrAxisPositions.Add( pos );
-    }
-
     /// <summary>
-    /// The x range of a constant line: the chart width, or the begin and end values on a
-    /// horizontal axis when enabled.
+    /// The y of a constant line and its x range: false when its value is off the scale or the
+    /// ruler. The range is the chart width, or the begin and end values
+    /// on a horizontal axis when enabled.
     /// </summary>
-    private void GetConstLineExtent( AxisConstLine cl, out float fBegin, out float fEnd )
+    private bool GetConstLine( AxisConstLine cl, out float fY, out float fBegin, out float fEnd )
     {
+      fY = GetValueCoordinate( cl.m_dValue );
       fBegin = m_Chart.m_fBeginX;
       fEnd = m_Chart.m_fEndX;
+
+      if( !IsValueInScale( cl.m_dValue ) || !IsCoordinateInRuler( fY ) )
+        return false;
 
       if( cl.m_bEnableBeginEnd )
       {
@@ -321,6 +301,8 @@ namespace Xceed.Chart.Core
           axisX.ClampToRuler( ref fEnd );
         }
       }
+
+      return true;
     }
 
     private float GetSyncCoordinate( AxisPosition pos )
