@@ -112,22 +112,8 @@ namespace Xceed.Chart.Core
       TypedArrayList ticks;
       LineProperties lineProps;
 
-      if( bMajor )
-      {
-        if( !axis.GetMajorShowAtWall( ChartWallType.Back ) || !axis.m_MajorLineProps.CanRender() )
-          return;
-
-        ticks = axis.m_Scale.m_arrMajorTicks;
-        lineProps = axis.m_MajorLineProps;
-      }
-      else
-      {
-        if( !axis.GetMinorShowAtWall( ChartWallType.Back ) || !axis.m_MinorLineProps.CanRender() )
-          return;
-
-        ticks = axis.m_Scale.m_arrMinorTicks;
-        lineProps = axis.m_MinorLineProps;
-      }
+      if( !GetGridLines( axis, bMajor, out ticks, out lineProps ) )
+        return;
 
       bool bVertical = axis.m_AxisOrientation == AxisOrientation.Vertical;
 

@@ -90,6 +90,18 @@ namespace Xceed.Chart.Core
       }
     }
 
+    /// <summary>
+    /// The ticks and line properties of the axis' major (or minor) grid lines; false when they are
+    /// not shown on this wall.
+    /// </summary>
+    protected bool GetGridLines( Axis axis, bool bMajor, out TypedArrayList ticks, out LineProperties lineProps )
+    {
+      ticks = bMajor ? axis.m_Scale.m_arrMajorTicks : axis.m_Scale.m_arrMinorTicks;
+      lineProps = bMajor ? axis.m_MajorLineProps : axis.m_MinorLineProps;
+
+      return ( bMajor ? axis.GetMajorShowAtWall( m_Type ) : axis.GetMinorShowAtWall( m_Type ) ) && lineProps.CanRender();
+    }
+
     #endregion
 
     #region Private Methods
@@ -121,22 +133,8 @@ namespace Xceed.Chart.Core
       TypedArrayList ticks;
       LineProperties lineProps;
 
-      if( bMajor )
-      {
-        if( !axis.GetMajorShowAtWall( m_Type ) || !axis.m_MajorLineProps.CanRender() )
-          return;
-
-        ticks = axis.m_Scale.m_arrMajorTicks;
-        lineProps = axis.m_MajorLineProps;
-      }
-      else
-      {
-        if( !axis.GetMinorShowAtWall( m_Type ) || !axis.m_MinorLineProps.CanRender() )
-          return;
-
-        ticks = axis.m_Scale.m_arrMinorTicks;
-        lineProps = axis.m_MinorLineProps;
-      }
+      if( !GetGridLines( axis, bMajor, out ticks, out lineProps ) )
+        return;
 
       scene.ActivateLineProperties( lineProps );
       scene.SetEventSink( axis.m_Interactivity, 0 );
