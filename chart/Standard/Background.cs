@@ -76,7 +76,7 @@ namespace Xceed.Chart.Standard
     }
 
     /// <summary>
-    /// Draws the background and the parts of the frame behind the chart.
+    /// Draws the background's fill; the frame is drawn over the chart by RenderFrameForeground.
     /// </summary>
     /// <remarks>
     /// Only the GDI+ scene draws (the OpenGL device is a stand-in). A transparent background is

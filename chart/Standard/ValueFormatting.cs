@@ -62,9 +62,6 @@ namespace Xceed.Chart.Standard
     /// </summary>
     public string FormatValue( double dValue )
     {
-      if( m_Format == ValueFormat.Percentage )
-        return dValue.ToString( "P", m_CultureInfo );
-
       switch( m_Format )
       {
         case ValueFormat.Decimal:
