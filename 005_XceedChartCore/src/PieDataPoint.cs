@@ -119,25 +119,12 @@ namespace Xceed.Chart.Core
     /// </summary>
     public Vector GetTextPoint()
     {
-      switch( m_PieSeries.m_LabelMode )
-      {
-        case PieLabelMode.Center:
-          return GetPointAtMiddleAngle( m_vecCenter, m_PieSeries.m_fRadius / 2 );
+      if( m_PieSeries.m_LabelMode == PieLabelMode.Center )
+        return GetPointAtMiddleAngle( m_vecCenter, m_PieSeries.m_fRadius / 2 );
 
-        case PieLabelMode.Spider:
-        {
-          Vector vecSpider = GetSpiderPoint();
-          vecSpider.x += GetSideSign() * m_PieSeries.m_DataLabels.m_fArrowPointerLength;
-          return vecSpider;
-        }
-
-        default:
-        {
-          Vector vecEnd = GetArrowEndPoint();
-          vecEnd.x += GetSideSign() * m_PieSeries.m_DataLabels.m_fArrowPointerLength;
-          return vecEnd;
-        }
-      }
+      Vector vecText = m_PieSeries.m_LabelMode == PieLabelMode.Spider ? GetSpiderPoint() : GetArrowEndPoint();
+      vecText.x += GetSideSign() * m_PieSeries.m_DataLabels.m_fArrowPointerLength;
+      return vecText;
     }
 
     [EditorBrowsable( EditorBrowsableState.Never )]
