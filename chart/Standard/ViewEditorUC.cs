@@ -1,59 +1,9 @@
-using System;
-using System.Windows.Forms;
-
-using Xceed.Chart.GraphicsCore;
-using Xceed.Chart.Utilities;
-
 namespace Xceed.Chart.Standard
 {
   /// <summary>
-  /// Editor page of the 3D view of a chart, with a preview: the object is shown in a property grid, which edits
-  /// it directly.
+  /// Editor page of the 3D view of a chart, with a preview.
   /// </summary>
-  public class ViewEditorUC : UserControlBase
+  public class ViewEditorUC : PreviewEditorUC
   {
-    #region Fields
-
-    internal EditorPreview m_Preview = new EditorPreview();
-    internal PropertyGrid m_PropertyGrid = new PropertyGrid();
-
-    #endregion
-
-    #region Constructors
-
-    /// <summary>
-    /// Creates the page: the property grid above the preview.
-    /// </summary>
-    public ViewEditorUC()
-    {
-      m_PropertyGrid.Dock = DockStyle.Fill;
-      m_Preview.Dock = DockStyle.Bottom;
-      m_Preview.Height = 120;
-      Controls.Add( m_PropertyGrid );
-      Controls.Add( m_Preview );
-    }
-
-    #endregion
-
-    #region Methods
-
-    /// <summary>
-    /// Shows the object in the property grid.
-    /// </summary>
-    public override void UpdateFromObject( object obj )
-    {
-      m_PropertyGrid.SelectedObject = obj;
-    }
-
-    /// <summary>
-    /// Makes the preview draw through the given device.
-    /// </summary>
-    public void UpdatePreviewDevice( GraphicsDeviceBase device )
-    {
-      m_Preview.m_Device = device;
-      m_Preview.Invalidate();
-    }
-
-    #endregion
   }
 }
