@@ -66,31 +66,7 @@ namespace Xceed.Chart.Standard
       if( !bTopLevel )
         return;
 
-      Panel buttonPanel = new Panel();
-      buttonPanel.Dock = DockStyle.Bottom;
-      buttonPanel.Height = 36;
-
-      Button okButton = new Button();
-      okButton.Text = "OK";
-      okButton.DialogResult = DialogResult.OK;
-      okButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-      okButton.SetBounds( buttonPanel.Width - 170, 6, 75, 23 );
-      okButton.Click += new EventHandler( OnOkClick );
-
-      Button cancelButton = new Button();
-      cancelButton.Text = "Cancel";
-      cancelButton.DialogResult = DialogResult.Cancel;
-      cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-      cancelButton.SetBounds( buttonPanel.Width - 85, 6, 75, 23 );
-
-      buttonPanel.Controls.Add( okButton );
-      buttonPanel.Controls.Add( cancelButton );
-      Controls.Add( buttonPanel );
-
-      AcceptButton = okButton;
-      CancelButton = cancelButton;
-      StartPosition = FormStartPosition.CenterParent;
-      ShowInTaskbar = false;
+      ObjectForm.AddOkCancelButtons( this, new EventHandler( OnOkClick ) );
     }
 
     #endregion

@@ -41,32 +41,8 @@ namespace Xceed.Chart.Utilities
         return;
       }
 
-      Panel buttonPanel = new Panel();
-      buttonPanel.Dock = DockStyle.Bottom;
-      buttonPanel.Height = 36;
-
-      Button okButton = new Button();
-      okButton.Text = "OK";
-      okButton.DialogResult = DialogResult.OK;
-      okButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-      okButton.SetBounds( buttonPanel.Width - 170, 6, 75, 23 );
-      okButton.Click += new EventHandler( OnOkClick );
-
-      Button cancelButton = new Button();
-      cancelButton.Text = "Cancel";
-      cancelButton.DialogResult = DialogResult.Cancel;
-      cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-      cancelButton.SetBounds( buttonPanel.Width - 85, 6, 75, 23 );
-
-      buttonPanel.Controls.Add( okButton );
-      buttonPanel.Controls.Add( cancelButton );
-      Controls.Add( buttonPanel );
-
-      AcceptButton = okButton;
-      CancelButton = cancelButton;
+      AddOkCancelButtons( this, new EventHandler( OnOkClick ) );
       FormBorderStyle = FormBorderStyle.SizableToolWindow;
-      StartPosition = FormStartPosition.CenterParent;
-      ShowInTaskbar = false;
     }
 
     #endregion
@@ -151,6 +127,38 @@ namespace Xceed.Chart.Utilities
       PropertyGrid propertyGrid = new PropertyGrid();
       propertyGrid.SelectedObject = obj;
       return propertyGrid;
+    }
+
+    /// <summary>
+    /// Gives a dialog form its OK and Cancel buttons, in a panel at its bottom; OK calls onOk.
+    /// </summary>
+    internal static void AddOkCancelButtons( Form form, EventHandler onOk )
+    {
+      Panel buttonPanel = new Panel();
+      buttonPanel.Dock = DockStyle.Bottom;
+      buttonPanel.Height = 36;
+
+      Button okButton = new Button();
+      okButton.Text = "OK";
+      okButton.DialogResult = DialogResult.OK;
+      okButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+      okButton.SetBounds( buttonPanel.Width - 170, 6, 75, 23 );
+      okButton.Click += onOk;
+
+      Button cancelButton = new Button();
+      cancelButton.Text = "Cancel";
+      cancelButton.DialogResult = DialogResult.Cancel;
+      cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+      cancelButton.SetBounds( buttonPanel.Width - 85, 6, 75, 23 );
+
+      buttonPanel.Controls.Add( okButton );
+      buttonPanel.Controls.Add( cancelButton );
+      form.Controls.Add( buttonPanel );
+
+      form.AcceptButton = okButton;
+      form.CancelButton = cancelButton;
+      form.StartPosition = FormStartPosition.CenterParent;
+      form.ShowInTaskbar = false;
     }
 
     private void OnOkClick( object sender, EventArgs e )
