@@ -11,38 +11,16 @@ namespace Xceed.Chart.UIControls
   /// </summary>
   public class DataGridDateTimeColumnStyle : DataGridTextBoxColumn
   {
-    #region Members
-
-    DataGridDateTimeFormat m_DateTimeFormat;
-
-    #endregion
-
     #region Constructors
 
     /// <summary>
-    /// Creates the column with a display format, its format string and the culture that
+    /// Creates the column with the format string of its display format and the culture that
     /// formats and parses the dates.
     /// </summary>
     public DataGridDateTimeColumnStyle(DataGridDateTimeFormat dateTimeFormat, string sFormat, CultureInfo cultureInfo)
     {
-      m_DateTimeFormat = dateTimeFormat;
       Format = sFormat;
       FormatInfo = cultureInfo;
-    }
-
-    #endregion
-
-    #region Properties
-
-    /// <summary>
-    /// Display format of the column.
-    /// </summary>
-    public DataGridDateTimeFormat DateTimeFormat
-    {
-      get
-      {
-        return m_DateTimeFormat;
-      }
     }
 
     #endregion
