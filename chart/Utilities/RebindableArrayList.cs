@@ -16,10 +16,6 @@ namespace Xceed.Chart.Utilities
     [NonSerialized]
     protected IRebindableParent m_Parent;
 
-    /// <summary>Raised by FireOnChange.</summary>
-    [NonSerialized]
-    private EventHandler m_Changed;
-
     #endregion
 
     #region Constructors
@@ -28,23 +24,6 @@ namespace Xceed.Chart.Utilities
     public RebindableArrayList( Type type )
       : base( type )
     {
-    }
-
-    #endregion
-
-    #region Events
-
-    /// <summary>Raised when the content changes through FireOnChange.</summary>
-    public event EventHandler Changed
-    {
-      add
-      {
-        m_Changed += value;
-      }
-      remove
-      {
-        m_Changed -= value;
-      }
     }
 
     #endregion
@@ -74,11 +53,9 @@ namespace Xceed.Chart.Utilities
       FireOnChange();
     }
 
-    /// <summary>Raises the Changed event.</summary>
+    /// <summary>Change notification of the list; nothing listens to it.</summary>
     public void FireOnChange()
     {
-      if( m_Changed != null )
-        m_Changed( this, EventArgs.Empty );
     }
 
     #endregion
