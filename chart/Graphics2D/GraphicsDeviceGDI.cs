@@ -136,8 +136,6 @@ namespace Xceed.Chart.Graphics2D
     /// </summary>
     public void ActivateLineProperties( LineProperties lineProps, RenderScaling scaling )
     {
-      m_bStripBorder = false;
-
       if( m_ActivePen.PrimaryPen != null )
       {
         m_ActivePen.PrimaryPen.Dispose();
@@ -151,12 +149,11 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Activates the line properties for a border drawn in the given shape.
+    /// Activates the line properties for a border; the shape does not change how it is drawn.
     /// </summary>
     public void ActivateLineProperties( object lineProps, LineShape shape )
     {
       ActivateLineProperties( (LineProperties) lineProps, RenderScaling.NONE );
-      m_bStripBorder = ( shape == LineShape.Strip );
     }
 
     /// <summary>
@@ -620,9 +617,6 @@ namespace Xceed.Chart.Graphics2D
 
     /// <summary>The active shadow.</summary>
     internal ShadowBase m_ActiveShadow;
-
-    /// <summary>True when borders are drawn as a strip (see LineShape).</summary>
-    internal bool m_bStripBorder;
 
     /// <summary>The object hit testing reports for what is drawn next.</summary>
     internal IObjectEventSink m_EventSink;

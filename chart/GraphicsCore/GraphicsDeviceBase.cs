@@ -49,8 +49,6 @@ namespace Xceed.Chart.GraphicsCore
     protected Control m_Control;
     /// <summary>True when the device renders into the control's window itself.</summary>
     protected bool m_bExpose;
-    /// <summary>Colour depth requested at Init.</summary>
-    protected int m_nBitsPerPixel;
     /// <summary>Draws selection areas.</summary>
     protected SelectionRenderer m_SelectionRenderer;
     /// <summary>Provides fonts to the text drawing.</summary>
@@ -142,7 +140,7 @@ namespace Xceed.Chart.GraphicsCore
 
     /// <summary>
     /// Binds the device to a control. bExpose tells whether the device renders into the
-    /// control's window; nBitsPerPixel is the colour depth.
+    /// control's window; the colour depth nBitsPerPixel is not used.
     /// </summary>
     public virtual void Init( bool bExpose, Control ctrl, Size clientSize, int nBitsPerPixel, bool bTransparentBackground )
     {
@@ -152,7 +150,6 @@ namespace Xceed.Chart.GraphicsCore
       ctrl.MouseUp += new MouseEventHandler( OnControlMouseUp );
       m_bExpose = bExpose;
       m_Control = ctrl;
-      m_nBitsPerPixel = nBitsPerPixel;
       m_bTransparentBackground = bTransparentBackground;
       m_pFormControlCallback = ctrl as IFormControlCallback;
       m_RenderSurface = new RenderSurface( clientSize );
