@@ -165,7 +165,7 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Makes the pen that line shadows are drawn with from the shadow.
+    /// Makes the shadow the one lines cast (RenderLineShadow draws it); the same as ActivateShadow.
     /// </summary>
     public void ActivateShadowPen( Shadow shadow )
     {
@@ -397,21 +397,17 @@ namespace Xceed.Chart.Graphics2D
       {
         m_Graphics.DrawLine( m_ActivePen.PrimaryPen, v1, v2 );
 
-        if( m_arrRecordedAreas != null )
+        if( m_arrRecordedAreas != null || m_SVGWriter != null )
         {
           using( GraphicsPath path = new GraphicsPath() )
           {
             path.AddLine( v1, v2 );
             RecordSelectionArea( path, m_ActivePen.PrimaryPen.Width );
-          }
-        }
 
-        if( m_SVGWriter != null )
-        {
-          using( GraphicsPath path = new GraphicsPath() )
-          {
-            path.AddLine( v1, v2 );
-            m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+            if( m_SVGWriter != null )
+            {
+              m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+            }
           }
         }
       }

@@ -72,7 +72,7 @@ namespace Xceed.Chart.Graphics2D.Shapes
     public RectangleF m_Rect;
 
     /// <summary>
-    /// The depth, in pixels, of the raised look of the border strip.
+    /// The depth, in pixels, of the raised look of the border strip; the shapes do not draw it.
     /// </summary>
     public float m_fElevation;
 
