@@ -38,7 +38,7 @@ namespace Xceed.Chart.UIControls
     #region Properties
 
     /// <summary>
-    /// Whether the user may drag tabs to reorder them.
+    /// Whether the user may drag tabs to reorder them; kept only, tabs are not dragged.
     /// </summary>
     [DefaultValue(true)]
     public bool AllowTabReorder
@@ -54,7 +54,8 @@ namespace Xceed.Chart.UIControls
     }
 
     /// <summary>
-    /// Whether scroll arrows are shown when the tabs do not fit.
+    /// Whether scroll arrows are shown when the tabs do not fit; kept only, the base control
+    /// shows its own.
     /// </summary>
     [DefaultValue(true)]
     public bool HasArrows
