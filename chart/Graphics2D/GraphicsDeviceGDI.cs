@@ -136,8 +136,6 @@ namespace Xceed.Chart.Graphics2D
     /// </summary>
     public void ActivateLineProperties( LineProperties lineProps, RenderScaling scaling )
     {
-      m_bStripBorder = false;
-
       if( m_ActivePen.PrimaryPen != null )
       {
         m_ActivePen.PrimaryPen.Dispose();
@@ -151,12 +149,11 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Activates the line properties for a border drawn in the given shape.
+    /// Activates the line properties for a border; the shape does not change how it is drawn.
     /// </summary>
     public void ActivateLineProperties( object lineProps, LineShape shape )
     {
       ActivateLineProperties( (LineProperties) lineProps, RenderScaling.NONE );
-      m_bStripBorder = ( shape == LineShape.Strip );
     }
 
     /// <summary>
@@ -168,7 +165,7 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Makes the pen that line shadows are drawn with from the shadow.
+    /// Makes the shadow the one lines cast (RenderLineShadow draws it); the same as ActivateShadow.
     /// </summary>
     public void ActivateShadowPen( Shadow shadow )
     {
@@ -400,21 +397,17 @@ namespace Xceed.Chart.Graphics2D
       {
         m_Graphics.DrawLine( m_ActivePen.PrimaryPen, v1, v2 );
 
-        if( m_arrRecordedAreas != null )
+        if( m_arrRecordedAreas != null || m_SVGWriter != null )
         {
           using( GraphicsPath path = new GraphicsPath() )
           {
             path.AddLine( v1, v2 );
             RecordSelectionArea( path, m_ActivePen.PrimaryPen.Width );
-          }
-        }
 
-        if( m_SVGWriter != null )
-        {
-          using( GraphicsPath path = new GraphicsPath() )
-          {
-            path.AddLine( v1, v2 );
-            m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+            if( m_SVGWriter != null )
+            {
+              m_SVGWriter.AddPath( path, m_Graphics.Transform, Color.Empty, m_ActivePen.PrimaryPen.Color, m_ActivePen.PrimaryPen.Width );
+            }
           }
         }
       }
@@ -620,9 +613,6 @@ namespace Xceed.Chart.Graphics2D
 
     /// <summary>The active shadow.</summary>
     internal ShadowBase m_ActiveShadow;
-
-    /// <summary>True when borders are drawn as a strip (see LineShape).</summary>
-    internal bool m_bStripBorder;
 
     /// <summary>The object hit testing reports for what is drawn next.</summary>
     internal IObjectEventSink m_EventSink;
