@@ -17,7 +17,12 @@ namespace Xceed.Chart.Standard
   {
     #region Fields
 
-    internal Font m_Font = new Font( "Arial", 10 );
+    // A font never changes once made, so every text starts with the same one and copies share
+    // theirs: fonts left to the finalizer are freed by libgdiplus on the finalizer thread, which
+    // races with the drawing of texts.
+    private static readonly Font m_DefaultFont = new Font( "Arial", 10 );
+
+    internal Font m_Font = m_DefaultFont;
     internal FillEffect m_FillEffect = new FillEffect( Color.Black );
     internal Backplane m_Backplane = new Backplane();
     internal HorzAlign m_HorzAlign = HorzAlign.Center;
@@ -234,7 +239,6 @@ namespace Xceed.Chart.Standard
     {
       ChartText clone = (ChartText)MemberwiseClone();
 
-      clone.m_Font = (Font)m_Font.Clone();
       clone.m_FillEffect = (FillEffect)m_FillEffect.Clone();
       clone.m_Backplane = (Backplane)m_Backplane.Clone();
       clone.m_StringFormat = ( m_StringFormat == null ) ? null : (StringFormat)m_StringFormat.Clone();
