@@ -180,6 +180,8 @@ namespace Chart.Tests
     {
       string sPath = Path.Combine( Path.GetTempPath(), "toolbar-state.xcf" );
       File.Delete( sPath );
+      // Mono's file dialogs open on the desktop folder and stop at a message box where the machine has none.
+      Directory.CreateDirectory( Environment.GetFolderPath( Environment.SpecialFolder.Desktop ) );
       Action<Form> type = dialog =>
       {
         dialog.ActiveControl.Text = sPath;
