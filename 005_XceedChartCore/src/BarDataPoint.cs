@@ -100,6 +100,22 @@ namespace Xceed.Chart.Core
       m_fZEnd += fZDiff / 2;
     }
 
+    public override void DetermineFillAppearance()
+    {
+      if( m_Series.m_Appearance.m_FillMode == AppearanceFillMode.Series )
+        m_FillEffect = m_BarSeries.m_BarFillEffect;
+      else
+        base.DetermineFillAppearance();
+    }
+
+    public override void DetermineLineAppearance()
+    {
+      if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
+        m_LineProps = m_BarSeries.m_BarBorder;
+      else
+        base.DetermineLineAppearance();
+    }
+
     public override void DetermineVertOrientation()
     {
       double dBase = ( m_StackMode == MultiBarStackMode.Normal && m_BarSeries.m_bUseOrigin ) ? m_BarSeries.m_dOrigin : 0;

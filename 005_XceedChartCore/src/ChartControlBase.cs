@@ -57,6 +57,9 @@ namespace Xceed.Chart.Core
 
 			UpdateBackpointers( this );
 
+			// The first scene takes the control's settings, as a later one does.
+			m_Settings.SyncDeviceWithSettings();
+
 			// A new control always starts with one chart and one legend.
 			m_Charts.Add();
 			m_Legends.Add();

@@ -127,6 +127,22 @@ namespace Xceed.Chart.Core
       return vecText;
     }
 
+    public override void DetermineFillAppearance()
+    {
+      if( m_Series.m_Appearance.m_FillMode == AppearanceFillMode.Series )
+        m_FillEffect = m_PieSeries.m_PieFillEffect;
+      else
+        base.DetermineFillAppearance();
+    }
+
+    public override void DetermineLineAppearance()
+    {
+      if( m_Series.m_Appearance.m_LineMode == AppearanceLineMode.Series )
+        m_LineProps = m_PieSeries.m_PieBorder;
+      else
+        base.DetermineLineAppearance();
+    }
+
     [EditorBrowsable( EditorBrowsableState.Never )]
     public override void UpdateBackpointers( IRebindableParent parent )
     {

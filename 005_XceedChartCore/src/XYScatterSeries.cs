@@ -46,10 +46,9 @@ namespace Xceed.Chart.Core
 			if ( fe != null)
 				m_Appearance.m_FillEffects.Add( fe ) ;
 
-			// Line properties go into the same fill effects collection as the fill effect, so each
-			// non-null style adds one entry.
+			// Line properties go into their own collection, beside the fill effects.
 			if ( lp != null)
-				m_Appearance.m_FillEffects.Add( lp ) ;
+				m_Appearance.m_LineProperties.Add( lp ) ;
 		}
 
         #endregion

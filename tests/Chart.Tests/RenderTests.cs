@@ -22,6 +22,7 @@ namespace Chart.Tests
     static ChartControl MakeChart()
     {
       ChartControl control = new ChartControl( false );
+      control.Settings.EnableAntialiasing = false;
       control.Charts[ 0 ].Margins = new RectangleF( 5, 15, 65, 80 );
       AddBars( control, Color.Red, 10, 20, 30 );
       control.Labels.AddHeader( "Sales" );

@@ -15,6 +15,7 @@ namespace Chart.Tests
     {
       ChartControl control = new ChartControl( false );
       control.Legends[ 0 ].Mode = LegendMode.Disabled;
+      control.Settings.EnableAntialiasing = false; // crisp edges to measure
       return control;
     }
 
@@ -276,6 +277,55 @@ namespace Chart.Tests
           Near( wall.Width, box.Width, 3 );
           Near( wall.Height, 2 * box.Height, 3 );
         }
+      }
+    }
+
+    [Fact]
+    public void BarsAndPiesInSeriesFillModeDrawInTheirOwnFillAndBorder()
+    {
+      using( ChartControl control = NewChart() )
+      {
+        BarSeries bars = Add<BarSeries>( control, SeriesType.Bar, Color.Blue, 10, 20 );
+        bars.Appearance.FillMode = AppearanceFillMode.Series;
+        bars.Appearance.LineMode = AppearanceLineMode.Series;
+        bars.BarFillEffect.SetSolidColor( Color.Red );
+        bars.BarBorder = new LineProperties( 3, Color.Lime );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Assert.Equal( 2, Boxes( bitmap, Red ).Count );
+          Assert.Equal( 0, Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Blue ) );
+          Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), c => c.G > 200 && c.R < 60 && c.B < 60 ) > 100 );
+        }
+      }
+
+      using( ChartControl control = NewChart() )
+      {
+        PieSeries pie = Add<PieSeries>( control, SeriesType.Pie, Color.Blue, 10, 20 );
+        pie.Appearance.FillMode = AppearanceFillMode.Series;
+        pie.PieFillEffect.SetSolidColor( Color.Red );
+        using( Bitmap bitmap = Render( control ) )
+        {
+          Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red ) > 5000 );
+          Assert.Equal( 0, Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Blue ) );
+        }
+      }
+    }
+
+    [Fact]
+    public void AddXYKeepsItsLinePropertiesForThePoint()
+    {
+      using( ChartControl control = NewChart() )
+      {
+        LineSeries line = (LineSeries) control.Charts[ 0 ].Series.Add( SeriesType.Line );
+        line.DataLabels.Mode = DataLabelsMode.None;
+        line.UseXValues = true;
+        line.AddXY( 10, 1, "a", new FillEffect( Color.Blue ), new LineProperties( 3, Color.Red ) );
+        line.AddXY( 20, 2, "b", new FillEffect( Color.Blue ), new LineProperties( 3, Color.Red ) );
+        Assert.Equal( 2, line.Values.Count );
+        Assert.Equal( 2, line.Appearance.LineProperties.Count );
+        Assert.Equal( 2, line.Appearance.FillEffects.Count );
+        using( Bitmap bitmap = Render( control ) )
+          Assert.True( Count( bitmap, new Rectangle( 0, 0, 400, 300 ), Red ) > 200 );
       }
     }
 

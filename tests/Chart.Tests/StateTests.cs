@@ -104,6 +104,39 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void ANewControlsSceneFollowsItsSettingsSoALoadedChartLooksTheSame()
+    {
+      MemoryStream stream = new MemoryStream();
+      int[] arrBefore;
+      using( ChartControl control = NewFilledControl() )
+      {
+        GraphicsDeviceBase scene = control.m_BaseControl.m_ChartControlScene;
+        Assert.Equal( control.Settings.EnableAntialiasing, scene.EnableAntialiasing );
+        Assert.Equal( control.Settings.RenderLargeBitmapsOnPortions, scene.RenderLargeBitmapsOnPortions );
+        arrBefore = Pixels( control );
+        control.State.SaveToStream( stream );
+      }
+
+      stream.Position = 0;
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        control.State.LoadFromStream( stream );
+        Assert.Equal( arrBefore, Pixels( control ) );
+      }
+    }
+
+    private static int[] Pixels( ChartControl control )
+    {
+      using( Bitmap bitmap = TestUtil.Render( control ) )
+      {
+        int[] arrPixels = new int[bitmap.Width * bitmap.Height];
+        for( int i = 0; i < arrPixels.Length; i++ )
+          arrPixels[i] = bitmap.GetPixel( i % bitmap.Width, i / bitmap.Width ).ToArgb();
+        return arrPixels;
+      }
+    }
+
+    [Fact]
     public void SaveStateToXmlGivesABinHexStateElementThatLoadsBack()
     {
       string sXml;
