@@ -385,6 +385,7 @@ namespace Xceed.Chart.Core
 			set
 			{
 				m_nCurrentPageIndex = value;
+				m_CurrentPageMode = RulerCurrentPageMode.Index;
 			}
 		}
 

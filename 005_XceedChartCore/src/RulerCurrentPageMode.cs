@@ -6,6 +6,8 @@ namespace Xceed.Chart.Core
   public enum RulerCurrentPageMode
   {
     /// <summary>By the value at the beginning of the page.</summary>
-    BeginValue
+    BeginValue,
+    /// <summary>By the index of the page (CurrentPageIndex).</summary>
+    Index
   }
 }

@@ -8,6 +8,8 @@ namespace Xceed.Chart.Core
     /// <summary>The series' default cursor.</summary>
     DefaultCursor,
     /// <summary>Same as DefaultCursor.</summary>
-    Default = DefaultCursor
+    Default = DefaultCursor,
+    /// <summary>Each data point takes its entry of the Cursors list.</summary>
+    DataPoints
   }
 }

@@ -6,6 +6,8 @@ namespace Xceed.Chart.Core
   public enum SeriesCustomMapAreaAttributesMode
   {
     /// <summary>The series' default attributes.</summary>
-    DefaultCustomMapAreaAttributes
+    DefaultCustomMapAreaAttributes,
+    /// <summary>Each data point takes its entry of the CustomMapAreaAttributes list.</summary>
+    DataPoints
   }
 }

@@ -8,6 +8,8 @@ namespace Xceed.Chart.Core
     /// <summary>The series' default flag.</summary>
     DefaultOpenInNewWindow,
     /// <summary>Same as DefaultOpenInNewWindow.</summary>
-    Default = DefaultOpenInNewWindow
+    Default = DefaultOpenInNewWindow,
+    /// <summary>Each data point takes its entry of the OpenInNewWindow list.</summary>
+    DataPoints
   }
 }

@@ -8,6 +8,8 @@ namespace Xceed.Chart.Core
     /// <summary>Formatted from the series' tooltip format.</summary>
     DefaultTooltipFormat,
     /// <summary>Same as DefaultTooltipFormat.</summary>
-    Formatted = DefaultTooltipFormat
+    Formatted = DefaultTooltipFormat,
+    /// <summary>Each data point takes its entry of the Tooltips list.</summary>
+    DataPoints
   }
 }

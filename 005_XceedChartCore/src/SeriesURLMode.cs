@@ -8,6 +8,8 @@ namespace Xceed.Chart.Core
     /// <summary>The series' default URL.</summary>
     DefaultURL,
     /// <summary>Same as DefaultURL.</summary>
-    Default = DefaultURL
+    Default = DefaultURL,
+    /// <summary>Each data point takes its entry of the URLs list.</summary>
+    DataPoints
   }
 }

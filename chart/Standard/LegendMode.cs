@@ -8,9 +8,9 @@ namespace Xceed.Chart.Standard
   public enum LegendMode
   {
     Automatic,
-    Normal,
+    Normal = Automatic,
     Manual,
-    None,
-    Disabled
+    Disabled,
+    None = Disabled
   }
 }

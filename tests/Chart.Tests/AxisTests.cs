@@ -163,6 +163,23 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void APageIndexShowsThatPageOfTheScale()
+    {
+      using( ChartControl control = SeriesTests.NewChart() )
+      {
+        SeriesTests.Add<BarSeries>( control, SeriesType.Bar, Color.Red, 20, 60 );
+        AxisRuler ruler = control.Charts[ 0 ].Axis( StandardAxis.PrimaryY ).Ruler;
+        ruler.PagingMode = RulerPagingMode.FixedPageCount;
+        ruler.PageCount = 2;
+        ruler.CurrentPageIndex = 1;
+        Dictionary<string, PointF> texts = Texts( control );
+        Assert.Contains( "30", texts.Keys );
+        Assert.Contains( "60", texts.Keys );
+        Assert.DoesNotContain( "20", texts.Keys );
+      }
+    }
+
+    [Fact]
     public void InvertedRulerHangsBarsFromTheTop()
     {
       using( ChartControl control = SeriesTests.NewChart() )

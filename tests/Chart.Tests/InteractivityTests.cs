@@ -202,6 +202,27 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void PerPointTooltipsAndCursorsComeFromTheirLists()
+    {
+      using( Form form = new Form() )
+      {
+        TooltipInteractivityOperation tooltips = new TooltipInteractivityOperation();
+        ChartControl control = MakeChart( form, tooltips, new CursorChangeInteractivityOperation() );
+        SeriesInteractivity interactivity = ( (Series) control.Charts[ 0 ].Series[ 0 ] ).Interactivity;
+        interactivity.TooltipMode = SeriesTooltipMode.DataPoints;
+        interactivity.Tooltips.Add( "first" );
+        interactivity.Tooltips.Add( "second" );
+        interactivity.CursorMode = SeriesCursorMode.DataPoints;
+        interactivity.Cursors.Add( CursorType.Cross );
+        interactivity.Cursors.Add( CursorType.Hand );
+
+        control.OnMouseMoveFCC( At( MouseButtons.None, 205, 200 ) );
+        Assert.Equal( "second", tooltips.m_ToolTip.GetToolTip( control ) );
+        Assert.Equal( Cursors.Hand, control.Cursor );
+      }
+    }
+
+    [Fact]
     public void HitTestNamesTheElementUnderThePoint()
     {
       using( Form form = new Form() )

@@ -114,6 +114,30 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void TheLegendPageShowsOrHidesTheLegend()
+    {
+      foreach( bool bShow in new bool[] { false, true } )
+        using( ChartControl control = new ChartControl( false ) )
+        {
+          AddBars( control, System.Drawing.Color.Red, 10 );
+          AddBars( control, System.Drawing.Color.Blue, 20 );
+          control.Legends[0].Backplane.FillEffect.SetSolidColor( System.Drawing.Color.Yellow );
+
+          RunWizard( control, wizard =>
+          {
+            wizard.m_NextButton.PerformClick();
+            wizard.m_NextButton.PerformClick();
+            wizard.m_NextButton.PerformClick();
+            Find<CheckBox>( wizard, "m_ShowLegendCheck" ).Checked = bShow;
+            wizard.m_FinishButton.PerformClick();
+          } );
+          using( System.Drawing.Bitmap bitmap = Render( control ) )
+            Assert.Equal( bShow, Count( bitmap, c => c.R > 200 && c.G > 200 && c.B < 60 ) > 100 );
+          Assert.Equal( bShow ? 2 : 0, control.Legends[0].Data.Items.Count );
+        }
+    }
+
+    [Fact]
     public void CancelLeavesTheChartAsItWas()
     {
       using( ChartControl control = new ChartControl( false ) )
