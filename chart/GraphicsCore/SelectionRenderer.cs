@@ -25,22 +25,27 @@ namespace Xceed.Chart.GraphicsCore
 
     /// <summary>
     /// Draws the polygon through arrPoints (client coordinates) with the fill effect and border.
-    /// Only a GDI+ device that is painting draws it (the OpenGL stand-in draws nothing).
+    /// A GDI+ device draws it only while painting.
     /// </summary>
     public virtual void Render( FillEffect fillEffect, LineProperties border, Vector[] arrPoints )
     {
       GraphicsDeviceGDI device = m_Device as GraphicsDeviceGDI;
-
-      if( device == null || device.m_Graphics == null )
-      {
-        return;
-      }
-
       PointF[] arrPolygon = new PointF[ arrPoints.Length ];
 
       for( int i = 0; i < arrPoints.Length; i++ )
       {
         arrPolygon[ i ] = new PointF( arrPoints[ i ].x, arrPoints[ i ].y );
+      }
+
+      if( m_Device is GraphicsGL.GLDevice )
+      {
+        Backplane.RenderPolygonGL( (GraphicsGL.GLDevice)m_Device, arrPolygon, 0, fillEffect, border, true );
+        return;
+      }
+
+      if( device == null || device.m_Graphics == null )
+      {
+        return;
       }
 
       using( GraphicsPath path = new GraphicsPath() )

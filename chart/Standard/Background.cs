@@ -7,6 +7,7 @@ using Xceed.Chart.Core;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Graphics2D;
 using Xceed.Chart.Graphics2D.Shapes;
+using Xceed.Chart.GraphicsGL;
 
 namespace Xceed.Chart.Standard
 {
@@ -78,15 +79,24 @@ namespace Xceed.Chart.Standard
     /// <summary>
     /// Draws the background's fill; the frame is drawn over the chart by RenderFrameForeground.
     /// </summary>
-    /// <remarks>
-    /// Only the GDI+ scene draws (the OpenGL device is a stand-in). A transparent background is
-    /// left unfilled.
-    /// </remarks>
+    /// <remarks>A transparent background is left unfilled.</remarks>
     public void Render( GraphicsDeviceBase device )
     {
       GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+      GLDevice deviceGL = device as GLDevice;
 
-      if( deviceGDI == null || device.m_bTransparentBackground )
+      if( device.m_bTransparentBackground )
+      {
+        return;
+      }
+
+      if( deviceGL != null )
+      {
+        Backplane.RenderRectangleGL( deviceGL, new RectangleF( PointF.Empty, deviceGL.CameraSurfaceDimensions ), m_FillEffect, null );
+        return;
+      }
+
+      if( deviceGDI == null )
       {
         return;
       }
@@ -110,6 +120,12 @@ namespace Xceed.Chart.Standard
     public void RenderFrameForeground( GraphicsDeviceBase device )
     {
       GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+
+      if( device is GLDevice )
+      {
+        RenderFrameForegroundGL( (GLDevice)device );
+        return;
+      }
 
       if( deviceGDI == null )
       {
@@ -151,6 +167,48 @@ namespace Xceed.Chart.Standard
           deviceGDI.ActivateFillEffect( m_ImageFrame.m_FillEffect );
           deviceGDI.FillPath( path, rc );
         }
+      }
+    }
+
+    /// <summary>
+    /// Draws the frame through the 3D device: the standard frame as its edges (black, or lit on
+    /// the top and left and shaded on the bottom and right, or the reverse, as the 3D borders
+    /// of RenderFrameForeground), the image frame as four bands in its fill effect.
+    /// </summary>
+    private void RenderFrameForegroundGL( GLDevice device )
+    {
+      RectangleF rc = new RectangleF( PointF.Empty, device.CameraSurfaceDimensions );
+
+      if( m_FrameType == FrameType.Standard && m_StandardFrame.m_Style != PredefinedStandardFrame.None )
+      {
+        Color colorTopLeft = Color.Black;
+        Color colorBottomRight = Color.Black;
+
+        if( m_StandardFrame.m_Style == PredefinedStandardFrame.Sunken || m_StandardFrame.m_Style == PredefinedStandardFrame.SunkenRaised )
+        {
+          colorTopLeft = SystemColors.ControlDark;
+          colorBottomRight = SystemColors.ControlLightLight;
+        }
+        else if( m_StandardFrame.m_Style != PredefinedStandardFrame.SingleFixed )
+        {
+          colorTopLeft = SystemColors.ControlLightLight;
+          colorBottomRight = SystemColors.ControlDark;
+        }
+
+        PointF ptTopRight = new PointF( rc.Right - 1, rc.Top );
+        PointF ptBottomLeft = new PointF( rc.Left, rc.Bottom - 1 );
+
+        Backplane.RenderPolygonGL( device, new PointF[] { ptBottomLeft, rc.Location, ptTopRight }, 0, null, new LineProperties( 1, colorTopLeft ), false );
+        Backplane.RenderPolygonGL( device, new PointF[] { ptTopRight, new PointF( rc.Right - 1, rc.Bottom - 1 ), ptBottomLeft }, 0, null, new LineProperties( 1, colorBottomRight ), false );
+      }
+      else if( m_FrameType == FrameType.Image )
+      {
+        int nWidth = ( m_ImageFrame.m_Style == PredefinedImageFrame.Thin ) ? 4 : ( m_ImageFrame.m_Style == PredefinedImageFrame.Thick ) ? 16 : 10;
+
+        Backplane.RenderRectangleGL( device, new RectangleF( rc.Left, rc.Top, rc.Width, nWidth ), m_ImageFrame.m_FillEffect, null );
+        Backplane.RenderRectangleGL( device, new RectangleF( rc.Left, rc.Bottom - nWidth, rc.Width, nWidth ), m_ImageFrame.m_FillEffect, null );
+        Backplane.RenderRectangleGL( device, new RectangleF( rc.Left, rc.Top + nWidth, nWidth, rc.Height - 2 * nWidth ), m_ImageFrame.m_FillEffect, null );
+        Backplane.RenderRectangleGL( device, new RectangleF( rc.Right - nWidth, rc.Top + nWidth, nWidth, rc.Height - 2 * nWidth ), m_ImageFrame.m_FillEffect, null );
       }
     }
 

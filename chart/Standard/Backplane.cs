@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
+using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Graphics2D;
 using Xceed.Chart.Graphics2D.Shapes;
 using Xceed.Chart.GraphicsGL;
@@ -76,11 +77,21 @@ namespace Xceed.Chart.Standard
     #region Methods
 
     /// <summary>
-    /// Draws the backplane through the 3D device.
+    /// Draws the backplane through the 3D device, flat at the depth given: the same shape as
+    /// Render2D draws, in its fill and with its border.
     /// </summary>
-    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( GLDevice device, Rectangle rect, int nDepth )
     {
+      if( !m_bVisible )
+      {
+        return;
+      }
+
+      using( GraphicsPath path = CreatePath( rect ) )
+      {
+        path.Flatten();
+        RenderPolygonGL( device, path.PathPoints, nDepth, m_FillEffect, m_Border, true );
+      }
     }
 
     /// <summary>
@@ -93,46 +104,8 @@ namespace Xceed.Chart.Standard
         return;
       }
 
-      using( GraphicsPath path = new GraphicsPath() )
+      using( GraphicsPath path = CreatePath( rect ) )
       {
-        int nCut = Math.Min( rect.Width, rect.Height ) / 4;
-
-        switch( m_Style )
-        {
-          case BackplaneStyle.Ellipse:
-            path.AddEllipse( rect );
-            break;
-
-          case BackplaneStyle.CutEdgeRectangle:
-            path.AddPolygon( new Point[]
-              {
-                new Point( rect.Left + nCut, rect.Top ), new Point( rect.Right - nCut, rect.Top ),
-                new Point( rect.Right, rect.Top + nCut ), new Point( rect.Right, rect.Bottom - nCut ),
-                new Point( rect.Right - nCut, rect.Bottom ), new Point( rect.Left + nCut, rect.Bottom ),
-                new Point( rect.Left, rect.Bottom - nCut ), new Point( rect.Left, rect.Top + nCut )
-              } );
-            break;
-
-          case BackplaneStyle.SmoothedCutEdgeRectangle:
-            if( nCut > 0 )
-            {
-              path.AddArc( rect.Left, rect.Top, 2 * nCut, 2 * nCut, 180, 90 );
-              path.AddArc( rect.Right - 2 * nCut, rect.Top, 2 * nCut, 2 * nCut, 270, 90 );
-              path.AddArc( rect.Right - 2 * nCut, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 0, 90 );
-              path.AddArc( rect.Left, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 90, 90 );
-              path.CloseFigure();
-            }
-            else
-            {
-              path.AddRectangle( rect );
-            }
-            break;
-
-          default:
-            path.AddRectangle( rect );
-            break;
-        }
-
         device.ActivateShadow( m_Shadow );
         device.RenderShadowPath( path );
         device.ActivateFillEffect( m_FillEffect );
@@ -140,6 +113,110 @@ namespace Xceed.Chart.Standard
         device.ActivateLineProperties( m_Border, RenderScaling.NONE );
         device.DrawPath( path );
       }
+    }
+
+    /// <summary>
+    /// Fills a convex polygon (client coordinates, at depth z) through the 3D device as a fan of
+    /// triangles around its centre, when fillEffect is not null, and draws its edges with the
+    /// border, closing it when bClosed is true.
+    /// </summary>
+    internal static void RenderPolygonGL( GLDevice device, PointF[] arrPoints, float z, FillEffect fillEffect, LineProperties border, bool bClosed )
+    {
+      int nCount = arrPoints.Length;
+      Vector[] arrVertices = new Vector[ nCount ];
+      Vector vecCenter = new Vector( 0, 0, z );
+
+      for( int i = 0; i < nCount; i++ )
+      {
+        arrVertices[ i ] = new Vector( arrPoints[ i ].X, arrPoints[ i ].Y, z );
+        vecCenter.x += arrPoints[ i ].X / nCount;
+        vecCenter.y += arrPoints[ i ].Y / nCount;
+      }
+
+      if( fillEffect != null )
+      {
+        device.Activate2DPolygons( fillEffect.IsTransparent() );
+        device.ActivateFillEffect( fillEffect );
+
+        for( int i = 0; i < nCount; i++ )
+        {
+          device.Triangle.v1 = vecCenter;
+          device.Triangle.v2 = arrVertices[ i ];
+          device.Triangle.v3 = arrVertices[ ( i + 1 ) % nCount ];
+          device.Triangle.Render();
+        }
+
+        device.Deactivate2DPolygons();
+      }
+
+      if( border != null && border.CanRender() )
+      {
+        device.Activate2DLines( false );
+        device.ActivateLineProperties( border );
+
+        for( int i = 0; i < ( bClosed ? nCount : nCount - 1 ); i++ )
+        {
+          device.Line.v1 = arrVertices[ i ];
+          device.Line.v2 = arrVertices[ ( i + 1 ) % nCount ];
+          device.Line.RenderBorderSinglePass();
+        }
+
+        device.Deactivate2DLines();
+      }
+    }
+
+    /// <summary>
+    /// Fills a rectangle (client coordinates) through the 3D device, with the border when it is
+    /// not null.
+    /// </summary>
+    internal static void RenderRectangleGL( GLDevice device, RectangleF rect, FillEffect fillEffect, LineProperties border )
+    {
+      RenderPolygonGL( device, new PointF[] { new PointF( rect.Left, rect.Top ), new PointF( rect.Right, rect.Top ),
+        new PointF( rect.Right, rect.Bottom ), new PointF( rect.Left, rect.Bottom ) }, 0, fillEffect, border, true );
+    }
+
+    private GraphicsPath CreatePath( Rectangle rect )
+    {
+      GraphicsPath path = new GraphicsPath();
+      int nCut = Math.Min( rect.Width, rect.Height ) / 4;
+
+      switch( m_Style )
+      {
+        case BackplaneStyle.Ellipse:
+          path.AddEllipse( rect );
+          break;
+
+        case BackplaneStyle.CutEdgeRectangle:
+          path.AddPolygon( new Point[]
+            {
+              new Point( rect.Left + nCut, rect.Top ), new Point( rect.Right - nCut, rect.Top ),
+              new Point( rect.Right, rect.Top + nCut ), new Point( rect.Right, rect.Bottom - nCut ),
+              new Point( rect.Right - nCut, rect.Bottom ), new Point( rect.Left + nCut, rect.Bottom ),
+              new Point( rect.Left, rect.Bottom - nCut ), new Point( rect.Left, rect.Top + nCut )
+            } );
+          break;
+
+        case BackplaneStyle.SmoothedCutEdgeRectangle:
+          if( nCut > 0 )
+          {
+            path.AddArc( rect.Left, rect.Top, 2 * nCut, 2 * nCut, 180, 90 );
+            path.AddArc( rect.Right - 2 * nCut, rect.Top, 2 * nCut, 2 * nCut, 270, 90 );
+            path.AddArc( rect.Right - 2 * nCut, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 0, 90 );
+            path.AddArc( rect.Left, rect.Bottom - 2 * nCut, 2 * nCut, 2 * nCut, 90, 90 );
+            path.CloseFigure();
+          }
+          else
+          {
+            path.AddRectangle( rect );
+          }
+          break;
+
+        default:
+          path.AddRectangle( rect );
+          break;
+      }
+
+      return path;
     }
 
     /// <summary>

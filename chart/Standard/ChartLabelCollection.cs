@@ -81,11 +81,18 @@ namespace Xceed.Chart.Standard
     }
 
     /// <summary>
-    /// Draws the labels through the 3D device.
+    /// Draws the labels through the 3D device, anchored as Render2D anchors them.
     /// </summary>
-    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( SceneGL scene )
     {
+      System.Drawing.Size size = scene.CameraSurfaceDimensions;
+
+      foreach( ChartLabel label in this )
+      {
+        Vector position = new Vector( size.Width * label.m_nHorizontalMargin / 100f, size.Height * label.m_nVerticalMargin / 100f, 0 );
+
+        label.m_TextProps.Render( scene, null, position, label.m_sText );
+      }
     }
 
     /// <summary>

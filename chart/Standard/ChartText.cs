@@ -148,11 +148,39 @@ namespace Xceed.Chart.Standard
     }
 
     /// <summary>
-    /// Draws the text at a model point through the 3D device.
+    /// Draws the text at a model point of the view (a client point when view is null) through
+    /// the 3D device, placed, turned and backed as Render2D does it.
     /// </summary>
-    /// <remarks>The OpenGL device is a stand-in that draws nothing, so neither does this.</remarks>
     public void Render( GLDevice device, ViewBase view, Vector position, string sText )
     {
+      if( sText == null || sText.Length == 0 )
+      {
+        return;
+      }
+
+      Vector vecClient = position;
+
+      if( view != null )
+      {
+        device.Project( view, ref position, ref vecClient );
+      }
+
+      SizeF size = MeasureString( device, sText );
+      PointF ptCenter = GetCenterOffset( size );
+      RectangleF rcText = new RectangleF( -size.Width / 2, -size.Height / 2, size.Width, size.Height );
+
+      device.BeginTransform();
+      device.SetTranslationNF( vecClient.x + m_Offset.X + ptCenter.X, vecClient.y + m_Offset.Y + ptCenter.Y, vecClient.z );
+      device.SetRotationNF( -m_fOrientation, 0, 0, 1 );
+
+      if( m_Backplane.m_bVisible )
+      {
+        m_Backplane.Render( device, Rectangle.Inflate( Rectangle.Round( rcText ), m_Backplane.m_Inflate.Width, m_Backplane.m_Inflate.Height ), 0 );
+      }
+
+      device.ActivateFillEffect( m_FillEffect );
+      device.RenderText( sText, m_Font, rcText, StringFormat );
+      device.EndTransform();
     }
 
     /// <summary>
@@ -172,32 +200,12 @@ namespace Xceed.Chart.Standard
 
       Graphics graphics = device.m_Graphics;
       SizeF size = MeasureString( device, sText );
-      double dAngle = m_fOrientation * Math.PI / 180;
-      float fBoxWidth = (float) ( Math.Abs( size.Width * Math.Cos( dAngle ) ) + Math.Abs( size.Height * Math.Sin( dAngle ) ) );
-      float fBoxHeight = (float) ( Math.Abs( size.Width * Math.Sin( dAngle ) ) + Math.Abs( size.Height * Math.Cos( dAngle ) ) );
-      float fCenterX = 0;
-      float fCenterY = 0;
-      HorzAlign horzAlign = m_HorzAlign;
-
-      // A right-to-left text starts at its anchor and runs leftwards.
-      if( ( StringFormat.FormatFlags & StringFormatFlags.DirectionRightToLeft ) != 0 && horzAlign != HorzAlign.Center )
-        horzAlign = ( horzAlign == HorzAlign.Left ) ? HorzAlign.Right : HorzAlign.Left;
-
-      if( horzAlign == HorzAlign.Left )
-        fCenterX = fBoxWidth / 2;
-      else if( horzAlign == HorzAlign.Right )
-        fCenterX = -fBoxWidth / 2;
-
-      if( m_VertAlign == VertAlign.Top )
-        fCenterY = fBoxHeight / 2;
-      else if( m_VertAlign == VertAlign.Bottom )
-        fCenterY = -fBoxHeight / 2;
-
+      PointF ptCenter = GetCenterOffset( size );
       float x = -size.Width / 2;
       float y = -size.Height / 2;
 
       System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
-      graphics.TranslateTransform( position.X + m_Offset.X + fCenterX, position.Y + m_Offset.Y + fCenterY );
+      graphics.TranslateTransform( position.X + m_Offset.X + ptCenter.X, position.Y + m_Offset.Y + ptCenter.Y );
       graphics.RotateTransform( -m_fOrientation );
 
       if( m_Backplane.m_bVisible )
@@ -230,6 +238,35 @@ namespace Xceed.Chart.Standard
       }
 
       graphics.Restore( state );
+    }
+
+    /// <summary>
+    /// Where the centre of the box holding the (turned) text lies from the anchor: the
+    /// alignments tell where the anchor lies on that box.
+    /// </summary>
+    private PointF GetCenterOffset( SizeF size )
+    {
+      double dAngle = m_fOrientation * Math.PI / 180;
+      float fBoxWidth = (float) ( Math.Abs( size.Width * Math.Cos( dAngle ) ) + Math.Abs( size.Height * Math.Sin( dAngle ) ) );
+      float fBoxHeight = (float) ( Math.Abs( size.Width * Math.Sin( dAngle ) ) + Math.Abs( size.Height * Math.Cos( dAngle ) ) );
+      PointF ptCenter = PointF.Empty;
+      HorzAlign horzAlign = m_HorzAlign;
+
+      // A right-to-left text starts at its anchor and runs leftwards.
+      if( ( StringFormat.FormatFlags & StringFormatFlags.DirectionRightToLeft ) != 0 && horzAlign != HorzAlign.Center )
+        horzAlign = ( horzAlign == HorzAlign.Left ) ? HorzAlign.Right : HorzAlign.Left;
+
+      if( horzAlign == HorzAlign.Left )
+        ptCenter.X = fBoxWidth / 2;
+      else if( horzAlign == HorzAlign.Right )
+        ptCenter.X = -fBoxWidth / 2;
+
+      if( m_VertAlign == VertAlign.Top )
+        ptCenter.Y = fBoxHeight / 2;
+      else if( m_VertAlign == VertAlign.Bottom )
+        ptCenter.Y = -fBoxHeight / 2;
+
+      return ptCenter;
     }
 
     /// <summary>

@@ -4,6 +4,7 @@ using System.Drawing;
 using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.Graphics2D;
 using Xceed.Chart.Graphics2D.Shapes;
+using Xceed.Chart.GraphicsGL;
 
 namespace Xceed.Chart.Standard
 {
@@ -54,24 +55,32 @@ namespace Xceed.Chart.Standard
     #region Methods
 
     /// <summary>
-    /// Draws the watermark (only the GDI+ scene draws; the OpenGL device is a stand-in).
+    /// Draws the watermark over its bounds.
     /// </summary>
     internal void Render( GraphicsDeviceBase device )
     {
       GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+      GLDevice deviceGL = device as GLDevice;
 
-      if( deviceGDI == null )
+      if( deviceGDI == null && deviceGL == null )
       {
         return;
       }
 
-      Size size = deviceGDI.CameraSurfaceDimensions;
+      Size size = ( deviceGL != null ) ? deviceGL.CameraSurfaceDimensions : deviceGDI.CameraSurfaceDimensions;
+      RectangleF rect = new RectangleF( size.Width * m_Bounds.X / 100, size.Height * m_Bounds.Y / 100,
+        size.Width * m_Bounds.Width / 100, size.Height * m_Bounds.Height / 100 );
+
+      if( deviceGL != null )
+      {
+        Backplane.RenderRectangleGL( deviceGL, rect, m_FillEffect, null );
+        return;
+      }
 
       deviceGDI.ActivateShadow( null );
       deviceGDI.ActivateFillEffect( m_FillEffect );
       deviceGDI.ActivateLineProperties( null, RenderScaling.NONE );
-      deviceGDI.Rectangle.m_Rect = new RectangleF( size.Width * m_Bounds.X / 100, size.Height * m_Bounds.Y / 100,
-        size.Width * m_Bounds.Width / 100, size.Height * m_Bounds.Height / 100 );
+      deviceGDI.Rectangle.m_Rect = rect;
       deviceGDI.Rectangle.Render();
     }
 

@@ -117,7 +117,7 @@ namespace Xceed.Chart.GraphicsGL
     /// <summary>
     /// Records a primitive with the active fill colour, or line colour for a border.
     /// </summary>
-    internal void Record(string sKind, bool bBorder, Vector[] arrVertices)
+    internal void Record(string sKind, bool bBorder, Vector[] arrVertices, string sText = null)
     {
       Color color = Color.Empty;
       if (bBorder)
@@ -131,7 +131,7 @@ namespace Xceed.Chart.GraphicsGL
       {
         color = m_FillEffect.Color;
       }
-      m_arrRecordedPrimitives.Add(new GLPrimitiveRecord(sKind, bBorder, arrVertices, color));
+      m_arrRecordedPrimitives.Add(new GLPrimitiveRecord(sKind, bBorder, arrVertices, color, sText));
     }
 
     #endregion
@@ -436,6 +436,16 @@ namespace Xceed.Chart.GraphicsGL
     /// <summary>Ends the line pass.</summary>
     public void DeactivateLineRendering()
     {
+    }
+
+    /// <summary>
+    /// Text output: draws the text in the rectangle (under the current transform) with the
+    /// active fill effect. The stand-in records a "Text" primitive: the rectangle's corners, the
+    /// fill colour and the text.
+    /// </summary>
+    public void RenderText(string sText, Font font, RectangleF rect, StringFormat stringFormat)
+    {
+      Record("Text", false, new Vector[] { new Vector(rect.Left, rect.Top, 0), new Vector(rect.Right, rect.Bottom, 0) }, sText);
     }
 
     /// <summary>Sends the queued vertices.</summary>

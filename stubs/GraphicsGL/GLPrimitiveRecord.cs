@@ -16,6 +16,7 @@ namespace Xceed.Chart.GraphicsGL
     private bool m_bBorder;
     private Vector[] m_arrVertices;
     private Color m_Color;
+    private string m_sText;
 
     #endregion
 
@@ -24,8 +25,9 @@ namespace Xceed.Chart.GraphicsGL
     /// <summary>
     /// Creates a record.
     /// </summary>
-    public GLPrimitiveRecord(string sKind, bool bBorder, Vector[] arrVertices, Color color)
+    public GLPrimitiveRecord(string sKind, bool bBorder, Vector[] arrVertices, Color color, string sText = null)
     {
+      m_sText = sText;
       m_sKind = sKind;
       m_bBorder = bBorder;
       m_arrVertices = arrVertices;
@@ -58,6 +60,14 @@ namespace Xceed.Chart.GraphicsGL
     public Vector[] Vertices
     {
       get { return m_arrVertices; }
+    }
+
+    /// <summary>
+    /// The text of a "Text" record; null for other kinds.
+    /// </summary>
+    public string Text
+    {
+      get { return m_sText; }
     }
 
     /// <summary>

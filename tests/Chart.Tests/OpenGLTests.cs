@@ -167,6 +167,34 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void BackgroundWatermarksBackplanesAndTextsGoThroughTheDevice()
+    {
+      using( ChartControl control = MakeGLChart() )
+      {
+        BarSeries bar = (BarSeries)control.Charts[0].Series.Add( SeriesType.Bar );
+        bar.Name = "Sales";
+        bar.Add( 10 );
+        bar.Add( 20 );
+        control.Background.FillEffect.SetSolidColor( Color.Yellow );
+        Watermark watermark = new Watermark();
+        watermark.FillEffect.SetSolidColor( Color.Purple );
+        control.Watermarks.Add( watermark );
+        ChartText header = control.Labels.AddHeader( "Header" ).TextProps;
+        header.Backplane.Visible = true;
+        header.Backplane.FillEffect.SetSolidColor( Color.Aqua );
+        control.Legends[0].Backplane.FillEffect.SetSolidColor( Color.Lime );
+
+        List<GLPrimitiveRecord> records = Render( control );
+        foreach( Color color in new Color[] { Color.Yellow, Color.Purple, Color.Aqua, Color.Lime } )
+          Assert.Contains( records, r => r.Color == color && !r.Border );
+        List<string> texts = OfKind( records, "Text" ).ConvertAll( r => r.Text );
+        Assert.Contains( "Header", texts );
+        Assert.Contains( "Sales", texts );
+        Assert.Contains( "20", texts );
+      }
+    }
+
+    [Fact]
     public void SwitchingTheDeviceTwiceLeavesAWorkingGDIExport()
     {
       using( Form form = new Form() )
