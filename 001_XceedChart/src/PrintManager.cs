@@ -63,7 +63,7 @@ namespace Xceed.Chart
       // Screen dpi is the fallback resolution, and the chart is laid out in screen units.
       Graphics graphics = Graphics.FromHwnd(this.m_ChartControl.Handle);
       SizeF printerResolution = GetPrinterResolution(printDocument, new SizeF(graphics.DpiX, graphics.DpiY));
-      System.Drawing.Printing.PaperSize paperSize = printDocument.PrinterSettings.DefaultPageSettings.PaperSize;
+      System.Drawing.Printing.PaperSize paperSize = printDocument.DefaultPageSettings.PaperSize;
 
       if (printDocument.DefaultPageSettings.Landscape)
       {

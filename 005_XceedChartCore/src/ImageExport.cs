@@ -160,6 +160,16 @@ namespace Xceed.Chart.Core
 			else
 				RenderToBitmap(bitmap);
 
+			// GDI+ under Mono encodes a 16 bpp bitmap right only as BMP, so the file is written from
+			// a 32 bpp copy of its (16 bit) colours.
+			if(Image.GetPixelFormatSize(pixelFormat) == 16)
+			{
+				Bitmap copy = new Bitmap(dimensions.Width, dimensions.Height, PixelFormat.Format32bppArgb);
+				Xceed.Chart.Graphics2D.GraphicsDeviceGDI.CopyPixels(bitmap, copy);
+				bitmap.Dispose();
+				bitmap = copy;
+			}
+
 			// Only JPEG takes the quality setting (0 to 100); other formats use the default
 			// encoder and ignore it.
 			if(imageFormat.Equals(ImageFormat.Jpeg))

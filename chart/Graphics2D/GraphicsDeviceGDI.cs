@@ -144,7 +144,7 @@ namespace Xceed.Chart.Graphics2D
 
       if( lineProps != null && lineProps.CanRender() )
       {
-        m_ActivePen.PrimaryPen = new Pen( lineProps.Color, lineProps.Width );
+        m_ActivePen.PrimaryPen = new Pen( lineProps.Color, lineProps.Width * m_fScale2DObjects );
       }
     }
 
@@ -256,24 +256,47 @@ namespace Xceed.Chart.Graphics2D
     }
 
     /// <summary>
-    /// Copies the pixels of a 32 bit bitmap into a bitmap of another format, both locked as
-    /// 32 bit pixels (GDI+ converts them when the target is unlocked).
+    /// Copies the pixels of a bitmap into a bitmap of another format, both locked as 32 bit
+    /// pixels (GDI+ converts them when the target is unlocked). A 16 bit target gets the colours
+    /// brought to its 5 bits of red and blue and 6 (5-5-5: 5) of green.
     /// </summary>
-    private static void CopyPixels( Bitmap source, Bitmap target )
+    internal static void CopyPixels( Bitmap source, Bitmap target )
     {
       System.Drawing.Rectangle rc = new System.Drawing.Rectangle( 0, 0, target.Width, target.Height );
       BitmapData sourceData = source.LockBits( rc, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb );
       BitmapData targetData = target.LockBits( rc, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb );
       byte[] arrRow = new byte[ rc.Width * 4 ];
+      bool b16Bits = Image.GetPixelFormatSize( target.PixelFormat ) == 16;
+      int nGreenBits = ( target.PixelFormat == PixelFormat.Format16bppRgb565 ) ? 6 : 5;
 
       for( int y = 0; y < rc.Height; y++ )
       {
         System.Runtime.InteropServices.Marshal.Copy( new IntPtr( sourceData.Scan0.ToInt64() + y * sourceData.Stride ), arrRow, 0, arrRow.Length );
+
+        // Blue, green, red and alpha bytes.
+        for( int i = 0; b16Bits && i < arrRow.Length; i += 4 )
+        {
+          arrRow[ i ] = ToLevel( arrRow[ i ], 5 );
+          arrRow[ i + 1 ] = ToLevel( arrRow[ i + 1 ], nGreenBits );
+          arrRow[ i + 2 ] = ToLevel( arrRow[ i + 2 ], 5 );
+        }
+
         System.Runtime.InteropServices.Marshal.Copy( arrRow, 0, new IntPtr( targetData.Scan0.ToInt64() + y * targetData.Stride ), arrRow.Length );
       }
 
       source.UnlockBits( sourceData );
       target.UnlockBits( targetData );
+    }
+
+    /// <summary>
+    /// The colour byte kept to its nBits high bits, which are repeated below them (so that 0
+    /// and 255 stay as they are).
+    /// </summary>
+    private static byte ToLevel( byte nValue, int nBits )
+    {
+      int nLevel = nValue >> ( 8 - nBits );
+
+      return (byte) ( ( nLevel << ( 8 - nBits ) ) | ( nLevel >> ( 2 * nBits - 8 ) ) );
     }
 
     #endregion
@@ -444,7 +467,7 @@ namespace Xceed.Chart.Graphics2D
         return;
       }
 
-      using( Pen pen = new Pen( c_ShadowColor, lineProps.Width ) )
+      using( Pen pen = new Pen( c_ShadowColor, lineProps.Width * m_fScale2DObjects ) )
       {
         m_Graphics.DrawLine( pen, v1.X + c_fShadowOffset, v1.Y + c_fShadowOffset, v2.X + c_fShadowOffset, v2.Y + c_fShadowOffset );
       }

@@ -52,7 +52,7 @@ namespace Xceed.Chart.GraphicsCore
     /// <summary>Draws selection areas.</summary>
     protected SelectionRenderer m_SelectionRenderer;
     /// <summary>Provides fonts to the text drawing.</summary>
-    protected ChartTextRenderer m_TextRenderer = new ChartTextRenderer();
+    protected ChartTextRenderer m_TextRenderer;
 
     #endregion
 
@@ -136,6 +136,7 @@ namespace Xceed.Chart.GraphicsCore
     public GraphicsDeviceBase()
     {
       m_SelectionRenderer = new SelectionRenderer( this );
+      m_TextRenderer = new ChartTextRenderer( this );
     }
 
     /// <summary>
@@ -161,6 +162,7 @@ namespace Xceed.Chart.GraphicsCore
     public virtual void Dispose()
     {
       UnhookMouse();
+      m_TextRenderer.Clear();
       m_RenderSurface = null;
       m_Control = null;
       m_pFormControlCallback = null;

@@ -134,16 +134,17 @@ namespace Xceed.Chart.Standard
     public SizeF MeasureString( GraphicsDeviceBase device, string sText )
     {
       GraphicsDeviceGDI deviceGDI = device as GraphicsDeviceGDI;
+      Font font = device.TextRenderer.GetSharedFont( this ).m_Font;
 
       if( deviceGDI != null && deviceGDI.m_Graphics != null )
       {
-        return deviceGDI.m_Graphics.MeasureString( sText, m_Font, PointF.Empty, StringFormat );
+        return deviceGDI.m_Graphics.MeasureString( sText, font, PointF.Empty, StringFormat );
       }
 
       using( Bitmap bitmap = new Bitmap( 1, 1 ) )
       using( Graphics graphics = Graphics.FromImage( bitmap ) )
       {
-        return graphics.MeasureString( sText, m_Font, PointF.Empty, StringFormat );
+        return graphics.MeasureString( sText, font, PointF.Empty, StringFormat );
       }
     }
 
@@ -179,7 +180,7 @@ namespace Xceed.Chart.Standard
       }
 
       device.ActivateFillEffect( m_FillEffect );
-      device.RenderText( sText, m_Font, rcText, StringFormat );
+      device.RenderText( sText, device.TextRenderer.GetSharedFont( this ).m_Font, rcText, StringFormat );
       device.EndTransform();
     }
 
@@ -199,6 +200,7 @@ namespace Xceed.Chart.Standard
       }
 
       Graphics graphics = device.m_Graphics;
+      Font font = device.TextRenderer.GetSharedFont( this ).m_Font;
       SizeF size = MeasureString( device, sText );
       PointF ptCenter = GetCenterOffset( size );
       float x = -size.Width / 2;
@@ -217,7 +219,7 @@ namespace Xceed.Chart.Standard
       using( GraphicsPath path = new GraphicsPath() )
       {
         // The characters are filled like a shape, so every fill effect applies to them.
-        path.AddString( sText, m_Font.FontFamily, (int) m_Font.Style, graphics.DpiY * m_Font.SizeInPoints / 72,
+        path.AddString( sText, font.FontFamily, (int) font.Style, graphics.DpiY * font.SizeInPoints / 72,
           new RectangleF( x, y, size.Width + 1, size.Height ), StringFormat );
 
         RectangleF bounds = path.GetBounds();
@@ -233,7 +235,7 @@ namespace Xceed.Chart.Standard
 
         if( svgWriter != null )
         {
-          svgWriter.AddText( sText, m_Font, m_FillEffect.Color, new PointF( bounds.Left, y ), graphics.Transform );
+          svgWriter.AddText( sText, font, m_FillEffect.Color, new PointF( bounds.Left, y ), graphics.Transform );
         }
       }
 

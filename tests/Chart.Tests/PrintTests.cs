@@ -10,6 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xceed.Chart;
 using Xceed.Chart.Core;
+using Xceed.Chart.Standard;
 using Xunit;
 using static Chart.Tests.TestUtil;
 
@@ -128,6 +129,38 @@ namespace Chart.Tests
           Assert.True( Count( bitmap, IsRed ) > 0 );
           Assert.Equal( Color.Blue.ToArgb(), bitmap.GetPixel( 2, 2 ).ToArgb() );
         }
+      }
+    }
+
+    [Fact]
+    public void PageBitmapsScaleTextsWithThePrintQualityAndTakeTheChosenPaper()
+    {
+      using( ChartControl control = RedBarChart() )
+      {
+        PrintManager manager = control.PrintManager;
+        ChartText header = control.Labels.AddHeader( "Sales" ).TextProps;
+        header.Font = new Font( "Arial", 30 );
+        header.FillEffect.SetSolidColor( Color.Yellow );
+        // The share of the page bitmap's height that the header's rows take.
+        Func<float, double> headerShare = fScale =>
+        {
+          manager.QualityScale = fScale;
+          using( PrintDocument document = manager.GetPrintDocument() )
+          using( Bitmap bitmap = manager.RenderToBitmap( document ) )
+          {
+            int nRows = 0;
+            for( int y = 0; y < bitmap.Height / 8; y++ )
+              if( Count( bitmap, new Rectangle( 0, y, bitmap.Width, 1 ), c => c.R > 200 && c.G > 200 && c.B < 60 ) > 0 ) nRows++;
+            return (double)nRows / bitmap.Height;
+          }
+        };
+        Assert.InRange( headerShare( 3 ) / headerShare( 1 ), 0.9, 1.1 );
+
+        // Envelope #10 is 4.125 by 9.5 inches, less the 1 inch margins.
+        manager.PaperSize = "Envelope #10";
+        using( PrintDocument document = manager.GetPrintDocument() )
+        using( Bitmap bitmap = manager.RenderToBitmap( document ) )
+          Assert.InRange( (double)bitmap.Width / bitmap.Height, 0.26, 0.3 );
       }
     }
 

@@ -117,10 +117,21 @@ namespace Chart.Tests
             Assert.Equal( 3, RedColumnRuns( bitmap ) );
           }
         }
-        // A 16 bit bitmap is drawn through a 32 bit copy; GDI+ under Mono writes it as BMP.
-        control.ImageExport.SaveToImageFile( Path.Combine( sDir, "chart16.bmp" ), new Size( 400, 300 ), PixelFormat.Format16bppRgb565, ImageFormat.Bmp, 0, false );
-        using( Bitmap bitmap = new Bitmap( Path.Combine( sDir, "chart16.bmp" ) ) )
-          Assert.Equal( 3, RedColumnRuns( bitmap ) );
+        // A 16 bit bitmap is drawn through a 32 bit copy and written in its 5-6-5 colours.
+        foreach( ImageFormat format in new ImageFormat[] { ImageFormat.Bmp, ImageFormat.Gif, ImageFormat.Tiff } )
+        {
+          string sFile = Path.Combine( sDir, "chart16." + format );
+          control.ImageExport.SaveToImageFile( sFile, new Size( 400, 300 ), PixelFormat.Format16bppRgb565, format, 0, false );
+          using( Bitmap bitmap = new Bitmap( sFile ) )
+          {
+            Assert.Equal( 3, RedColumnRuns( bitmap ) );
+            for( int x = 0; x < 400 && format != ImageFormat.Gif; x++ )
+            {
+              Color c = bitmap.GetPixel( x, 150 );
+              Assert.True( c.R >> 5 == ( c.R & 7 ) && c.G >> 6 == ( c.G & 3 ) && c.B >> 5 == ( c.B & 7 ) );
+            }
+          }
+        }
       }
     }
 

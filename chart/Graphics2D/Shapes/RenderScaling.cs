@@ -1,11 +1,12 @@
 namespace Xceed.Chart.Graphics2D.Shapes
 {
   /// <summary>
-  /// Whether a line width is scaled with the 2D objects scale of the device.
+  /// How a line width is scaled beyond the 2D objects scale of the device, which every width
+  /// follows.
   /// </summary>
   public enum RenderScaling
   {
-    /// <summary>The width is used as it is.</summary>
+    /// <summary>No further scaling.</summary>
     NONE
   }
 }
