@@ -574,7 +574,7 @@ namespace Xceed.Chart
 			set
 			{
 				// The new grid is docked, hooked for data source changes and put back with the
-				// splitter and toolbar panel.
+				// series' user control panel, the splitter and toolbar panel.
 				Grid = value;
 				Grid.Dock = DockStyle.Fill;
 
@@ -584,8 +584,9 @@ namespace Xceed.Chart
 				this.Controls.Clear();
 				this.Controls.AddRange ( new System.Windows.Forms.Control[] 
 				{
-					this.splitter3,
 					this.Grid,
+					this.UserControlContainer,
+					this.splitter3,
 					this.ControlPanel} );
 			}
 		}

@@ -22,6 +22,15 @@ namespace Xceed.Chart.Standard
     #region Properties
 
     /// <summary>
+    /// Text of the label.
+    /// </summary>
+    public string Text
+    {
+      get { return m_sText; }
+      set { m_sText = value; }
+    }
+
+    /// <summary>
     /// Appearance of the label's text.
     /// </summary>
     public ChartText TextProps

@@ -55,6 +55,7 @@ namespace Xceed.Chart.Standard
       label.m_sText = sText;
       label.m_nVerticalMargin = nVerticalMargin;
       label.m_TextProps.m_VertAlign = vertAlign;
+      label.m_TextProps.m_Backplane.m_bVisible = true;
 
       Add( label );
 

@@ -31,6 +31,7 @@ namespace Xceed.Chart.Standard
       m_Preview.Height = 120;
       Controls.Add( m_PropertyGrid );
       Controls.Add( m_Preview );
+      m_PropertyGrid.PropertyValueChanged += delegate { m_Preview.Invalidate(); };
     }
 
     #endregion
@@ -38,11 +39,13 @@ namespace Xceed.Chart.Standard
     #region Methods
 
     /// <summary>
-    /// Shows the object in the property grid.
+    /// Shows the object in the property grid and in the preview.
     /// </summary>
     public override void UpdateFromObject( object obj )
     {
       m_PropertyGrid.SelectedObject = obj;
+      m_Preview.m_Object = obj;
+      m_Preview.Invalidate();
     }
 
     /// <summary>

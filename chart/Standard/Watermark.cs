@@ -16,7 +16,8 @@ namespace Xceed.Chart.Standard
   {
     #region Fields
 
-    internal FillEffect m_FillEffect = new FillEffect();
+    // Transparent, so that a new watermark shows nothing until its fill is set.
+    internal FillEffect m_FillEffect = new FillEffect( Color.Transparent );
     internal RectangleF m_Bounds = new RectangleF( 0, 0, 100, 100 );
     internal bool m_bAlwaysOnTop;
 

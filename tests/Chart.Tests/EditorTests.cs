@@ -167,10 +167,14 @@ namespace Chart.Tests
     {
       using( ChartControl control = new ChartControl( false ) )
       {
+        control.Background.FillEffect.SetSolidColor( Color.Blue );
         OnNextDialog( form =>
         {
+          // A new watermark shows nothing until its fill is set.
+          Click( ( (CollectionForm)form ).AddButton );
           Click( ( (CollectionForm)form ).AddButton );
           Watermark watermark = (Watermark)Find<PropertyGrid>( form ).SelectedObject;
+          watermark.Bounds = new RectangleF( 25, 25, 50, 50 );
           watermark.FillEffect.SetSolidColor( Color.Red );
           watermark.AlwaysOnTop = true;
           Press( form, sButton );
@@ -180,7 +184,51 @@ namespace Chart.Tests
         {
           control.ImageExport.RenderToBitmap( bitmap );
           Assert.Equal( sButton == "OK", bitmap.GetPixel( 100, 75 ).ToArgb() == Color.Red.ToArgb() );
+          Assert.Equal( Color.Blue.ToArgb(), bitmap.GetPixel( 3, 3 ).ToArgb() );
         }
+      }
+    }
+
+    [Fact]
+    public void LabelsEditorGivesTheAddedLabelItsText()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        OnNextDialog( form =>
+        {
+          Click( ( (CollectionForm)form ).AddButton );
+          PropertyGrid grid = Find<PropertyGrid>( form );
+          System.ComponentModel.TypeDescriptor.GetProperties( grid.SelectedObject )["Text"].SetValue( grid.SelectedObject, "Quarterly" );
+          Press( form, "OK" );
+        } );
+        Assert.True( Run( () => control.ShowLabelsEditor() ) );
+        Assert.Contains( ">Quarterly</text>", control.ImageExport.RenderSVGDocument( new Size( 300, 200 ), new Xceed.Chart.GraphicsCore.SVG.SVGRenderSettings() ) );
+      }
+    }
+
+    [Fact]
+    public void BackgroundPagePreviewsTheBackground()
+    {
+      using( ChartControl control = new ChartControl( false ) )
+      {
+        control.Background.FillEffect.SetSolidColor( Color.Blue );
+        int nBlue = 0;
+        OnNextDialog( form =>
+        {
+          Xceed.Chart.UIControls.TabControl tabs = Find<Xceed.Chart.UIControls.TabControl>( form, t => t.Name == "ChartControlTab" );
+          tabs.SelectedIndex = 4; // Background
+          EditorPreview preview = Find<BackgroundEditorUC>( form ).m_Preview;
+          using( Bitmap bitmap = new Bitmap( preview.Width, preview.Height ) )
+          {
+            preview.DrawToBitmap( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
+            for( int x = 0; x < bitmap.Width; x++ )
+              for( int y = 0; y < bitmap.Height; y++ )
+                if( bitmap.GetPixel( x, y ).ToArgb() == Color.Blue.ToArgb() ) nBlue++;
+          }
+          Press( form, "Cancel" );
+        } );
+        Run( () => control.ShowEditor() );
+        Assert.True( nBlue > 1000 );
       }
     }
 

@@ -148,7 +148,10 @@ namespace Chart.Tests
     [Fact]
     public void SurfaceSeriesShowsItsGridSizePanel()
     {
+      // Also once the grid is replaced.
+      m_Grid.DataSeriesGrid = new DataSeriesGrid();
       Panel container = m_Grid.Field<Panel>( "UserControlContainer" );
+      Assert.Same( m_Grid, container.Parent );
       Assert.Equal( 0, container.Controls.Count );
 
       GridSurfaceSeries surface = (GridSurfaceSeries)m_Chart.Charts[0].Series.Add( SeriesType.GridSurface );

@@ -227,6 +227,17 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void AddedLabelsStartWithARectangleBackplane()
+    {
+      using( ChartControl control = MakeChart() )
+      {
+        ( (ChartLabel) control.Labels[ 0 ] ).TextProps.Backplane.FillEffect.SetSolidColor( Color.Yellow );
+        using( Bitmap bitmap = Render( control ) )
+          Assert.True( Count( bitmap, new Rectangle( 100, 0, 200, 40 ), Yellow ) > 200 );
+      }
+    }
+
+    [Fact]
     public void FillsLabelsAndTransparency()
     {
       using( ChartControl control = MakeChart() )
