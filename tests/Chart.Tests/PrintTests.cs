@@ -136,10 +136,11 @@ namespace Chart.Tests
     public void PageBitmapsScaleTextsWithThePrintQualityAndTakeTheChosenPaper()
     {
       using( ChartControl control = RedBarChart() )
+      using( Font font = new Font( "Arial", 30 ) )
       {
         PrintManager manager = control.PrintManager;
         ChartText header = control.Labels.AddHeader( "Sales" ).TextProps;
-        header.Font = new Font( "Arial", 30 );
+        header.Font = font;
         header.FillEffect.SetSolidColor( Color.Yellow );
         // The share of the page bitmap's height that the header's rows take.
         Func<float, double> headerShare = fScale =>

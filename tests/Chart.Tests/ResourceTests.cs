@@ -9,9 +9,23 @@ using Xunit;
 
 // Windows Forms under Mono is not safe across threads: the test classes run one after another.
 [assembly: CollectionBehavior( DisableTestParallelization = true )]
+[assembly: Chart.Tests.FinalizeBetweenTests]
 
 namespace Chart.Tests
 {
+  // libgdiplus is not safe against fonts freed on the finalizer thread while texts are drawn, and
+  // Mono's tooltips, grids and property grids leave fonts to it: what the tests before left is
+  // finalized before each test, while no text is drawn.
+  [AttributeUsage( AttributeTargets.Assembly )]
+  public class FinalizeBetweenTestsAttribute : Xunit.Sdk.BeforeAfterTestAttribute
+  {
+    public override void Before( MethodInfo methodUnderTest )
+    {
+      GC.Collect();
+      GC.WaitForPendingFinalizers();
+    }
+  }
+
   public class ResourceTests
   {
     [Fact]
