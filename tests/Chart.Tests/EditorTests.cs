@@ -221,9 +221,7 @@ namespace Chart.Tests
           using( Bitmap bitmap = new Bitmap( preview.Width, preview.Height ) )
           {
             preview.DrawToBitmap( bitmap, new Rectangle( Point.Empty, bitmap.Size ) );
-            for( int x = 0; x < bitmap.Width; x++ )
-              for( int y = 0; y < bitmap.Height; y++ )
-                if( bitmap.GetPixel( x, y ).ToArgb() == Color.Blue.ToArgb() ) nBlue++;
+            nBlue = TestUtil.Count( bitmap, c => c.ToArgb() == Color.Blue.ToArgb() );
           }
           Press( form, "Cancel" );
         } );

@@ -180,7 +180,6 @@ namespace Chart.Tests
         watermark.FillEffect.SetSolidColor( Color.Purple );
         control.Watermarks.Add( watermark );
         ChartText header = control.Labels.AddHeader( "Header" ).TextProps;
-        header.Backplane.Visible = true;
         header.Backplane.FillEffect.SetSolidColor( Color.Aqua );
         control.Legends[0].Backplane.FillEffect.SetSolidColor( Color.Lime );
 
