@@ -38,6 +38,11 @@ namespace Xceed.Chart
         private System.Windows.Forms.ComboBox m_LabelLayoutCombo;
         private System.Windows.Forms.Button m_BtnTitleFont;
         private System.Windows.Forms.FontDialog m_TitleFontDlg;
+        /// <summary>
+        /// Options whose label layout was chosen in the combo since the last load. Only those
+        /// layouts are written to the chart.
+        /// </summary>
+        private System.Collections.Hashtable m_LayoutEdited = new System.Collections.Hashtable();
 
         public PageAxes()
         {
@@ -234,6 +239,7 @@ namespace Xceed.Chart
                 AxisWizardOptions opt = (AxisWizardOptions)m_AxisOptions[nAxis];
 
                 opt.m_nLayoutIndex = m_LabelLayoutCombo.SelectedIndex;
+                m_LayoutEdited[opt] = true;
 
                 UpdateChartFromPage();
             }
@@ -301,6 +307,7 @@ namespace Xceed.Chart
         public void UpdatePageFromChart()
         {
             Xceed.Chart.Core.Chart chart = m_ChartCtrl.Charts[0];
+            m_LayoutEdited.Clear();
             
             WizardAxisMode axismode = GetWizardAxisMode( chart );            
             switch( axismode )
@@ -545,7 +552,8 @@ namespace Xceed.Chart
 
             // The combo index is cast directly, so the layout entries must stay in
             // PredefinedTextLayout order.
-            axis.SetPredefinedTextLayout( (PredefinedTextLayout)opt.m_nLayoutIndex );
+            if( m_LayoutEdited.Contains( opt ) )
+                axis.SetPredefinedTextLayout( (PredefinedTextLayout)opt.m_nLayoutIndex );
 
             // Reverse of the mapping in UpdateOptionsFromAxis. An index outside 0–4 leaves the
             // axis format unchanged.
