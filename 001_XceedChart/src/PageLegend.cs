@@ -299,6 +299,7 @@ namespace Xceed.Chart
 			m_LegendShadowCheck.Checked	   = ( legend.Backplane.Shadow.Type != ShadowType.None );
 			m_PositionCombo.SelectedIndex  = 4;	// Top-right position
 			m_ColorDlg.Color			   = legend.Backplane.FillEffect.Color;
+			m_HeaderEdit.Text			   = legend.Header.Text;
 			
 			m_bIgnoreUpdate = false;
 		}
