@@ -500,6 +500,8 @@ namespace Xceed.Chart
 			this.QualityScaleUpDown.Value = (decimal)m_PrintManager.QualityScale;
 			this.Scale2DObjectsUpDown.Value = (decimal)m_PrintManager.Scale2DObjects;
 			this.AutomaticQualityScaleCheckBox.Checked = m_PrintManager.AutomaticQualityScale;
+			this.PrintGrayScaleCheckBox.Checked = m_PrintManager.PrintGrayScale;
+			this.PrintBackgroundFrameCheckBox.Checked = m_PrintManager.PrintBackgroundFrame;
 
 			int i = m_PrintManager.EnumerateInstalledPrinters( listPrinters );
 
