@@ -957,6 +957,8 @@ namespace HRTreeView
 		/// </summary>
 		void Proxy_GetTreeByDivisionCompleted(object sender, GetTreeByDivisionCompletedEventArgs e)
 		{
+			if (e.Error != null)
+				return;
 			root.Items.Clear();
 			result = e.Result != null ? e.Result.Count() : 0;
 			root.Style = mytreeviewitemUnVisible;
@@ -1262,7 +1264,7 @@ namespace HRTreeView
 
 				else
 				{
-					((Mytreeviewitems)(mynode[i - 1])).Background.Opacity = 0;
+					((Mytreeviewitems)(mynode[mynode.Count - 1])).Background.Opacity = 0;
 					i = -1;
 				}
 
@@ -1359,7 +1361,7 @@ namespace HRTreeView
 				}
 				else if (i > 0)
 				{
-					((Mytreeviewitems)(mynode[i - 1])).Background.Opacity = 0;
+					((Mytreeviewitems)(mynode[mynode.Count - 1])).Background.Opacity = 0;
 					i = -1;
 				}
 			}
@@ -1403,7 +1405,7 @@ namespace HRTreeView
 				}
 				else 
 				{
-					((Mytreeviewitems)(mynode[i + 1])).Background.Opacity = 0;
+					((Mytreeviewitems)(mynode[0])).Background.Opacity = 0;
 					// Set to Count, not Count - 1, because the next press decrements before use.
 					i = mynode.Count;
 				}
