@@ -275,7 +275,8 @@ namespace Xceed.Chart.Core
 		{
 			ReflectorReplicator rep = new ReflectorReplicator();
 			Appearance app = ( Appearance )rep.Replicate( this );
-			app.UpdateBackpointers( this.m_Parent );
+			if( this.m_Parent != null )
+				app.UpdateBackpointers( this.m_Parent );
 			return app;
 		}
 		#endregion
