@@ -86,8 +86,12 @@ namespace Xceed.Chart.Core
       AreaSeries areaSeries = m_AreaSeries;
 
       // Values are divided by the category total, so the result lies between 0 and 1. For example,
-      // values 1, 3 give bands 0-0.25 and 0.25-1. A category total of zero divides by zero.
+      // values 1, 3 give bands 0-0.25 and 0.25-1. A category total of zero gives empty bands at 0.
       dAbsSum = stackGroup.GetAbsSumForCategory( m_nIndex );
+      if( dAbsSum == 0 )
+      {
+        dAbsSum = 1;
+      }
       dSumUptoIndex = stackGroup.GetAbsSumForCategoryUptoIndex( m_nIndex,
         areaSeries.m_nAreaIndexInGroup );
 
