@@ -1281,7 +1281,7 @@ namespace Xceed.Chart.Core
 			switch ( syncAxis.m_AxisOrientation )
 			{
 				case AxisOrientation.Vertical:
-					position = m_arrAxisPositions.GetActiveXAxis();
+					position = m_arrAxisPositions.GetActiveYAxis();
 					break;
 				case AxisOrientation.Horizontal:
 					position = m_arrAxisPositions.GetActiveXAxis();
