@@ -85,12 +85,12 @@ namespace Xceed.Chart.Core
     }
 
     /// <summary>
-    /// A step of 0 would never advance the loop, so it leaves no ticks.
+    /// A step of 0 or less would never reach the max, so it leaves no ticks.
     /// </summary>
     internal void CalculateMajorTicksMonths()
     {
       m_arrMajorTicks.Clear();
-      if( m_nMonthsStep == 0 )
+      if( m_nMonthsStep <= 0 )
         return;
 
       ConvertToDateTimeMinMax();
