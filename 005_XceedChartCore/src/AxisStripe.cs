@@ -218,8 +218,8 @@ namespace Xceed.Chart.Core
       // The axis and the collection are resolved through the parent chain and may be null if it
       // reaches neither type.
       m_Parent = parent;
-      m_Axis = (Axis)m_Parent.ConvertTo( typeof( Axis ) );
-      m_AxisStripeCollection = (AxisStripeCollection)m_Parent.ConvertTo( typeof( AxisStripeCollection ) );
+      m_Axis = m_Parent != null ? (Axis)m_Parent.ConvertTo( typeof( Axis ) ) : null;
+      m_AxisStripeCollection = m_Parent != null ? (AxisStripeCollection)m_Parent.ConvertTo( typeof( AxisStripeCollection ) ) : null;
       ReflectorReplicator replicator = new ReflectorReplicator();
       replicator.UpdateBackpointers( this, this );
     }
