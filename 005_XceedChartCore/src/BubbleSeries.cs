@@ -94,8 +94,12 @@ namespace Xceed.Chart.Core
 
         internal override bool BeforeRender(SceneGL scene)
         {
-            // The base result is ignored here, so the 3D path always goes on to compute the scale.
-            base.BeforeRender(scene);
+            // If the base 3D preparation fails, the scale is left alone and the series does not
+            // render.
+            if (!base.BeforeRender(scene))
+            {
+                return false;
+            }
             this.CalculateBubbleScale();
             // The primitive is cached on the scene once per render, and RenderDataPoint reuses it
             // for every bubble.
