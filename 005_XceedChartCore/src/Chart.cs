@@ -734,10 +734,10 @@ namespace Xceed.Chart.Core
 		public void UpdateBackpointers(IRebindableParent parent)
 		{
 			m_Parent = parent;
-			// m_Parent must be non-null here; the control and collection are looked up through it
+			// m_Parent may be null; the control and collection are looked up through it
 			// and may come back null.
-			m_ChartControl = (ChartControlBase)m_Parent.ConvertTo(typeof(ChartControlBase));
-			m_ChartCollection = (ChartCollection)m_Parent.ConvertTo(typeof(ChartCollection));
+			m_ChartControl = (ChartControlBase)ConvertTo(typeof(ChartControlBase));
+			m_ChartCollection = (ChartCollection)ConvertTo(typeof(ChartCollection));
 			
 			ReflectorReplicator replicator = new ReflectorReplicator();
 			replicator.UpdateBackpointers(this, this);
