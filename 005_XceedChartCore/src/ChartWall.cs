@@ -505,6 +505,8 @@ namespace Xceed.Chart.Core
 				Vector O =  new Vector( 0, m_Chart.m_fOuterBeginY, m_Chart.m_fOuterBeginZ );
 				Vector Ox = new Vector( 0, m_Chart.m_fEndY, m_Chart.m_fOuterBeginZ );
 				Vector Oy = new Vector( 0, m_Chart.m_fOuterBeginY, m_Chart.m_fOuterEndZ );
+
+				scene.CurrentTexture.SetTextureGenerationPlanes( ref O, ref Ox, ref Oy );
 			}
 		}
 		/// <summary>
@@ -531,6 +533,8 @@ namespace Xceed.Chart.Core
 				Vector O =  new Vector( m_Chart.m_fOuterBeginX, 0, m_Chart.m_fOuterBeginZ );
 				Vector Ox = new Vector( m_Chart.m_fOuterBeginX, 0, m_Chart.m_fOuterEndZ );
 				Vector Oy = new Vector( m_Chart.m_fOuterEndX, 0, m_Chart.m_fOuterBeginZ );
+
+				scene.CurrentTexture.SetTextureGenerationPlanes( ref O, ref Ox, ref Oy );
 			}
 		}
 
