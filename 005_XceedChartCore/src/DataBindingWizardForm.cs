@@ -328,12 +328,12 @@ namespace Xceed.Chart.Core
 			else
 			{
 				this.m_CurrChart = this.m_ChartControlBase.m_Charts[ num ];
-				if( ( ( this.comboBoxDataSource.SelectedIndex + 1 ) != this.m_CurrChart.m_nDataSourceIndex ) || ( this.m_CurrDataScheme == null ) )
+				if( ( ( this.comboBoxDataSource.SelectedIndex - 1 ) != this.m_CurrChart.m_nDataSourceIndex ) || ( this.m_CurrDataScheme == null ) )
 				{
 					// The scheme is fetched here because the combo assignment below may not change
 					// the index and so may not raise its handler.
 					this.m_CurrDataScheme = this.m_ChartControlBase.m_DataBindingManager.GetDataScheme( this.m_CurrChart.m_nDataSourceIndex );
-					if( ( this.m_CurrChart.m_nDataSourceIndex > -1 ) && ( this.m_CurrChart.m_nDataSourceIndex <= this.comboBoxDataSource.Items.Count ) )
+					if( ( this.m_CurrChart.m_nDataSourceIndex > -1 ) && ( this.m_CurrChart.m_nDataSourceIndex < this.comboBoxDataSource.Items.Count - 1 ) )
 					{
 						this.comboBoxDataSource.SelectedIndex = this.m_CurrChart.m_nDataSourceIndex + 1;
 					}
