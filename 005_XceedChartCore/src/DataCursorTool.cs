@@ -131,22 +131,9 @@ namespace Xceed.Chart.Core
 		{
 			if( m_nDataCursorMode == DataCursorMode.MouseDrag )				
 			{
-				 // The lines jump to the cursor before the originals are saved. This is safe
-				 // because the button-down path in OnMouseAction has already moved them, so what
-				 // is saved is the cursor position, not the value from before the press.
+				 // The original values were saved by the button-down path in OnMouseAction,
+				 // before the lines moved to the cursor.
 				 SynchronizeWithAxes( ref eventDescription );
-
-				if( m_nHorizontalAxisConstLineIndex < this.m_HorzAxis.ConstLines.Count &&
-					 m_nHorizontalAxisConstLineIndex >= 0 )
-				{				
-					m_fHoriztonalConstLineValue = this.m_HorzAxis.ConstLines[ m_nHorizontalAxisConstLineIndex ].Value;				
-				}
-
-				if( m_nVerticalAxisConstLineIndex < this.m_VertAxis.ConstLines.Count &&
-					 m_nVerticalAxisConstLineIndex >= 0 )
-				{				
-					m_fVerticalConstLineValue = this.m_VertAxis.ConstLines[ m_nVerticalAxisConstLineIndex ].Value;					
-				}
 
 				base.OnBeginDrag( ref eventDescription );
 			}
@@ -172,6 +159,21 @@ namespace Xceed.Chart.Core
 			if( ( m_nDataCursorMode == DataCursorMode.MouseDrag && eventDescription.m_nMouseAction == MouseAction.ButtonDown ) ||
 				 ( m_nDataCursorMode == DataCursorMode.MouseMove && eventDescription.m_nMouseAction == MouseAction.Move ) )
 			{                
+				if( m_nDataCursorMode == DataCursorMode.MouseDrag && Init( ref eventDescription ) )
+				{
+					if( m_nHorizontalAxisConstLineIndex < this.m_HorzAxis.ConstLines.Count &&
+						 m_nHorizontalAxisConstLineIndex >= 0 )
+					{				
+						m_fHoriztonalConstLineValue = this.m_HorzAxis.ConstLines[ m_nHorizontalAxisConstLineIndex ].Value;				
+					}
+
+					if( m_nVerticalAxisConstLineIndex < this.m_VertAxis.ConstLines.Count &&
+						 m_nVerticalAxisConstLineIndex >= 0 )
+					{				
+						m_fVerticalConstLineValue = this.m_VertAxis.ConstLines[ m_nVerticalAxisConstLineIndex ].Value;					
+					}
+				}
+
 				SynchronizeWithAxes( ref eventDescription );
 			}
 			else	// The default mode
