@@ -708,7 +708,7 @@ namespace Xceed.Chart.Core
           else if( this.IsIntegerType( objIn.GetType() ) )
           {
             // The integer is read as a packed ARGB value.
-            objOut =  new FillEffect( Color.FromArgb( (int)objIn ) );
+            objOut =  new FillEffect( Color.FromArgb( unchecked( (int)System.Convert.ToInt64( objIn ) ) ) );
           }
             
           break;
@@ -736,7 +736,7 @@ namespace Xceed.Chart.Core
           }
           else if( this.IsIntegerType( objIn.GetType() ) )
           {
-            objOut = new LineProperties( 1, Color.FromArgb( (int)objIn ) );
+            objOut = new LineProperties( 1, Color.FromArgb( unchecked( (int)System.Convert.ToInt64( objIn ) ) ) );
           }
           break;
 
@@ -879,7 +879,9 @@ namespace Xceed.Chart.Core
             return( this.m_EmptyDataPoints.m_sLabel );
 
         case DataSeriesType.Bool:
-          // Bool points are assumed to be non-empty here; the cast requires a bool.
+          // Empty bool points show the empty data point label; other points hold a bool.
+          if( this[index] == System.DBNull.Value )
+            return( this.m_EmptyDataPoints.m_sLabel );
           if( (bool)this[index] == false )
             return( "false" );
           else
