@@ -63,6 +63,10 @@ namespace Xceed.Chart.Core
       {
         MessageBox.Show( "Select Microsoft Excel file first.", "No File Selected", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
       }
+      else if ( this.comboBoxWorksheets.SelectedItem == null )
+      {
+        MessageBox.Show( "Select a worksheet first.", "No Worksheet Selected", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+      }
       else
       {
         this.ConfigureDataAdapter();
