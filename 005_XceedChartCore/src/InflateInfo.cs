@@ -33,22 +33,19 @@ namespace Xceed.Chart.Core
 
 		private void ApplyEqualScaleInflate(double dScaleInflate)
 		{
-			// If the value exceeds either bound, both bounds become this value, and a larger other
-			// bound is lowered to it.
-			if(dScaleInflate > m_dScaleMax || dScaleInflate > m_dScaleMin)
-			{
+			// Each bound is raised to this value if it is smaller; a larger bound is kept.
+			if(dScaleInflate > m_dScaleMax)
 				m_dScaleMax = dScaleInflate;
+			if(dScaleInflate > m_dScaleMin)
 				m_dScaleMin = dScaleInflate;
-			}
 		}
 
 		private void ApplyEqualSizeInflate(float fSizeInflate)
 		{
-			if(fSizeInflate > m_fSizeMax || fSizeInflate > m_fSizeMin)
-			{
+			if(fSizeInflate > m_fSizeMax)
 				m_fSizeMax = fSizeInflate;
+			if(fSizeInflate > m_fSizeMin)
 				m_fSizeMin = fSizeInflate;
-			}
 		}
 
 		/// <summary>
