@@ -449,8 +449,8 @@ namespace Xceed.Chart.Core
 		public virtual void UpdateBackpointers( IRebindableParent parent )
         {
             m_Parent = parent;
-            // Requires a non-null parent. The collection is found by walking the parent chain.
-            m_LegendCollection = (LegendCollection)m_Parent.ConvertTo(typeof(LegendCollection));
+            // The collection is found by walking the parent chain. Without a parent there is none.
+            m_LegendCollection = m_Parent != null ? (LegendCollection)m_Parent.ConvertTo(typeof(LegendCollection)) : null;
             ReflectorReplicator reflector = new ReflectorReplicator();
             reflector.UpdateBackpointers(this, this);
         }
