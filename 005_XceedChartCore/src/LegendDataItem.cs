@@ -544,11 +544,11 @@ namespace Xceed.Chart.Core
 											fH );
 				}
 
-				// The shift is applied in both directions, unlike the GL path, which subtracts it
-				// in left-to-right layout.
+				// The shift moves the mark inward in both directions, as in the GL path, which
+				// subtracts it in left-to-right layout.
 				if( m_LineProps.CanRender() )
 				{
-					pPrimitive.m_Rect.X += m_LegendData.m_nScaledMarkSize;
+					pPrimitive.m_Rect.X += ( m_rightToLeft == RightToLeft.No ) ? -m_LegendData.m_nScaledMarkSize : m_LegendData.m_nScaledMarkSize;
 				}
 
 				// The fill is set before the 1-pixel widening so the widened rectangle is drawn
