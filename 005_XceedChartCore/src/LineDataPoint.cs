@@ -129,7 +129,7 @@ protected void CalculateYDimCoordinatesForStackedPercentLine()
 
     // This gives a fraction from 0 to 1, not a percent. For the second line in the example, (2 +
     // 1) / 6 = 0.5, and for the third, 6 / 6 = 1.
-    m_fYEnd = m_fYBegin = m_LineSeries.m_VerticalAxis.GetValueCoordinate( dSumThisCategory / dSumAbsThisCategory );
+    m_fYEnd = m_fYBegin = m_LineSeries.m_VerticalAxis.GetValueCoordinate( dSumAbsThisCategory == 0 ? 0 : dSumThisCategory / dSumAbsThisCategory );
 }
 
 public override void CalculateZDimCoordinates()
