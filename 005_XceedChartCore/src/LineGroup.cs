@@ -74,6 +74,7 @@ internal class LineGroup : ICloneable
             {
                 // The series was just appended, so its position is Count - 1.
                 nLineIndexInGroup = ((ArrayList)m_StackGroup.m_arrSeries).Count - 1;
+                bExitIt = true;
             }
         }
     }
