@@ -46,7 +46,8 @@ namespace Xceed.Chart.Core
       Markers clone = (Markers)replicator.Replicate( this );
       // The copy takes the same parent as the original, so its chart link resolves to the same
       // chart.
-      clone.UpdateBackpointers( m_Parent );
+      if( m_Parent != null )
+        clone.UpdateBackpointers( m_Parent );
       return clone;
     }
     #endregion
