@@ -314,6 +314,17 @@ namespace Xceed.Chart.Core
 
     internal virtual bool BeforeRender2D( SceneGDI scene )
     {
+      if( m_Values.Count != 0)
+      {
+        DataSeriesSubset subset = new DataSeriesSubset();
+        subset.AddRange( 0, m_Values.Count - 1 );
+        m_dTotal = m_Values.Evaluate( "SUM", subset );
+      }
+      else
+      {
+        m_dTotal = 0.0;
+      }
+
       return true;
     }
 
