@@ -1362,9 +1362,9 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 
 		// Chart, control and collection are resolved through the parent chain. Each is null if no
 		// ancestor converts to that type.
-		this.m_Chart = (Chart) this.m_Parent.ConvertTo(typeof(Chart));
-		this.m_ChartControl = (ChartControlBase) this.m_Parent.ConvertTo(typeof(ChartControlBase));
-		this.m_SeriesCollection = (SeriesCollection) this.m_Parent.ConvertTo(typeof(SeriesCollection));
+		this.m_Chart = (this.m_Parent == null) ? null : (Chart) this.m_Parent.ConvertTo(typeof(Chart));
+		this.m_ChartControl = (this.m_Parent == null) ? null : (ChartControlBase) this.m_Parent.ConvertTo(typeof(ChartControlBase));
+		this.m_SeriesCollection = (this.m_Parent == null) ? null : (SeriesCollection) this.m_Parent.ConvertTo(typeof(SeriesCollection));
 		
 		ReflectorReplicator rp = new ReflectorReplicator();
 		rp.UpdateBackpointers(this,this);
