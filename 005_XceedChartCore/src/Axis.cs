@@ -201,7 +201,8 @@ namespace Xceed.Chart.Core
 			ReflectorReplicator refl = new ReflectorReplicator();
 			Axis clone = ( Axis ) refl.Replicate( this );
 
-			clone.UpdateBackpointers( m_Parent );
+			if( m_Parent != null )
+				clone.UpdateBackpointers( m_Parent );
 			clone.m_Scale = clone.GetScaleFromMode();
 
 			return clone;

@@ -60,7 +60,8 @@ namespace Xceed.Chart.Core
         {
             ReflectorReplicator replicator = new ReflectorReplicator( );
             AxisRuler ruler = ( AxisRuler ) replicator.Replicate( this );
-            ruler.UpdateBackpointers( m_Parent );
+            if( m_Parent != null )
+                ruler.UpdateBackpointers( m_Parent );
             return ruler;
         }
 

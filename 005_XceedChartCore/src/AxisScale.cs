@@ -108,7 +108,8 @@ namespace Xceed.Chart.Core
     {
       ReflectorReplicator replicator = new ReflectorReplicator();
       AxisScale axisScale = (AxisScale)replicator.Replicate( this );
-      axisScale.UpdateBackpointers( m_Parent );
+      if( m_Parent != null )
+        axisScale.UpdateBackpointers( m_Parent );
       return axisScale;
     }
 

@@ -270,7 +270,8 @@ namespace Xceed.Chart.Core
 			// owner of the source wall.
 			ReflectorReplicator rr = new ReflectorReplicator( );
 			ChartWall newWall = (ChartWall)rr.Replicate( this );
-			newWall.UpdateBackpointers( m_Parent );
+			if( m_Parent != null )
+				newWall.UpdateBackpointers( m_Parent );
 			return newWall;
 		}
 

@@ -39,9 +39,9 @@ namespace Xceed.Chart.Core
       // The replicator copies the object graph, but the non-serialized parent and series links are
       // not meant to carry over, so they are rebound to this instance's parent right after.
       SeriesInteractivity nX = (SeriesInteractivity) Replicator.Replicate((object) this);
-      // The clone shares this object's parent; when m_Parent is null, UpdateBackpointers
-      // dereferences it and throws.
-      nX.UpdateBackpointers(m_Parent);
+      // The clone shares this object's parent; without a parent it stays unbound.
+      if (m_Parent != null)
+        nX.UpdateBackpointers(m_Parent);
       return nX;
     }
 
@@ -632,7 +632,8 @@ namespace Xceed.Chart.Core
         SeriesLegend series = (SeriesLegend) replicator.Replicate( this );
         // The clone is rebound to the same parent, since the replicated copy carries no
         // non-serialized links.
-        series.UpdateBackpointers( this.m_Parent );
+        if( this.m_Parent != null )
+          series.UpdateBackpointers( this.m_Parent );
         return( series );
       }
 
