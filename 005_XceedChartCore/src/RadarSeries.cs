@@ -42,7 +42,7 @@ namespace Xceed.Chart.Core
           m_Chart.m_fEndY );
       }
 
-      return true;
+      return base.BeforeRender2D( scene );
     }
     
     [ EditorBrowsable( EditorBrowsableState.Never ) ]
