@@ -76,6 +76,11 @@ namespace Chart.Tests
         float x0 = texts[ first.ToShortDateString() ].X, x5 = texts[ first.AddDays( 5 ).ToShortDateString() ].X;
         Near( 5 * ( x5 - x0 ), texts[ first.AddDays( 25 ).ToShortDateString() ].X - x0, 2 );
         Assert.True( x5 > x0 );
+
+        // A month step that never reaches the end draws no month ticks.
+        axis.DateTimeScale.MajorTickMode = MajorTickModeDateTime.Months;
+        axis.DateTimeScale.MonthsStep = -1;
+        Assert.DoesNotContain( first.AddMonths( -1 ).ToShortDateString(), Texts( control ).Keys );
       }
     }
 

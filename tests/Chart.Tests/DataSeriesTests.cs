@@ -80,11 +80,13 @@ namespace Chart.Tests
       DataSeries bools = new DataSeries( DataSeriesType.Bool, "b", DataSeriesMask.None );
       bools.AddRange( new object[] { 0, 3, "true", "maybe" } );
       Assert.Equal( new object[] { false, true, true, DBNull.Value }, bools.ToArray() );
+      Assert.Equal( new EmptyDataPoints().m_sLabel, bools.GetFormattedValue( 3 ) );
 
       DataSeries fills = new DataSeries( DataSeriesType.FillEffect, "f", DataSeriesMask.FillEffects );
-      fills.AddRange( new object[] { Color.Green, "Blue", Color.Red.ToArgb() } );
-      Assert.Equal( new[] { Color.Green.ToArgb(), Color.Blue.ToArgb(), Color.Red.ToArgb() },
-        new[] { ( (FillEffect)fills[0] ).Color.ToArgb(), ( (FillEffect)fills[1] ).Color.ToArgb(), ( (FillEffect)fills[2] ).Color.ToArgb() } );
+      // An ARGB integer of any width, such as a database's bigint column, is a colour.
+      fills.AddRange( new object[] { Color.Green, "Blue", Color.Red.ToArgb(), 0xFF0000FFL } );
+      Assert.Equal( new[] { Color.Green.ToArgb(), Color.Blue.ToArgb(), Color.Red.ToArgb(), Color.Blue.ToArgb() },
+        new[] { ( (FillEffect)fills[0] ).Color.ToArgb(), ( (FillEffect)fills[1] ).Color.ToArgb(), ( (FillEffect)fills[2] ).Color.ToArgb(), ( (FillEffect)fills[3] ).Color.ToArgb() } );
 
       DataSeries cursors = new DataSeries( DataSeriesType.CursorType, "c", DataSeriesMask.Cursors );
       cursors.AddRange( new object[] { 3, 28 } );

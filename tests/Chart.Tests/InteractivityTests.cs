@@ -159,6 +159,26 @@ namespace Chart.Tests
     }
 
     [Fact]
+    public void EscapeDuringADataCursorDragPutsTheLinesBackWhereTheyWereBeforeThePress()
+    {
+      using( Form form = new Form() )
+      {
+        DataCursorTool tool = new DataCursorTool();
+        tool.DataCursorMode = DataCursorMode.MouseDrag;
+        ChartControl control = MakeChart( form, tool );
+        AxisConstLine vertLine = control.Charts[ 0 ].Axis( StandardAxis.MainVertical ).ConstLines.Add();
+        vertLine.Value = 5;
+        tool.VerticalAxisConstLineIndex = 0;
+
+        control.OnMouseDownFCC( At( MouseButtons.Left, 205, 103 ) );
+        control.OnMouseMoveFCC( At( MouseButtons.Left, 205, 183 ) );
+        Assert.InRange( vertLine.Value, 9.5, 10.5 );
+        Assert.True( control.m_BaseControl.ProcessDialogKey( Keys.Escape ) );
+        Assert.Equal( 5, vertLine.Value );
+      }
+    }
+
+    [Fact]
     public void DataPanShiftsTheFixedPageWithinTheScale()
     {
       using( Form form = new Form() )

@@ -170,10 +170,12 @@ namespace Chart.Tests
     {
       using( ChartControl control = RedBarChart() )
       {
+        control.PrintManager.PrintBackgroundFrame = true;
         int nPreviewRed = 0;
         Action<Form> print = form =>
         {
           Assert.Equal( "Chart Print Manager", form.Text );
+          Assert.True( Find<CheckBox>( form, "PrintBackgroundFrameCheckBox" ).Checked );
           Control preview = form.Controls["PrintPreviewControl"];
           using( Bitmap shot = new Bitmap( preview.Width, preview.Height ) )
           {
@@ -185,7 +187,11 @@ namespace Chart.Tests
         };
 
         using( Bitmap page = PrintedPage( () => WithDialogs( () => control.PrintManager.ShowDialog(), print ), 1 ) )
+        {
           Assert.True( Count( page, IsRed ) > page.Width * page.Height / 20 );
+          // The background frame the manager was set to print reaches the page.
+          Assert.True( Count( page, c => c.B > 180 && c.R < 90 && c.G < 90 ) > page.Width * page.Height / 10 );
+        }
         Assert.True( nPreviewRed > 1000 );
       }
     }

@@ -94,6 +94,17 @@ namespace Chart.Tests
           foreach( Rectangle box in Boxes( bitmap, Red ) )
             Assert.True( Count( bitmap, new Rectangle( box.Left, box.Top - 20, box.Width, 20 ), Dark ) > 20 );
       }
+
+      using( ChartControl control = NewChart() )
+      {
+        // A percent label gives the bar's share of its series' total.
+        BarSeries bars = Add<BarSeries>( control, SeriesType.Bar, Color.Red, 10, 30 );
+        bars.DataLabels.Mode = DataLabelsMode.Every;
+        bars.DataLabels.Format = "<percent>";
+        string sSvg = control.ImageExport.RenderSVGDocument( new Size( 400, 300 ), new Xceed.Chart.GraphicsCore.SVG.SVGRenderSettings() );
+        Assert.Contains( ">" + bars.PercentValueFormatting.FormatValue( 0.25 ) + "<", sSvg );
+        Assert.Contains( ">" + bars.PercentValueFormatting.FormatValue( 0.75 ) + "<", sSvg );
+      }
     }
 
     [Fact]

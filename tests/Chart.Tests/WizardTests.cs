@@ -102,9 +102,14 @@ namespace Chart.Tests
         control.Charts[0].Series.Add( SeriesType.Bar );
         control.Legends[0].Mode = LegendMode.None;
         control.Background.FrameType = FrameType.None;
+        control.Legends[0].Header.Text = "Keys";
+        control.Charts[0].Axis( StandardAxis.PrimaryX ).SetPredefinedTextLayout( PredefinedTextLayout.Staggered2 );
 
         RunWizard( control, wizard => wizard.m_FinishButton.PerformClick() );
 
+        // What the pages cannot show is kept: the legend header and the staggered labels.
+        Assert.Equal( "Keys", control.Legends[0].Header.Text );
+        Assert.True( control.Charts[0].Axis( StandardAxis.PrimaryX ).m_bStaggerTexts );
         Assert.Equal( LegendMode.Normal, control.Legends[0].Mode );
         Assert.Equal( FrameType.Standard, control.Background.FrameType );
         Assert.Equal( PredefinedStandardFrame.SingleFixed, control.Background.StandardFrame.m_Style );
