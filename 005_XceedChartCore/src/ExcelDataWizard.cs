@@ -139,21 +139,20 @@ namespace Xceed.Chart.Core
       command.Connection = connection;
       // GetCurSheet reads the name back up to its '$'. Example: sheet "Sheet1$" with From "A1" and
       // To "B2" gives "Select * From [Sheet1$A1:B2]".
-      string str = this.comboBoxWorksheets.SelectedItem.ToString();
+      string table = this.comboBoxWorksheets.SelectedItem.ToString();
       if ( !this.checkBoxAutoRange.Checked )
       {
         // Any "]" is removed so the range text cannot close the bracketed table name early.
-        str = ( ( str + this.textBoxFrom.Text.Replace( "]", "" ) ) + ":" ) + this.textBoxTo.Text.Replace( "]", "" );
+        table = ( ( table + this.textBoxFrom.Text.Replace( "]", "" ) ) + ":" ) + this.textBoxTo.Text.Replace( "]", "" );
       }
-      command.CommandText = "Select * From [" + str + "]";
+      command.CommandText = "Select * From [" + table + "]";
       // Uses the same provider and extended property as GetExcelSheetNames, so the sheet listed is
       // the sheet queried.
       OleDbConnectionStringBuilder builder = new OleDbConnectionStringBuilder();
       builder.Provider = "Microsoft.Jet.OLEDB.4.0";
       builder.DataSource = this.openFileDialog1.FileName;
       builder[ "Extended Properties" ] = "Excel 8.0";
-      string str2 = builder.ConnectionString;
-      connection.ConnectionString = str2;
+      connection.ConnectionString = builder.ConnectionString;
     }
 
     protected override void Dispose( bool disposing )
@@ -176,18 +175,18 @@ namespace Xceed.Chart.Core
         // The error is ignored and the defaults from AfterOpenFile stay.
         try
         {
-          string str;
-          string str2;
+          string from;
+          string to;
           string text = this.m_OleDbDataAdapter.SelectCommand.CommandText;
-          string curSheet = this.GetCurSheet( text, out str, out str2 );
+          string curSheet = this.GetCurSheet( text, out from, out to );
           this.comboBoxWorksheets.SelectedItem = curSheet;
           // A non-null from means a range was stored. Unchecking the box also enables the From and
           // To boxes through CheckedChanged.
-          if ( str != null )
+          if ( from != null )
           {
             this.checkBoxAutoRange.Checked = false;
-            this.textBoxFrom.Text = str;
-            this.textBoxTo.Text = str2;
+            this.textBoxFrom.Text = from;
+            this.textBoxTo.Text = to;
           }
         }
         catch ( Exception )
@@ -204,17 +203,17 @@ namespace Xceed.Chart.Core
     {
       from = null;
       to = null;
-      int index = SQLStatement.IndexOf( '[' );
-      int length = SQLStatement.IndexOf( ']' );
-      int num3 = SQLStatement.IndexOf( '$' );
-      string str = SQLStatement.Substring( index + 1, num3 - index );
-      if ( ( num3 + 1 ) != length )
+      int openIndex = SQLStatement.IndexOf( '[' );
+      int closeIndex = SQLStatement.IndexOf( ']' );
+      int dollarIndex = SQLStatement.IndexOf( '$' );
+      string sheet = SQLStatement.Substring( openIndex + 1, dollarIndex - openIndex );
+      if ( ( dollarIndex + 1 ) != closeIndex )
       {
-        int num4 = SQLStatement.IndexOf( ':' );
-        from = SQLStatement.Substring( num3 + 1, ( num4 - num3 ) - 1 );
-        to = SQLStatement.Substring( num4 + 1, ( length - num4 ) - 1 );
+        int colonIndex = SQLStatement.IndexOf( ':' );
+        from = SQLStatement.Substring( dollarIndex + 1, ( colonIndex - dollarIndex ) - 1 );
+        to = SQLStatement.Substring( colonIndex + 1, ( closeIndex - colonIndex ) - 1 );
       }
-      return str;
+      return sheet;
     }
 
     /// <summary>
@@ -225,7 +224,7 @@ namespace Xceed.Chart.Core
     {
       OleDbConnection connection = null;
       DataTable oleDbSchemaTable = null;
-      string[] strArray;
+      string[] result;
       try
       {
         OleDbConnectionStringBuilder builder = new OleDbConnectionStringBuilder();
@@ -240,18 +239,18 @@ namespace Xceed.Chart.Core
           // The finally block still runs on this early return, so the connection is closed.
           return null;
         }
-        string[] strArray2 = new string[ oleDbSchemaTable.Rows.Count ];
-        int num = 0;
+        string[] sheetNames = new string[ oleDbSchemaTable.Rows.Count ];
+        int i = 0;
         foreach ( DataRow row in oleDbSchemaTable.Rows )
         {
-          strArray2[ num ] = row[ "TABLE_NAME" ].ToString();
-          num++;
+          sheetNames[ i ] = row[ "TABLE_NAME" ].ToString();
+          i++;
         }
-        strArray = strArray2;
+        result = sheetNames;
       }
       catch
       {
-        strArray = null;
+        result = null;
       }
       finally
       {
@@ -265,7 +264,7 @@ namespace Xceed.Chart.Core
           oleDbSchemaTable.Dispose();
         }
       }
-      return strArray;
+      return result;
     }
 
 
