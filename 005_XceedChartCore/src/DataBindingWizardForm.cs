@@ -91,23 +91,23 @@ namespace Xceed.Chart.Core
 			{
 				IDbConnection connection = currentDataSource.SelectCommand.Connection;
 				IComponent component = null;
-				bool flag = false;
+				bool bConnectionShared = false;
 				// The connection is destroyed only when no other listed adapter uses the same
 				// connection object.
-				foreach( object obj2 in this.listBoxDataSources.Items )
+				foreach( object item in this.listBoxDataSources.Items )
 				{
-					component = this.m_DesignerHost.Container.Components[ obj2.ToString() ];
+					component = this.m_DesignerHost.Container.Components[ item.ToString() ];
 					if( ( component != this.m_CurrentDataSource ) && ( component is DbDataAdapter ) )
 					{
-						IDbDataAdapter adapter2 = component as IDbDataAdapter;
-						if( ( ( adapter2.SelectCommand != null ) && ( adapter2.SelectCommand.Connection != null ) ) && ( adapter2.SelectCommand.Connection == connection ) )
+						IDbDataAdapter otherAdapter = component as IDbDataAdapter;
+						if( ( ( otherAdapter.SelectCommand != null ) && ( otherAdapter.SelectCommand.Connection != null ) ) && ( otherAdapter.SelectCommand.Connection == connection ) )
 						{
-							flag = true;
+							bConnectionShared = true;
 							break;
 						}
 					}
 				}
-				if( !flag )
+				if( !bConnectionShared )
 				{
 					this.m_DesignerHost.DestroyComponent( currentDataSource.SelectCommand.Connection as IComponent );
 				}
@@ -319,15 +319,15 @@ namespace Xceed.Chart.Core
 		private void FillChartSeries()
 		{
 			this.listBoxSeries.Items.Clear();
-			int num = this.comboBoxCharts.SelectedIndex - 1;
-			if( num < 0 )
+			int nChart = this.comboBoxCharts.SelectedIndex - 1;
+			if( nChart < 0 )
 			{
 				this.m_CurrChart = null;
 				this.FillDataSeriesPanel();
 			}
 			else
 			{
-				this.m_CurrChart = this.m_ChartControlBase.m_Charts[ num ];
+				this.m_CurrChart = this.m_ChartControlBase.m_Charts[ nChart ];
 				if( ( ( this.comboBoxDataSource.SelectedIndex - 1 ) != this.m_CurrChart.m_nDataSourceIndex ) || ( this.m_CurrDataScheme == null ) )
 				{
 					// The scheme is fetched here because the combo assignment below may not change
@@ -342,9 +342,9 @@ namespace Xceed.Chart.Core
 						this.comboBoxDataSource.SelectedItem = "(none)";
 					}
 				}
-				foreach( SeriesBase base2 in ( ArrayList ) this.m_CurrChart.m_Series )
+				foreach( SeriesBase series in ( ArrayList ) this.m_CurrChart.m_Series )
 				{
-					this.listBoxSeries.Items.Add( base2.m_sName );
+					this.listBoxSeries.Items.Add( series.m_sName );
 				}
 				if( this.listBoxSeries.Items.Count > 0 )
 				{
@@ -393,10 +393,10 @@ namespace Xceed.Chart.Core
 
 		private void FillDataSourceCollections()
 		{
-			string str = "";
+			string selectedName = "";
 			if( this.comboBoxDataSource.SelectedIndex != -1 )
 			{
-				str = this.comboBoxDataSource.SelectedItem.ToString();
+				selectedName = this.comboBoxDataSource.SelectedItem.ToString();
 			}
 			this.comboBoxDataSource.Items.Clear();
 			this.listBoxDataSources.Items.Clear();
@@ -417,9 +417,9 @@ namespace Xceed.Chart.Core
 			// Restores the previous selection by name, falling back to "(none)". Either assignment
 			// raises comboBoxDataSource_SelectedIndexChanged, which rewrites the current chart's
 			// source index.
-			if( this.comboBoxDataSource.Items.Contains( str ) )
+			if( this.comboBoxDataSource.Items.Contains( selectedName ) )
 			{
-				this.comboBoxDataSource.SelectedItem = str;
+				this.comboBoxDataSource.SelectedItem = selectedName;
 			}
 			else
 			{
