@@ -42,7 +42,7 @@ namespace Xceed.Chart.Core
          bool  bFailed = false;
          for ( int i = 0; i < arrBases.Length; i++ )
          {
-           if ( (double)CommonFunctions.ToDouble( arrBases.GetValue( i ) ) * nMaxTickCount > dTotal )
+           if ( CommonFunctions.ToDouble( arrBases.GetValue( i ) ) * nMaxTickCount > dTotal )
            {
              bFailed = true;
            }
@@ -55,7 +55,7 @@ namespace Xceed.Chart.Core
          
          for ( int i = 0; i < arrBases.Length; i++ )
          {
-           arrBases.SetValue( (double)CommonFunctions.ToDouble( arrBases.GetValue( i ) ) / 10.0, i );
+           arrBases.SetValue( CommonFunctions.ToDouble( arrBases.GetValue( i ) ) / 10.0, i );
          }
        }
 
@@ -65,17 +65,17 @@ namespace Xceed.Chart.Core
        {
          for ( int i = 0; i < arrBases.Length; i++ )
          {
-           double  dSteps = dTotal / (double)CommonFunctions.ToDouble( arrBases.GetValue( i ) );
+           double  dSteps = dTotal / CommonFunctions.ToDouble( arrBases.GetValue( i ) );
 
            if ( dSteps < nMaxTickCount )
            {
-             return (double)CommonFunctions.ToDouble( arrBases.GetValue( i ) );
+             return CommonFunctions.ToDouble( arrBases.GetValue( i ) );
            }
          }
 
          for ( int i = 0; i < arrBases.Length; i++ )
          {
-           arrBases.SetValue( (double)CommonFunctions.ToDouble( arrBases.GetValue( i ) ) * 10, i );
+           arrBases.SetValue( CommonFunctions.ToDouble( arrBases.GetValue( i ) ) * 10, i );
          }
        }
       

@@ -256,8 +256,8 @@ namespace Xceed.Chart.Core
 			}
 			else
 			{
-				rfBegin = (float) GetValueCoordinate( nSeries - 0.5 );
-				rfEnd = (float) GetValueCoordinate( nSeries + 0.5 );
+				rfBegin = GetValueCoordinate( nSeries - 0.5 );
+				rfEnd = GetValueCoordinate( nSeries + 0.5 );
 			}
 
 			// Returns rfBegin as the larger z, whatever the scale direction.

@@ -47,7 +47,7 @@ using Xceed.Chart.Graphics2D;
       {
           if (m_nIndex < m_ZValues.Count)
           {
-              double dValue = (double)CommonFunctions.ToDouble(m_ZValues.GetValueForIndex(m_nIndex));
+              double dValue = CommonFunctions.ToDouble(m_ZValues.GetValueForIndex(m_nIndex));
               m_fZBegin = m_fZEnd = m_Series.m_DepthAxis.GetValueCoordinate(dValue);
           }
           else

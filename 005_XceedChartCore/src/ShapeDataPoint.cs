@@ -39,7 +39,7 @@ namespace Xceed.Chart.Core
         // axis scale.
         case MeasurementUnits.Model:
           {
-            m_fXEnd = m_fXBegin = (float)m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue );
+            m_fXEnd = m_fXBegin = m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue );
             m_fXBegin -= (float)dSize;
             m_fXEnd += (float)dSize;
             break;
@@ -48,8 +48,8 @@ namespace Xceed.Chart.Core
         // the shape spans axis values 8 to 12.
         case MeasurementUnits.Scale:
           {
-            m_fXBegin = (float)m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue - dSize );
-            m_fXEnd = (float)m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue + dSize );
+            m_fXBegin = m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue - dSize );
+            m_fXEnd = m_Series.m_HorizontalAxis.GetValueCoordinate( dXValue + dSize );
             break;
           }
       }
@@ -69,15 +69,15 @@ namespace Xceed.Chart.Core
       {
         case MeasurementUnits.Model:
           {
-            m_fYEnd = m_fYBegin = (float)m_Series.m_VerticalAxis.GetValueCoordinate( dYValue );
+            m_fYEnd = m_fYBegin = m_Series.m_VerticalAxis.GetValueCoordinate( dYValue );
             m_fYBegin -= (float)dSize;
             m_fYEnd += (float)dSize;
             break;
           }
         case MeasurementUnits.Scale:
           {
-            m_fYBegin = (float)m_Series.m_VerticalAxis.GetValueCoordinate( dYValue - dSize );
-            m_fYEnd = (float)m_Series.m_VerticalAxis.GetValueCoordinate( dYValue + dSize );
+            m_fYBegin = m_Series.m_VerticalAxis.GetValueCoordinate( dYValue - dSize );
+            m_fYEnd = m_Series.m_VerticalAxis.GetValueCoordinate( dYValue + dSize );
             break;
           }
       }
@@ -109,8 +109,8 @@ namespace Xceed.Chart.Core
           }
         case MeasurementUnits.Scale:
           {
-            m_fZBegin = (float)m_Series.m_DepthAxis.GetValueCoordinate( dZValue - dSize );
-            m_fZEnd = (float)m_Series.m_DepthAxis.GetValueCoordinate( dZValue + dSize );
+            m_fZBegin = m_Series.m_DepthAxis.GetValueCoordinate( dZValue - dSize );
+            m_fZEnd = m_Series.m_DepthAxis.GetValueCoordinate( dZValue + dSize );
             break;
           }
       }
