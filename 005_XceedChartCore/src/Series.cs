@@ -60,10 +60,10 @@ namespace Xceed.Chart.Core
       // Axes collections
       m_arrVerticalAxes = new TypedArrayList("Vertical Axes", typeof(int));
 			// Default axis ids: vertical axis 0 and horizontal axis 2.
-			m_arrVerticalAxes.Add( 0 );
+			m_arrVerticalAxes.Add( (int)StandardAxis.MainVertical );
 
 			m_arrHorizontalAxes = new TypedArrayList("Horizontal Axes", typeof(int));
-			m_arrHorizontalAxes.Add( 2 );
+			m_arrHorizontalAxes.Add( (int)StandardAxis.MainHorizontal );
 
 		  m_Labels = new DataSeries( DataSeriesType.String, "Label", DataSeriesMask.Labels);
       m_Values = new DataSeries( DataSeriesType.Double, "Value", DataSeriesMask.Values);

@@ -183,9 +183,9 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 	{
 		// Each new series starts on axis id 0 (vertical) and axis id 2 (horizontal). DisplayOnAxis
 		// keeps the entries of each list unique.
-		this.m_arrVerticalAxes.Add(0);
+		this.m_arrVerticalAxes.Add((int)StandardAxis.MainVertical);
 		m_arrHorizontalAxes = new TypedArrayList("Horizontal Axes",typeof(int));
-		m_arrHorizontalAxes.Add(2);
+		m_arrHorizontalAxes.Add((int)StandardAxis.MainHorizontal);
 		m_EDPAppearance = new EmptyDataPointsAppearance(); 
 		m_Legend = new SeriesLegend();
 		m_Shadow = new Shadow();
