@@ -293,6 +293,18 @@ namespace Xceed.Chart.Core
 		// Internal methods
 		internal virtual bool BeforeRender( SceneGL scene )
 		{
+			CalculateTotal();
+			return true;
+		}
+
+    internal virtual bool BeforeRender2D( SceneGDI scene )
+    {
+      CalculateTotal();
+      return true;
+    }
+
+    private void CalculateTotal()
+    {
       // With no values, the SUM over the range 0 to Count - 1 would be an empty range, so the
       // total is set to 0 instead.
       if( m_Values.Count != 0)
@@ -308,24 +320,6 @@ namespace Xceed.Chart.Core
       {
         m_dTotal = 0.0;
       }
-			
-			return true;
-		}
-
-    internal virtual bool BeforeRender2D( SceneGDI scene )
-    {
-      if( m_Values.Count != 0)
-      {
-        DataSeriesSubset subset = new DataSeriesSubset();
-        subset.AddRange( 0, m_Values.Count - 1 );
-        m_dTotal = m_Values.Evaluate( "SUM", subset );
-      }
-      else
-      {
-        m_dTotal = 0.0;
-      }
-
-      return true;
     }
 
     /// <summary>
