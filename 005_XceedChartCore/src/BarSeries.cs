@@ -371,9 +371,8 @@ namespace Xceed.Chart.Core
         // negative one. For example, with values 2, 3 and -1 in a category, dTotal is 5 for 3 and
         // -1 for -1.
         dTotal = ( dCur >= 0.0 ) ? dPos : dNeg;
-        // This is a fraction and not a multiple of 100: 3 of 5 gives 0.6. A zero total gives an
-        // infinite or NaN ratio.
-        dCurPercent = dCur / dTotal;
+        // This is a fraction and not a multiple of 100: 3 of 5 gives 0.6. A zero total gives 0.
+        dCurPercent = dTotal == 0.0 ? 0.0 : dCur / dTotal;
 
         // Sums of the same sign from the series stacked below this one. Adding the current value
         // gives the running sum, so 2 then 3 gives a cumulative 5 for the second bar.

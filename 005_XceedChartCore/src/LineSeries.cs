@@ -361,9 +361,8 @@ namespace Xceed.Chart.Core
         // and -2, the value 4 uses total 10, giving a percent of 0.4.
         double dBaseline = dValue >= 0 ? tmpMaxSum : tmpMinSum;
 
-        // This divides by zero when the same-sign sum is zero, so the percent can come out as NaN
-        // or infinity.
-        double dPercent = dValue / dBaseline;
+        // A same-sign sum of zero gives a percent of 0.
+        double dPercent = dBaseline == 0.0 ? 0.0 : dValue / dBaseline;
 
         // The running sum covers only the series before this one in the group, on the value's side
         // of zero. Adding this value gives the running sum through this series, so +6 then +4

@@ -402,21 +402,24 @@ namespace Xceed.Chart.Core
       if(sFormat.IndexOf( "<percent>" ) != -1)
       {
         // The percent is a fraction of the total, which the Percent format is left to display.
-        // When the total is 0 the division yields infinity or NaN rather than throwing.
-        double dPercent = CommonFunctions.ToDouble( m_Values.GetValueForIndex( index ) ) / m_dTotal;
+        // A total of 0 gives a percent of 0.
+        double dPercent = m_dTotal == 0.0 ? 0.0 : CommonFunctions.ToDouble( m_Values.GetValueForIndex( index ) ) / m_dTotal;
         ReplaceFormatCommandValue( "<percent>", dPercent, m_PercentValueFormat, ref sFormat ); 
       }
 
       // The running sum includes only values with the same sign as the value at this index, up to
       // and including it. For example, with values 3, -2, 5, index 2 gives 3 + 5 = 8, and index 1
-      // gives -2. A zero reference value falls into the negative branch.
+      // gives -2. A zero reference value falls into the positive branch, and an empty value adds
+      // nothing.
       if(sFormat.IndexOf( "<cumulative>" ) != -1)
       {
         double dCumulative = 0.0;
         double dRefValue = CommonFunctions.ToDouble( m_Values.GetValueForIndex( index ) );
         for(int i = 0; i <= index; i++ )
         {
-          if (dRefValue > 0.0)
+          if (m_Values.GetValueForIndex( i ) == DBNull.Value)
+            continue;
+          if (dRefValue >= 0.0)
           {
             if (CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) ) > 0.0)
               dCumulative += CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) );

@@ -105,6 +105,38 @@ namespace Chart.Tests
         Assert.Contains( ">" + bars.PercentValueFormatting.FormatValue( 0.25 ) + "<", sSvg );
         Assert.Contains( ">" + bars.PercentValueFormatting.FormatValue( 0.75 ) + "<", sSvg );
       }
+
+      using( ChartControl control = NewChart() )
+      {
+        // A zero adds to the positive running sum and an empty value adds nothing.
+        BarSeries bars = Add<BarSeries>( control, SeriesType.Bar, Color.Red, 3, 0 );
+        bars.Values.Add( DBNull.Value );
+        bars.Add( 5 );
+        bars.DataLabels.Mode = DataLabelsMode.Every;
+        bars.DataLabels.Format = "c<cumulative>";
+        string sSvg = control.ImageExport.RenderSVGDocument( new Size( 400, 300 ), new Xceed.Chart.GraphicsCore.SVG.SVGRenderSettings() );
+        Assert.Equal( 2, sSvg.Split( new string[] { ">c" + bars.CumulativeValueFormat.FormatValue( 3 ) + "<" }, StringSplitOptions.None ).Length - 1 );
+        Assert.Contains( ">c" + bars.CumulativeValueFormat.FormatValue( 8 ) + "<", sSvg );
+      }
+
+      using( ChartControl control = NewChart() )
+      {
+        // Zero totals, of a series and of stacked bars and lines, give percents of 0.
+        BarSeries bars = Add<BarSeries>( control, SeriesType.Bar, Color.Red, 0, 0 );
+        BarSeries stackedBars = Add<BarSeries>( control, SeriesType.Bar, Color.Blue, 0, 0 );
+        Add<BarSeries>( control, SeriesType.Bar, Color.Blue, 0, 0 ).MultiBarMode = MultiBarMode.Stacked;
+        LineSeries lines = Add<LineSeries>( control, SeriesType.Line, Color.Red, 0, 0 );
+        Add<LineSeries>( control, SeriesType.Line, Color.Blue, 0, 0 ).MultiLineMode = MultiLineMode.Stacked;
+        Series[] labelled = { bars, stackedBars, lines };
+        for( int i = 0; i < labelled.Length; i++ )
+        {
+          labelled[ i ].DataLabels.Mode = DataLabelsMode.Every;
+          labelled[ i ].DataLabels.Format = i + "<percent>";
+        }
+        string sSvg = control.ImageExport.RenderSVGDocument( new Size( 400, 300 ), new Xceed.Chart.GraphicsCore.SVG.SVGRenderSettings() );
+        for( int i = 0; i < labelled.Length; i++ )
+          Assert.Contains( ">" + i + labelled[ i ].PercentValueFormatting.FormatValue( 0 ) + "<", sSvg );
+      }
     }
 
     [Fact]
@@ -203,6 +235,12 @@ namespace Chart.Tests
           Near( 2 * bars[ 0 ].Height, bars[ 1 ].Height, 2 );
           Near( bars[ 0 ].Top, bars[ 1 ].Bottom, 1 );
         }
+
+        // A rising float bar carries its label above its end, clear of its border.
+        floatBar.DataLabels.Mode = DataLabelsMode.Every;
+        using( Bitmap bitmap = Render( control ) )
+          foreach( Rectangle box in Boxes( bitmap, Red ) )
+            Assert.True( Count( bitmap, new Rectangle( box.Left, box.Top - 20, box.Width, 18 ), Dark ) > 20 );
       }
 
       using( ChartControl control = NewChart() )
