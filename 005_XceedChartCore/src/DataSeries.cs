@@ -982,6 +982,9 @@ namespace Xceed.Chart.Core
           case EmptyDataPointsValueMode.Skip:
             return( System.DBNull.Value );
 
+          case EmptyDataPointsValueMode.ArithmeticZero:
+            return( 0.0 );
+
           case EmptyDataPointsValueMode.Average:
             double previousValue = 0;
             double nextValue = 0;

@@ -177,6 +177,8 @@ namespace Chart.Tests
 
       values.EmptyDataPoints.ValueMode = EmptyDataPointsValueMode.Average;
       Assert.Equal( 1, values.Evaluate( "SUM", empty ) );
+      values.EmptyDataPoints.ValueMode = EmptyDataPointsValueMode.ArithmeticZero;
+      Assert.Equal( 0.0, values.GetValueForIndex( 1 ) );
 
       Assert.Throws<ArgumentException>( () => values.Evaluate( "min", all ) );
       Assert.Throws<Exception>( () => Strings( "s", "a" ).Evaluate( "SUM", all ) );
