@@ -342,10 +342,8 @@ namespace Xceed.Chart.Core
             realPrim = scene.InvertedPyramid;
           break;
 
-        // This case reads m_VertOrientation directly, while the other cases call
-        // GetDisplayVertOrientation.
         case BarStyle.InvertedPyramid:
-          if (m_CurDataPoint.m_VertOrientation == VerticalOrientation.Down)
+          if (m_CurDataPoint.GetDisplayVertOrientation() == VerticalOrientation.Down)
             realPrim = scene.Pyramid;
           break;
       }
@@ -392,8 +390,10 @@ namespace Xceed.Chart.Core
       if( edgeBar != null )
       {
         edgeBar.EdgePercent = m_nBarEdgePercent;
-        edgeBar.m_bHasTopEdge = m_bHasTopEdge;
-        edgeBar.m_bHasBottomEdge = m_bHasBottomEdge;
+        // Swapped on bars not displayed as Up, as in SetBarEdgeProperties2D.
+        bool bUp = m_CurDataPoint.GetDisplayVertOrientation() == VerticalOrientation.Up;
+        edgeBar.m_bHasTopEdge = bUp ? m_bHasTopEdge : m_bHasBottomEdge;
+        edgeBar.m_bHasBottomEdge = bUp ? m_bHasBottomEdge : m_bHasTopEdge;
       }
     }
 

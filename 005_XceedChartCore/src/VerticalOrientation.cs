@@ -9,7 +9,7 @@ namespace Xceed.Chart.Core
   {
     Up,
     Down,
-    Above,
-    Below
+    Above = Up,
+    Below = Down
   }
 }

@@ -149,6 +149,24 @@ namespace Chart.Tests
           Assert.True( Render( control ).Count > nWithoutData, type.ToString() );
         }
       }
+
+      using( ChartControl control = MakeGLChart() )
+      {
+        // On an inverted axis a rising float bar points down: its inverted pyramid turns over and
+        // its edges swap ends.
+        control.Charts[0].Axis( StandardAxis.PrimaryY ).Ruler.Inverted = true;
+        FloatBarSeries floatBar = (FloatBarSeries)control.Charts[0].Series.Add( SeriesType.FloatBar );
+        floatBar.AddFloatBar( 5, 10 );
+        floatBar.BarStyle = BarStyle.InvertedPyramid;
+        Assert.NotEmpty( OfKind( Render( control ), "Pyramid" ) );
+
+        floatBar.BarStyle = BarStyle.CutEdgeBar;
+        floatBar.HasBottomEdge = false;
+        Render( control );
+        GLEdgeBar edgeBar = ( (GLDevice)control.m_BaseControl.m_ChartControlScene ).CutEdgeBar;
+        Assert.False( edgeBar.m_bHasTopEdge );
+        Assert.True( edgeBar.m_bHasBottomEdge );
+      }
     }
 
     [Fact]
