@@ -42,9 +42,9 @@ namespace Xceed.Chart.Core
 					if( pd.Name == "EmptyDataPoints" && series.DataSeriesType != DataSeriesType.Double )
 						continue;
 
-					// if the property is ValueFormat and the data series type is not a number
+					// if the property is ValueFormatting and the data series type is not a number
 					// don't add it to the list
-					if( pd.Name == "ValueFormat" && series.DataSeriesType != DataSeriesType.Double )
+					if( pd.Name == "ValueFormatting" && series.DataSeriesType != DataSeriesType.Double )
 						continue;
 				
 					pdcOrg.Add( pd );

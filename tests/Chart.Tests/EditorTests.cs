@@ -325,6 +325,10 @@ namespace Chart.Tests
           {
             CollectionForm collection = (CollectionForm)dataSeries;
             collection.SelectObject( 1 );
+            // The grid offers no value formatting for the labels, which are not numbers.
+            GridItem root = Find<PropertyGrid>( collection ).SelectedGridItem;
+            while( root.Parent != null ) root = root.Parent;
+            Assert.DoesNotContain( "ValueFormatting", root.GridItems.Cast<GridItem>().SelectMany( category => category.GridItems.Cast<GridItem>() ).Select( item => item.Label ) );
             ( (DataSeries)Find<PropertyGrid>( collection ).SelectedObject ).Name = bar.Values.Name;
             OnNextDialog( message => Press( message, "OK" ) ); // the refusal
             Press( dataSeries, "OK" );
