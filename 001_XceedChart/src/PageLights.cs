@@ -114,7 +114,7 @@ namespace Xceed.Chart
 			if ( model.LightSources.Count > 0 )
 			{
 				LightSource src = model.LightSources[0];
-				if ( src.Position.x < 0 )
+				if ( src.Position.x > 0 )
 					scheme = LightScheme.SoftTopRightCorner;
 				else
 					scheme = LightScheme.SoftTopLeftCorner;

@@ -60,6 +60,8 @@ namespace Chart.Tests
           wizard.m_NextButton.PerformClick();
 
           Assert.Contains( "Lights (step 5 of 5)", wizard.Text );
+          // The first light of a new chart sits at the top left.
+          Assert.Equal( "Soft Top Left", Find<ListBox>( wizard, "m_LightsList" ).Text );
           Assert.False( wizard.m_NextButton.Enabled );
           wizard.m_BackButton.PerformClick();
           Assert.Contains( "Legend (step 4 of 5)", wizard.Text );
