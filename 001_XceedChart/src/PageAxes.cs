@@ -461,7 +461,7 @@ namespace Xceed.Chart
                 opt.m_nLayoutIndex = 0;
 
             // Maps to the format combo order Currency=0, Number=1, Percentage=2, Scientific=3,
-            // Date=4. Unlisted formats show as Number.
+            // Date=4. Unlisted formats select no entry, so the axis keeps them.
             switch( axis.ValueFormatting.Format )
 			{
 				case Xceed.Chart.Utilities.ValueFormat.General:
@@ -480,7 +480,7 @@ namespace Xceed.Chart
 					opt.m_nFormattingIndex = 4;
 					break;
 				default:
-					opt.m_nFormattingIndex = 1;
+					opt.m_nFormattingIndex = -1;
 					break;
 			}              
         }

@@ -106,12 +106,14 @@ namespace Chart.Tests
         control.Background.FrameType = FrameType.None;
         control.Legends[0].Header.Text = "Keys";
         control.Charts[0].Axis( StandardAxis.PrimaryX ).SetPredefinedTextLayout( PredefinedTextLayout.Staggered2 );
+        control.Charts[0].Axis( StandardAxis.PrimaryY ).ValueFormatting.Format = ValueFormat.ShortDate;
 
         RunWizard( control, wizard => wizard.m_FinishButton.PerformClick() );
 
-        // What the pages cannot show is kept: the legend header and the staggered labels.
+        // What the pages cannot show is kept: the legend header, the staggered labels and the unlisted format.
         Assert.Equal( "Keys", control.Legends[0].Header.Text );
         Assert.True( control.Charts[0].Axis( StandardAxis.PrimaryX ).m_bStaggerTexts );
+        Assert.Equal( ValueFormat.ShortDate, control.Charts[0].Axis( StandardAxis.PrimaryY ).ValueFormatting.Format );
         Assert.Equal( LegendMode.Normal, control.Legends[0].Mode );
         Assert.Equal( FrameType.Standard, control.Background.FrameType );
         Assert.Equal( PredefinedStandardFrame.SingleFixed, control.Background.StandardFrame.m_Style );
