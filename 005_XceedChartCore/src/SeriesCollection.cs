@@ -753,7 +753,7 @@ namespace Xceed.Chart.Core
         override protected object OnAddButtonClicked()
         {
             AddSeriesForm pNewSeries = new AddSeriesForm();
-            if( pNewSeries.ShowDialog() != DialogResult.Cancel )
+            if( pNewSeries.ShowDialog() != DialogResult.Cancel && pNewSeries.m_nNewSeriesIndex != -1 )
             {
                 ( ( SeriesCollection )m_Collection ).Add( ( SeriesType )pNewSeries.m_nNewSeriesIndex );
 

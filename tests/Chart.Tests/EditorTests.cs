@@ -131,6 +131,14 @@ namespace Chart.Tests
           SeriesCollectionForm series = Find<SeriesCollectionForm>( form );
           ClickAndPick( series.AddButton, (int)SeriesType.Line );
           Assert.Equal( 2, series.ObjView.Items.Count );
+          // With the selection cleared, OK adds nothing.
+          OnNextDialog( add =>
+          {
+            Find<ListView>( add ).SelectedItems.Clear();
+            Press( add, "OK" );
+          } );
+          Click( series.AddButton );
+          Assert.Equal( 2, series.ObjView.Items.Count );
           Press( form, sButton );
         } );
         Assert.Equal( sButton == "OK", Run( () => control.ShowEditor() ) );
