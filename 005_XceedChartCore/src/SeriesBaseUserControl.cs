@@ -737,10 +737,10 @@ namespace Xceed.Chart.Core
 				foreach( object CheckedItem in this.CustomAxesCheckedListBox.CheckedItems )
 				{
 					// The list holds the custom axes in order, starting at the first custom index.
-					// For example, with a first custom index of 5, the third item (index 2) maps
-					// to axis 7.
+					// For example, with a first custom index of 5, the third item (index 2) is the
+					// axis at index 7, and the series is displayed on that axis's id.
 					int nIndex = this.CustomAxesCheckedListBox.Items.IndexOf( CheckedItem );
-					series.DisplayOnAxis( nIndex + nFirstCustomAxisIndex, true );
+					series.DisplayOnAxis( ( (Axis)m_Series.m_Chart.Axes[ nIndex + nFirstCustomAxisIndex ] ).AxisId, true );
 				}
 			}
 			catch( Exception e )
@@ -806,7 +806,7 @@ namespace Xceed.Chart.Core
 						break;
 				}
 				s += A.AxisId.ToString();
-				bool b_Visible = m_Series.IsDisplayedOnAxis( axe_index );
+				bool b_Visible = m_Series.IsDisplayedOnAxis( A.AxisId );
 				this.CustomAxesCheckedListBox.Items.Add( s, b_Visible );
 			}
 		}

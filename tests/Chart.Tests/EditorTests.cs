@@ -268,9 +268,15 @@ namespace Chart.Tests
         ( (BarSeries)chart.Series.Add( SeriesType.Bar ) ).MultiBarMode = MultiBarMode.Series;
         ( (BarSeries)chart.Series.Add( SeriesType.Bar ) ).MultiBarMode = MultiBarMode.Clustered;
         chart.Series.Add( SeriesType.Line );
+        Axis removed = chart.Axes.AddCustomAxis( AxisOrientation.Vertical, AxisPredefinedPosition.FrontRight );
+        Axis kept = chart.Axes.AddCustomAxis( AxisOrientation.Vertical, AxisPredefinedPosition.FrontRight );
+        // Ids are not reused: the kept axis is now listed first but keeps the second id.
+        chart.Axes.RemoveCustomAxis( removed.AxisId );
+        chart.Series[0].DisplayOnAxis( kept.AxisId, true );
         OnNextDialog( form =>
         {
           SeriesCollectionForm series = (SeriesCollectionForm)form;
+          Assert.True( Find<CheckedListBox>( form, c => c.Name == "CustomAxesCheckedListBox" ).GetItemChecked( 0 ) );
           // The first bar carries the clustered bar after it: it can't be deleted or moved down.
           Assert.False( series.DeleteButton.Enabled );
           Assert.False( series.MoveSeriesDownButton.Enabled );
@@ -286,6 +292,7 @@ namespace Chart.Tests
         } );
         Assert.True( Run( () => chart.ShowSeriesEditor() ) );
         Assert.Equal( MultiBarMode.Series, ( (BarSeries)chart.Series[0] ).MultiBarMode );
+        Assert.True( chart.Series[0].IsDisplayedOnAxis( kept.AxisId ) );
         Assert.IsType<LineSeries>( chart.Series[1] );
         Assert.Equal( 2, chart.Series.Count );
       }
