@@ -495,9 +495,9 @@ namespace HRTreeView
 			}
 			else
 			{
-				// A node without a header is matched against the text "null", so searching "null"
-				// finds such nodes.
-				vHeader = "null";
+				// A node without a header has no text, so no search text, which is never empty,
+				// matches it.
+				vHeader = string.Empty;
 			}
 			if (pEnu == Fields.Name && vHeader.Contains(pName))
 			{
