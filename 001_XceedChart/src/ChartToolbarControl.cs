@@ -560,16 +560,15 @@ public class ChartToolbarControl : ToolBar
     else if(sender==GetButtonFromId(ChartToolbarButtons.ElevationUp))
     {
       Xceed.Chart.Core.Chart chart=GetActiveChart();
-      // Elevation Up lowers the Elevation value and Elevation Down raises it.
       if(chart!=null)
-        chart.View.Elevation-=m_fElevationStep;
+        chart.View.Elevation+=m_fElevationStep;
       return true;
     }
     else if(sender==GetButtonFromId(ChartToolbarButtons.ElevationDown))
     {
       Xceed.Chart.Core.Chart chart=GetActiveChart();
       if(chart!=null)
-        chart.View.Elevation+=m_fElevationStep;
+        chart.View.Elevation-=m_fElevationStep;
       return true;
     }
     else if(sender==GetButtonFromId(ChartToolbarButtons.ZoomIn))

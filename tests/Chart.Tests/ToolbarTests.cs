@@ -246,8 +246,8 @@ namespace Chart.Tests
         Tuple.Create( ChartToolbarButtons.RotateRight, (Func<float>)( () => view.Rotation ), 7f ),
         Tuple.Create( ChartToolbarButtons.ViewerRotationLeft, (Func<float>)( () => view.ViewerRotation ), -7f ),
         Tuple.Create( ChartToolbarButtons.ViewerRotationRight, (Func<float>)( () => view.ViewerRotation ), 7f ),
-        Tuple.Create( ChartToolbarButtons.ElevationUp, (Func<float>)( () => view.Elevation ), -3f ),
-        Tuple.Create( ChartToolbarButtons.ElevationDown, (Func<float>)( () => view.Elevation ), 3f ),
+        Tuple.Create( ChartToolbarButtons.ElevationUp, (Func<float>)( () => view.Elevation ), 3f ),
+        Tuple.Create( ChartToolbarButtons.ElevationDown, (Func<float>)( () => view.Elevation ), -3f ),
         Tuple.Create( ChartToolbarButtons.ZoomIn, (Func<float>)( () => view.Zoom ), 11f ),
         Tuple.Create( ChartToolbarButtons.ZoomOut, (Func<float>)( () => view.Zoom ), -11f ),
       };
