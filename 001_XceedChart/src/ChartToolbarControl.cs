@@ -521,11 +521,11 @@ public class ChartToolbarControl : ToolBar
     else if(sender==GetButtonFromId(ChartToolbarButtons.ActiveChart))
     {
       //switch to next chart
-      if(m_ActiveChartMenu.MenuItems.Count>0)
+      if(m_ChartControl.Charts.Count>0)
       {
-        // Wraps to the first chart: with 3 items, 2 steps to 0.
+        // Wraps to the first chart: with 3 charts, 2 steps to 0.
         m_nActiveChart++;
-        if(m_nActiveChart>=m_ActiveChartMenu.MenuItems.Count)
+        if(m_nActiveChart>=m_ChartControl.Charts.Count)
           m_nActiveChart=0;
 
         m_ChartControl.Charts.ActiveChart=m_nActiveChart;

@@ -218,6 +218,11 @@ namespace Chart.Tests
     {
       m_Chart.Charts.Add( new Xceed.Chart.Core.Chart() );
       m_Chart.Charts[ 1 ].Name = "Second";
+      // Clicks step through the charts even before the popup was ever opened.
+      m_Toolbar.Press( ChartToolbarButtons.ActiveChart );
+      Assert.Equal( 1, m_Chart.Charts.ActiveChart );
+      m_Toolbar.Press( ChartToolbarButtons.ActiveChart );
+      Assert.Equal( 0, m_Chart.Charts.ActiveChart );
       Assert.Equal( new[] { "*" + m_Chart.Charts[ 0 ].Name, "Second" }, Pick( ChartToolbarButtons.ActiveChart, 1 ) );
       Assert.Equal( 1, m_Chart.Charts.ActiveChart );
 
@@ -229,6 +234,11 @@ namespace Chart.Tests
       // Clicks step on from the toolbar's own position, which a pick leaves at the first chart.
       m_Toolbar.Press( ChartToolbarButtons.ActiveChart );
       Assert.Equal( 1, m_Chart.Charts.ActiveChart );
+      m_Toolbar.Press( ChartToolbarButtons.ActiveChart );
+      Assert.Equal( 0, m_Chart.Charts.ActiveChart );
+
+      // With the second chart removed, a click stays on the only chart left, though the popup still lists two.
+      m_Chart.Charts.RemoveAt( 1 );
       m_Toolbar.Press( ChartToolbarButtons.ActiveChart );
       Assert.Equal( 0, m_Chart.Charts.ActiveChart );
     }
