@@ -52,8 +52,7 @@ namespace Xceed.Chart.Core
     public Settings( SerializationInfo info, StreamingContext context )
     {
       // Keys must match those written in GetObjectData; reading a key that was never written
-      // throws, so a new field needs both sides changed together. m_bTransparentBackground is not
-      // read here, so a deserialized instance starts with it false.
+      // throws, so a new field needs both sides changed together.
       m_nRenderSurface = (TargetRenderSurface)info.GetValue( "rsf", typeof( TargetRenderSurface ) );
       m_nRenderDevice = (RenderDevice)info.GetValue( "rdv", typeof( RenderDevice ) );
       m_bDoublePassBlending = info.GetBoolean( "dpb" );
@@ -64,6 +63,7 @@ namespace Xceed.Chart.Core
       m_bEnableAntialiasing = info.GetBoolean( "eaa" );
       m_bCacheSelectionRendering = info.GetBoolean( "csr" );
       m_bRenderLargeBitmapsOnPortions = info.GetBoolean( "lbp" );
+      m_bTransparentBackground = info.GetBoolean( "tbg" );
     }
 
     /// <summary>
@@ -154,6 +154,7 @@ namespace Xceed.Chart.Core
       info.AddValue( "eaa", m_bEnableAntialiasing );
       info.AddValue( "csr", m_bCacheSelectionRendering );
       info.AddValue( "lbp", m_bRenderLargeBitmapsOnPortions );
+      info.AddValue( "tbg", m_bTransparentBackground );
     }
 
     /// <summary>
@@ -202,8 +203,6 @@ namespace Xceed.Chart.Core
       hChartScene.EnableAntialiasing = m_bEnableAntialiasing;
       hChartScene.CacheSelectionRendering = m_bCacheSelectionRendering;
       hChartScene.RenderLargeBitmapsOnPortions = m_bRenderLargeBitmapsOnPortions;
-      // TransparentBackground is pushed here but never saved, so after a reload the scene gets
-      // false.
       hChartScene.TransparentBackground = m_bTransparentBackground;
     }
 

@@ -24,6 +24,7 @@ namespace Chart.Tests
       control.Labels.AddHeader( "Sales" );
       control.Background.FillEffect.SetSolidColor( Color.Navy );
       control.Settings.JitteringSteps = 7;
+      control.Settings.TransparentBackground = true;
       control.InteractivityOperations.Add( new TooltipInteractivityOperation() );
       return control;
     }
@@ -38,6 +39,7 @@ namespace Chart.Tests
       Assert.Equal( "Sales", ( (ChartLabel)control.Labels[0] ).m_sText );
       Assert.Equal( Color.Navy.ToArgb(), control.Background.FillEffect.Color.ToArgb() );
       Assert.Equal( 7, control.Settings.JitteringSteps );
+      Assert.True( control.Settings.TransparentBackground );
       Assert.IsType<TooltipInteractivityOperation>( control.InteractivityOperations[0] );
 
       Assert.Same( control.m_BaseControl, chart.m_ChartControl );
