@@ -114,10 +114,10 @@ namespace Xceed.Chart.Core
 			m_fBeginZ = m_fDepth / 2;
 			m_fEndZ = - m_fDepth / 2;
 
-			// Only the GDI device widens the outer box by the visible wall widths; every other
-			// device keeps outer and inner edges equal. The outer edges grow outward, so the front
-			// moves to +Z and the back to -Z.
-			if (m_ChartControl.m_Settings.RenderDevice == RenderDevice.GDI)
+			// Every device but GDI widens the outer box by the visible wall widths; GDI, which
+			// draws only the back wall, keeps outer and inner edges equal. The outer edges grow
+			// outward, so the front moves to +Z and the back to -Z.
+			if (m_ChartControl.m_Settings.RenderDevice != RenderDevice.GDI)
 			{
 				m_fOuterBeginX = m_fBeginX - Wall(ChartWallType.Left).GetVisibleWidth();
 				m_fOuterEndX = m_fEndX + Wall(ChartWallType.Right).GetVisibleWidth();

@@ -85,6 +85,7 @@ namespace Xceed.Chart.Core
 
 							f.x = value;
 							l.x = value;
+							scene.LineArray.AddLine( f.x, l.x, f.y, l.y, f.z, l.z );
 						}
 					}
 
@@ -227,6 +228,7 @@ namespace Xceed.Chart.Core
 					}
 					f.z = value;
 					l.z = value;
+					scene.LineArray.AddLine( f.x, l.x, f.y, l.y, f.z, l.z );
 				}
 			}
 

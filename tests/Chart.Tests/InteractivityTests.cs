@@ -254,7 +254,7 @@ namespace Chart.Tests
         Assert.Equal( new int[] { 0, 0, 1 }, bar.Indices );
 
         Assert.Equal( ChartElement.ChartWall, control.HitTest( 160, 60 ).ChartElement );
-        Assert.Same( control.Charts[ 0 ].Axis( StandardAxis.MainVertical ), control.HitTest( 42, 150 ).Object );
+        Assert.Same( control.Charts[ 0 ].Axis( StandardAxis.MainVertical ), control.HitTest( 53, 150 ).Object );
         Assert.Equal( ChartElement.LegendDataItem, control.HitTest( 382, 16 ).ChartElement );
         Assert.Equal( (ChartElement) 0, control.HitTest( 5, 5 ).ChartElement );
       }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -7,7 +8,9 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xceed.Chart;
 using Xceed.Chart.Core;
+using Xceed.Chart.GraphicsCore;
 using Xceed.Chart.GraphicsCore.SVG;
+using Xceed.Chart.GraphicsGL;
 using Xceed.Chart.Standard;
 using Xceed.Chart.Utilities;
 using Xunit;
@@ -194,7 +197,32 @@ namespace Chart.Tests
           for( int y = rcPlot.Top; y < rcPlot.Bottom; y++ )
             if( Count( bitmap, new Rectangle( rcPlot.Left, y, rcPlot.Width, 1 ), c => c.R < 200 && c.R == c.B ) > 100 ) nGridRows++;
           Assert.True( nGridRows >= 4 );
+          // The axes stand on the wall's left and bottom edges, with no empty band between.
+          int nRow = rcPlot.Top + rcPlot.Height / 2, nWallLeft = 0;
+          while( !Yellow( bitmap.GetPixel( nWallLeft, nRow ) ) ) nWallLeft++;
+          Assert.True( Dark( bitmap.GetPixel( nWallLeft - 1, nRow ) ) );
+          int nColumn = nWallLeft + 5, nWallBottom = bitmap.Height - 1;
+          while( !Yellow( bitmap.GetPixel( nColumn, nWallBottom ) ) ) nWallBottom--;
+          Assert.True( Dark( bitmap.GetPixel( nColumn, nWallBottom + 1 ) ) );
         }
+      }
+
+      using( ChartControl control = MakeChart() )
+      {
+        // On OpenGL the walls have bodies: the left wall's width widens the box, and the floor
+        // carries grid lines across the categories and across the series.
+        control.Settings.RenderDevice = RenderDevice.OpenGL;
+        AddBars( control, Color.Blue, 10, 20, 30 );
+        Xceed.Chart.Core.Chart chart = control.Charts[ 0 ];
+        chart.Wall( ChartWallType.Left ).Width = 5;
+        chart.Axis( StandardAxis.PrimaryX ).SetMajorShowAtWall( ChartWallType.Floor, true );
+        chart.Axis( StandardAxis.MainDepth ).SetMajorShowAtWall( ChartWallType.Floor, true );
+        GLDevice scene = (GLDevice)control.m_BaseControl.m_ChartControlScene;
+        Render( control ).Dispose();
+        Assert.Contains( scene.RecordedPrimitives, r => r.Kind == "Quad" && Array.Exists( r.Vertices, v => v.x == chart.m_fBeginX - 5 ) );
+        List<GLPrimitiveRecord> floorLines = scene.RecordedPrimitives.FindAll( r => r.Kind == "LineArray" && r.Vertices.Length > 0 && Array.TrueForAll( r.Vertices, v => v.y == chart.m_fBeginY ) );
+        Assert.Contains( floorLines, r => r.Vertices[ 0 ].z != r.Vertices[ 1 ].z );
+        Assert.Contains( floorLines, r => r.Vertices[ 0 ].x != r.Vertices[ 1 ].x );
       }
     }
 
