@@ -225,19 +225,18 @@ namespace Xceed.Chart.Core
 		}
 
 		/// <summary>
-		/// The reverse mapping, narrowed to float. When clamping, the coordinate is limited to the
-		/// ruler's ends.
+		/// The reverse mapping. When clamping, the coordinate is limited to the ruler's ends.
 		/// </summary>
 		public float ConvertScaleToModelCoordinate( bool clampToRuler, double scaleValue )
 		{
-			double dCoordinate = m_AxisRuler.GetValueCoordinate( scaleValue );
+			float fCoordinate = m_AxisRuler.GetValueCoordinate( scaleValue );
 
 			if ( clampToRuler )
 			{
-				m_AxisRuler.ClampValueToRuler( ref dCoordinate );
+				ClampToRuler( ref fCoordinate );
 			}
 
-			return ( float ) dCoordinate;
+			return fCoordinate;
 		}
 
 		/// <summary>
@@ -541,10 +540,10 @@ namespace Xceed.Chart.Core
 					InitTextsDV();
 					break;
 				case PredefinedChartStyle.HorizontalLeft:
-					InitTextsDR();
+					InitTextsDL();
 					break;
 				case PredefinedChartStyle.HorizontalRight:
-					InitTextsDL();
+					InitTextsDR();
 					break;
 			}
 		}

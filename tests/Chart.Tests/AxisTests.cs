@@ -110,6 +110,22 @@ namespace Chart.Tests
           Assert.True( SeriesTests.Count( bitmap, new Rectangle( nAxisX + 2, nAxisY + 1, 400 - nAxisX - 2, 2 ), SeriesTests.Dark ) <= 2 * 4 );
         }
       }
+
+      using( ChartControl control = SeriesTests.NewChart() )
+      {
+        // Laid to the left, descending texts stand outside the axes as ascending ones do: no more
+        // dark falls on the bars.
+        SeriesTests.Add<BarSeries>( control, SeriesType.Bar, Color.Red, 10, 20, 30 );
+        control.Charts[ 0 ].PredefinedChartStyle = PredefinedChartStyle.HorizontalLeft;
+        Func<PredefinedTextLayout, int> darkOnBars = layout =>
+        {
+          foreach( Axis axis in control.Charts[ 0 ].Axes )
+            axis.SetPredefinedTextLayout( layout );
+          using( Bitmap bitmap = SeriesTests.Render( control ) )
+            return SeriesTests.Count( bitmap, SeriesTests.Boxes( bitmap, SeriesTests.Red )[ 0 ], SeriesTests.Dark );
+        };
+        Assert.Equal( darkOnBars( PredefinedTextLayout.TiltedAscending ), darkOnBars( PredefinedTextLayout.TiltedDescending ) );
+      }
     }
 
     [Fact]
@@ -160,6 +176,10 @@ namespace Chart.Tests
           Near( bar.Height / 6.0, stripe.Height, 2 );
           Near( bar.Top + bar.Height / 6.0, stripe.Top, 2 );
         }
+        // A value on the ruler keeps its model coordinate when clamped; one beyond the scale is
+        // clamped to the ruler's end.
+        Assert.Equal( axis.ConvertScaleToModelCoordinate( false, 5 ), axis.ConvertScaleToModelCoordinate( true, 5 ) );
+        Assert.Equal( axis.ConvertScaleToModelCoordinate( false, 30 ), axis.ConvertScaleToModelCoordinate( true, 60 ) );
         // The label stands left of the axis, at its value.
         Dictionary<string, PointF> texts = Texts( control );
         Assert.True( texts[ "Target" ].X < texts[ "15" ].X );
