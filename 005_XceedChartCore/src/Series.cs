@@ -417,17 +417,19 @@ namespace Xceed.Chart.Core
         double dRefValue = CommonFunctions.ToDouble( m_Values.GetValueForIndex( index ) );
         for(int i = 0; i <= index; i++ )
         {
-          if (m_Values.GetValueForIndex( i ) == DBNull.Value)
+          object oValue = m_Values.GetValueForIndex( i );
+          if (oValue == DBNull.Value)
             continue;
+          double dValue = CommonFunctions.ToDouble( oValue );
           if (dRefValue >= 0.0)
           {
-            if (CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) ) > 0.0)
-              dCumulative += CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) );
+            if (dValue > 0.0)
+              dCumulative += dValue;
           }
           else
           {
-            if (CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) ) < 0.0)
-              dCumulative += CommonFunctions.ToDouble( m_Values.GetValueForIndex( i ) );
+            if (dValue < 0.0)
+              dCumulative += dValue;
           }
         }
         ReplaceFormatCommandValue( "<cumulative>", dCumulative, m_CumulativeValueFormat, ref sFormat ); 
