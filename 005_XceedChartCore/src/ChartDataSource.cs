@@ -321,6 +321,9 @@ namespace Xceed.Chart.Core
 		private void UpdateChartFromDataAdapter( Chart chart )
 		{
 			IDbDataAdapter dataAdapter = m_DataSource as IDbDataAdapter;
+			// An adapter without a select command or connection has nothing to fill from.
+			if( ( dataAdapter.SelectCommand == null ) || ( dataAdapter.SelectCommand.Connection == null ) )
+				return;
 			// A connection already open (an adapter's Update raising RowUpdated) is left open.
 			bool wasOpen = dataAdapter.SelectCommand.Connection.State == ConnectionState.Open;
 			try
@@ -341,7 +344,15 @@ namespace Xceed.Chart.Core
 					{
 						foreach( string name in m_ColumnCollection.m_Names )
 						{
-							int ordinal = reader.GetOrdinal( name );
+							// GetOrdinal throws for a name the query does not return: that column is skipped.
+							int ordinal = -1;
+							try
+							{
+								ordinal = reader.GetOrdinal( name );
+							}
+							catch( IndexOutOfRangeException )
+							{
+							}
 							if( ordinal != -1 )
 							{
 								object value = reader.GetValue( ordinal );

@@ -83,6 +83,11 @@ namespace Chart.Tests
         dataSet.Tables[0].Rows[1]["amount"] = 3.0;
         adapter.Update( dataSet );
         Assert.Equal( new object[] { 9.0, 3.0 }, bar.Values.ToArray() );
+
+        // A bound column that the query does not return is skipped, and the others still fill.
+        bar.Labels.ColumnName = "missing";
+        control.UpdateFromDataSources();
+        Assert.Equal( new object[] { 9.0, 3.0 }, bar.Values.ToArray() );
       }
     }
 
@@ -123,6 +128,11 @@ namespace Chart.Tests
 
         bar.Values.IsBind = true;
         control.DataBindingManager.ClearDataSourcesCollection();
+        control.UpdateFromDataSources();
+        Assert.Equal( 0, bar.Values.Count );
+
+        // An adapter not yet given its select command, as the designer adds it, fills nothing.
+        control.DataBindingManager.AddDataSource( new OdbcDataAdapter() );
         control.UpdateFromDataSources();
         Assert.Equal( 0, bar.Values.Count );
       }
