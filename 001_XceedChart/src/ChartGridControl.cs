@@ -86,7 +86,8 @@ namespace Xceed.Chart
 			{
 				// The chart is redrawn so the pushed values appear.
 				Grid.UpdateSeries ( GetSeries() );
-				m_ChartControl.Refresh();
+				if ( m_ChartControl != null )
+					m_ChartControl.Refresh();
 			}
 			else if ( e.Button == UpdateFromSeriesButton )
 			{

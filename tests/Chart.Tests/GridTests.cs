@@ -79,6 +79,10 @@ namespace Chart.Tests
       m_Bar.Values[1] = 5.0;
       m_Grid.Click( m_Grid.FromSeries );
       Assert.Equal( 5.0, m_Grid.View[1]["Value"] );
+
+      // Without a chart control the button has nothing to push to or redraw.
+      using( Grid unattached = new Grid() )
+        unattached.Click( unattached.ToSeries );
     }
 
     [Fact]
