@@ -732,6 +732,9 @@ namespace Xceed.Chart.Core
             float height = v3.GetLength();
 
             scene.BeginTransform();
+            // The upright segment is moved to the middle of its points and turned from Y onto the line between them.
+            scene.SetTranslationNF( ( v1.x + v2.x ) / 2, ( v1.y + v2.y ) / 2, ( v1.z + v2.z ) / 2 );
+            scene.SetRotationNF( (float)( Math.Acos( v3.y / height ) * 180.0 / Math.PI ), v3.z, 0, -v3.x );
             scene.Cylinder.Center.SetXYZ( 0, 0, 0 );
             scene.Cylinder.Dimensions.SetXYZ( depth, height, depth );
             scene.RenderPrimitive( scene.Cylinder, m_Segment.m_FillEffect, m_Segment.m_LineProps );
@@ -751,6 +754,9 @@ namespace Xceed.Chart.Core
             float height = v3.GetLength();
 
             scene.BeginTransform();
+            // The upright segment is moved to the middle of its points and turned from Y onto the line between them.
+            scene.SetTranslationNF( ( v1.x + v2.x ) / 2, ( v1.y + v2.y ) / 2, ( v1.z + v2.z ) / 2 );
+            scene.SetRotationNF( (float)( Math.Acos( v3.y / height ) * 180.0 / Math.PI ), v3.z, 0, -v3.x );
             scene.Sphere.Center.SetXYZ( 0, 0, 0 );
             scene.Sphere.Dimensions.SetXYZ( depth, height, depth );
             scene.RenderPrimitive( scene.Sphere, m_Segment.m_FillEffect, m_Segment.m_LineProps );

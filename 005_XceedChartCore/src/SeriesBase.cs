@@ -363,9 +363,8 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 	///</summary>
 	internal void DisableClippingPlanes(SceneGL scene) 
 	{
-		// Planes are disabled in the same order EnableClippingPlanes walks the axes (vertical,
-		// horizontal, depth), two indices per paged axis. Each paged axis moves the next index up
-		// by two. With only the horizontal and depth axes paged, planes 0 to 3 are turned off.
+		// Planes are disabled as EnableClippingPlanes numbers them, two indices per paged axis.
+		// Each paged axis moves the next index up by two. With only the horizontal and depth axes paged, planes 0 to 3 are turned off.
 		int clipIndex = 0;
 		// Pending geometry is flushed first so that vertices already queued are still clipped by
 		// the planes that are about to be removed.
@@ -469,6 +468,7 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 
 		vClipPoint = new Vector();
 		vClipNormal = new Vector();
+		int clipIndex = 0;
 
 		// Queued geometry is flushed so that earlier primitives are not drawn with the new clip
 		// state.
@@ -486,9 +486,11 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 			vClipPoint.x = this.m_HorizontalAxis.m_AxisRuler.m_fBegin;
 			vClipPoint.y = this.m_HorizontalAxis.m_CenterVector.y;
 			vClipPoint.z = this.m_HorizontalAxis.m_CenterVector.z;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 
 			vClipNormal.x = -1;
 			vClipPoint.x = this.m_HorizontalAxis.m_AxisRuler.m_fEnd;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 
 		}
 
@@ -501,9 +503,11 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 			vClipPoint.x = this.m_VerticalAxis.m_CenterVector.x;
 			vClipPoint.y = this.m_VerticalAxis.m_AxisRuler.m_fBegin;
 			vClipPoint.z = this.m_VerticalAxis.m_CenterVector.z;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 			
 			vClipNormal.y = -1;
 			vClipPoint.y = this.m_VerticalAxis.m_AxisRuler.m_fEnd;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 		}
 
 		if (this.m_DepthAxis.m_AxisRuler.m_PagingMode != RulerPagingMode.None) 
@@ -515,9 +519,11 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 			vClipPoint.x = this.m_DepthAxis.m_CenterVector.x;
 			vClipPoint.y = this.m_DepthAxis.m_CenterVector.y;
 			vClipPoint.z = this.m_DepthAxis.m_AxisRuler.m_fBegin;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 
 			vClipNormal.z = 1;
 			vClipPoint.z = this.m_DepthAxis.m_AxisRuler.m_fEnd;
+			scene.EnableClipPlaneNF(clipIndex++, vClipPoint, vClipNormal);
 		}
 	}
 

@@ -463,14 +463,22 @@ namespace Xceed.Chart.GraphicsGL
     {
     }
 
-    /// <summary>Moves the model.</summary>
+    /// <summary>Moves the model; recorded as a "Translation" to (x, y, z).</summary>
     public void SetTranslationNF(float x, float y, float z)
     {
+      Record("Translation", false, new Vector[] { new Vector(x, y, z) });
     }
 
-    /// <summary>Rotates the model by the angle in degrees around the axis (x, y, z).</summary>
+    /// <summary>Rotates the model by the angle in degrees around the axis (x, y, z); recorded as a "Rotation" with the axis and the angle as text.</summary>
     public void SetRotationNF(float fAngle, float x, float y, float z)
     {
+      Record("Rotation", false, new Vector[] { new Vector(x, y, z) }, fAngle.ToString(System.Globalization.CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>Turns a clip plane on: it keeps the side of the point that the normal faces. Recorded as a "ClipPlane" with the point and the normal.</summary>
+    public void EnableClipPlaneNF(int nPlane, Vector vPoint, Vector vNormal)
+    {
+      Record("ClipPlane", false, new Vector[] { vPoint, vNormal });
     }
 
     /// <summary>Turns a clip plane off.</summary>

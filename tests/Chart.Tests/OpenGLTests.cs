@@ -167,6 +167,29 @@ namespace Chart.Tests
         Assert.False( edgeBar.m_bHasTopEdge );
         Assert.True( edgeBar.m_bHasBottomEdge );
       }
+
+      using( ChartControl control = MakeGLChart() )
+      {
+        // A tube segment is moved to the middle of its two points and turned about Z onto the line between them.
+        LineSeries line = (LineSeries)control.Charts[0].Series.Add( SeriesType.Line );
+        line.Add( 10 );
+        line.Add( 20 );
+        line.Add( 40 );
+        line.LineStyle = LineSeriesStyle.Tube;
+        List<GLPrimitiveRecord> records = Render( control );
+        int nCylinder = records.FindIndex( r => r.Kind == "Cylinder" );
+        Axis vertical = control.Charts[0].Axis( StandardAxis.PrimaryY );
+        Assert.Equal( ( vertical.GetValueCoordinate( 10 ) + vertical.GetValueCoordinate( 20 ) ) / 2, records[nCylinder - 2].Vertices[0].y, 3 );
+        Assert.Equal( "Rotation", records[nCylinder - 1].Kind );
+        Assert.True( records[nCylinder - 1].Vertices[0].x == 0 && records[nCylinder - 1].Vertices[0].z != 0 );
+
+        // A paged horizontal axis clips the series at both ends of its ruler, each plane facing the other.
+        Axis horizontal = control.Charts[0].Axis( StandardAxis.PrimaryX );
+        horizontal.Ruler.PagingMode = RulerPagingMode.FixedPageCount;
+        List<GLPrimitiveRecord> planes = OfKind( Render( control ), "ClipPlane" );
+        AxisRuler ruler = horizontal.m_AxisRuler;
+        Assert.Equal( new[] { ruler.m_fBegin, 1, ruler.m_fEnd, -1 }, new[] { planes[0].Vertices[0].x, planes[0].Vertices[1].x, planes[1].Vertices[0].x, planes[1].Vertices[1].x } );
+      }
     }
 
     [Fact]
