@@ -1,3 +1,6 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Xml;
@@ -14,11 +17,30 @@ namespace Xceed.Chart.Core
 	public class ChartControlStateBase
 	{
 		/// <summary>
+		/// Binds only the types that a state holds: the chart's own, enumerations, the drawing
+		/// structures and images, and the lists of values, so that loading makes no other object.
+		/// </summary>
+		private class StateBinder : SerializationBinder
+		{
+			public override Type BindToType( string assemblyName, string typeName )
+			{
+				Type type = Type.GetType( typeName + ", " + assemblyName, true );
+				if( type.Assembly == typeof( ChartControlStateBase ).Assembly || type.IsEnum || type.Namespace == "System.Drawing" ||
+					type == typeof( ArrayList ) || ( type.IsGenericType && type.GetGenericTypeDefinition( ) == typeof( List<> ) ) ||
+					typeName == "System.UnitySerializationHolder" )
+				{
+					return type;
+				}
+				throw new SerializationException( "A chart state does not hold " + typeName );
+			}
+		}
+
+		/// <summary>
 		/// Loads a state from a file.
 		/// </summary>
 		public void LoadFromFile( string filePath )
 		{
-			IFormatter formatter = new BinaryFormatter( );
+			IFormatter formatter = new BinaryFormatter( ) { Binder = new StateBinder( ) };
 			Stream stream = new FileStream( filePath, FileMode.Open, FileAccess.Read, FileShare.Read );
 			OnLoadFromStream( formatter, stream );
 			stream.Close( );
@@ -29,7 +51,7 @@ namespace Xceed.Chart.Core
 		/// </summary>
 		public virtual void LoadFromStream( Stream stream )
 		{
-			IFormatter formatter = new BinaryFormatter( );
+			IFormatter formatter = new BinaryFormatter( ) { Binder = new StateBinder( ) };
 			OnLoadFromStream( formatter, stream );
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Xceed.Chart;
 using Xceed.Chart.Core;
@@ -103,6 +104,13 @@ namespace Chart.Tests
         Assert.Equal( 2, ( (Series)control.Charts[0].Series[0] ).Values.Count );
         Assert.Empty( control.InteractivityOperations );
       }
+
+      // A stream holding a type that no state holds is refused before that object is made.
+      MemoryStream otherStream = new MemoryStream();
+      formatter.Serialize( otherStream, new System.Collections.Hashtable() );
+      otherStream.Position = 0;
+      using( ChartControl control = new ChartControl( false ) )
+        Assert.Throws<SerializationException>( () => control.State.LoadFromStream( otherStream ) );
     }
 
     [Fact]
