@@ -364,7 +364,8 @@ public abstract class SeriesBase : ICloneable, IUserControlSupport
 	internal void DisableClippingPlanes(SceneGL scene) 
 	{
 		// Planes are disabled as EnableClippingPlanes numbers them, two indices per paged axis.
-		// Each paged axis moves the next index up by two. With only the horizontal and depth axes paged, planes 0 to 3 are turned off.
+		// Each paged axis moves the next index up by two. With only the horizontal and depth axes
+		// paged, planes 0 to 3 are turned off.
 		int clipIndex = 0;
 		// Pending geometry is flushed first so that vertices already queued are still clipped by
 		// the planes that are about to be removed.

@@ -469,10 +469,10 @@ namespace Xceed.Chart.GraphicsGL
       Record("Translation", false, new Vector[] { new Vector(x, y, z) });
     }
 
-    /// <summary>Rotates the model by the angle in degrees around the axis (x, y, z); recorded as a "Rotation" with the axis and the angle as text.</summary>
+    /// <summary>Rotates the model by the angle in degrees around the axis (x, y, z); recorded as a "Rotation" about that axis.</summary>
     public void SetRotationNF(float fAngle, float x, float y, float z)
     {
-      Record("Rotation", false, new Vector[] { new Vector(x, y, z) }, fAngle.ToString(System.Globalization.CultureInfo.InvariantCulture));
+      Record("Rotation", false, new Vector[] { new Vector(x, y, z) });
     }
 
     /// <summary>Turns a clip plane on: it keeps the side of the point that the normal faces. Recorded as a "ClipPlane" with the point and the normal.</summary>
